@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Win32;
-using RenveLix.Serialise;
+using static RenveLix.Serialise;
 using static RenveLix.Serialise.BusMonitorFileType;
 using static Telerik.Windows.Diagrams.Core.CommonExtensions;
 

@@ -689,6 +689,9 @@ namespace RenveLix
         public string Value { get; set; }
         // Description is in both cases, a description of the value if it's #defined
         public string Description { get; set; }
+        public AutocompleteTableType TableType { get; set; }
+        // Title and address or value together: the same name may stand for another value.
+        public string Key => Title + " " + getValidString();
 
         // This constructor is for the collection of names in the dropdown once you add a "."
         public AutocompleteAddress(string AddressLine, bool selectedTab = false)
@@ -764,6 +767,8 @@ namespace RenveLix
             return new AutocompleteAddress(this.Title, this.Address, this.Value, this.Description, this.SelectedTab);
         }
     }
+
+    public enum AutocompleteTableType { FileAddress }
 
     public class statusRecord
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using patternParse;
-using Serialise;
+using static RenveLix.patternParse;
+using static RenveLix.Serialise;
 
 namespace RenveLix
 {

@@ -29,6 +29,19 @@ namespace RenveLix
 
         public ushort Addr; // HAZX8-1718
 
+        /// <summary>
+        /// One channel word of a pattern row ("0x…", "0b…" or decimal) as its head list: bit n of
+        /// the word in channel column `order` is head order * 100 + n + 1 (32 heads per driver,
+        /// heads up to 932). An empty word or 0 gives "".
+        /// </summary>
+        public static string deBinary(string strChannels, int order)
+        {
+            string s = strChannels.Trim().ToLower();
+            if (s.Length == 0) return "";
+            uint bits = s.StartsWith("0x") ? Convert.ToUInt32(s.Substring(2), 16) : s.StartsWith("0b") ? Convert.ToUInt32(s.Substring(2), 2) : Convert.ToUInt32(s, 10);
+            return string.Join(",", Enumerable.Range(0, 32).Where(n => (bits >> n & 1) != 0).Select(n => order * 100 + n + 1));
+        }
+
         public LightbarData Clone()
         {
             // A shallow copy, with only the pattern list deep-cloned. Reading Children inserts the

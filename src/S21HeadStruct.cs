@@ -188,7 +188,7 @@ namespace RenveLix {
 			copiedHeads.AddRange(heads);
 			// Sorts a copy so clear heads draw last without reordering heads, whose positions
 			// withinHead returns.
-			copiedHeads.Sort((a, b) => { return a.colour == ucS21.S21HeadColours.clear ? 1 : -1; });
+			copiedHeads.Sort((a, b) => (a.colour == Utilities.LightbarColours.clear).CompareTo(b.colour == Utilities.LightbarColours.clear));
 			foreach (S21HeadConfig currHead in copiedHeads) {
 				currHead.DrawLED(bmp, lensPosition[2].Location, Hovering, bForceOff);
 			}

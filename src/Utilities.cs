@@ -33,6 +33,8 @@ namespace RenveLix
         internal static string patternDefsZFilename = "hcdefs.c3dna";
         public const string functionTag = "#function";
         public const string CHAINEDSTRING = "_chained_";
+        internal const string PATTERNEXTENSION = ".c3dnp";
+        internal const PixelFormat TargetBitappingFormat = PixelFormat.Format32bppArgb;
         public static string DEFAULTSAVEFOLDER;
         public static string COMMONDATAFOLDER;
         public static string COMMONTEMP;
@@ -1085,7 +1087,7 @@ namespace RenveLix
                 Math.Min(Math.Max(formTopLeft.Y, cScreen.WorkingArea.Y), cScreen.WorkingArea.Bottom - f.Height));
         }
 
-        internal static Rectangle AdjustByScale(Rectangle rect, decimal scale)
+        internal static Rectangle AdjustByScale(this Rectangle rect, decimal scale)
         {
             Rectangle newRect = rect;
             newRect.X = Convert.ToInt32(newRect.X * scale);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Serialise;
+using static RenveLix.Serialise;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 

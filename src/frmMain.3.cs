@@ -7,58 +7,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FastColoredTextBoxNS;
-using Serialise;
+using static RenveLix.Serialise;
 
 namespace RenveLix
 {
     public partial class frmMain
     {
-        internal bool IsReadOnlyMode;
-
-        internal patternParse patterns;
-
-        private Serialise.jboxFileType defaultJboxSettings; // the default settings to be used for any new jbox_v2 tab created
-
-        internal static Serialise.PursuitFileType defaultPursuitSettings;
-        internal static Serialise.vantageFileType defaultVantageSettings;
-
-        internal static Serialise.S21FileType defaultS21Settings;
-        private Serialise.touchFileType defaultTouchSettings; // the default settings to be used for any new touch_v2 tab created
-
-        internal Serialise.BaseFileType currentFile = null; // holds all data for current tab
-
-        private ucPursuit ucPursuit; // object of pursuit tab
-        private ucVantage ucVantage; // object of vantage tab
-        private ucS21 ucS21; // object of s21 tab
-        private Bitmap systemTabImage; // System tab image
-
-        private bool _bLoading; // while this is active (true), no save events will fire. When an event (e.g. selected tab changed) is triggered, you have to set this to true until everything is redrawn/set again, then make it false again
-
-        private bool _bAddingTab; // set TRUE when a tab is being added. Don't need them to be listing during each adding period
-
-        private bool _bOpeningProject;
-
-        private bool _bPagesClearing;
-
-        private readonly ucJbox ucJBox;
-        private readonly ucSystem containerSystem;
-
-        internal Uc_frmMain_logic_editor SharedLogicEditor;
-        private readonly uc_Siren ucSiren;
-        private readonly ucTouchMatrix ucTouchMatrix;
-
-        private readonly uc_Keypad ucKeypad;
-        internal uc_PatternTable ucPatternTable;
-        internal uc_PinConfig ucPinConfig;
-        private readonly uc_frmMain_SwitchNode ucSwitchNode;
-
-        private readonly ucJBox2 ucJBox2;
-
-        internal bool ProjectChanged;
-
-        internal int logicErrorNumber;
-        private readonly OpenFileDialog sharedOpenFileDialog;
-
         private void SetUniqueName()
         {
             var used = new List<string>();

@@ -11,7 +11,7 @@ using Telerik.WinControls.UI;
 
 namespace RenveLix
 {
-    using Serialise;
+    using static RenveLix.Serialise;
 
     public partial class frmMain : System.Windows.Forms.Form
     {
@@ -200,7 +200,7 @@ namespace RenveLix
                         bw.Close();
 
                         // Refresh the currently selected tab in case it contains devices affected by COG
-                        ICostControl iCost = (ICostControl)tcLightbar.SelectedPage.Controls[0];
+                        ICostControl iCost = tcLightbar.SelectedPage.Controls[0] as ICostControl;
 
                         if (iCost != null)
                         {

@@ -15,7 +15,7 @@ using FluentFTP;
 using Microsoft.VisualBasic;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using RenveLix.Serialise;
+using static RenveLix.Serialise;
 using static RenveLix.Utilities;
 
 namespace RenveLix

@@ -7,8 +7,7 @@ using System.Management;
 using Telerik.WinControls.Primitives;
 using System.Xml.Serialization;
 using Telerik.WinControls.UI;
-using Serialise;
-using Pages;
+using static RenveLix.Serialise;
 using NAudio.Wave;
 using RenveLix.Properties;
 

@@ -10,40 +10,18 @@ using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using RenveLix.Properties;
-using RenveLix.Serialise;
-using RenveLix.XMLFunc.Enums;
-using RenveLix.XMLFunc.XmlFunctions;
+using static RenveLix.Serialise;
+using static RenveLix.XMLFunc.XmlFunctions;
 using BrightIdeasSoftware;
 using Microsoft.VisualBasic.CompilerServices;
 using Telerik.WinControls.UI;
-using RenveLix.XMLFunc.Enums.ControllerEnums;
 // ReSharper disable once CheckNamespace
 
 namespace RenveLix
 {
-    [DesignerGenerated()]
     public partial class frmMain
         : Form
     {
-        internal ToolStripMenuItem EditControlParametersToolStripMenuItem;
-        private RadPageView tcLightbar;
-        private bool _bLoading;
-
-        private readonly ucJbox ucJBox;
-        private readonly ucSystem containerSystem;
-        private readonly ucTouchMatrix ucTouchMatrix;
-
-        private ToolStripMenuItem selectBackgroundImageToolStripMenuItem;
-        private ToolStripMenuItem selectBackgroundOpacityToolStripMenuItem;
-        private ToolStripMenuItem showDeviceAddressesToolStripMenuItem;
-        private ToolStripMenuItem showDeviceNamesToolStripMenuItem;
-
-        internal string DataServer;
-        private const string Hazpass = "<project-password>";
-        internal bool ProjectChanged;
-        internal bool IsReadOnlyMode;
-        internal const string TempExtension = ".tmp";
-
         public void SaveTabsToProject(bool Prompt, List<BaseFileType> TabList = null, string sFileName = "")
         {
             try
@@ -584,7 +562,7 @@ namespace RenveLix
                 var buffList = new List<byte[]>();
                 // Missing paths and files that are not firmware are dropped without a message. If
                 // none remain, nothing is uploaded.
-                var fileData = sFileNames.Where(File.Exists).Select(Utilities.GetFirmwareInfoFromFile)?.Where(Utilities.isFwFile)?.ToList();
+                var fileData = sFileNames.Where(File.Exists).Select(f => new FrmUploadHazCANdata.FirmwareInfo(f)).Where(f => f.CRCpass).ToList();
                 if (fileData?.Count > 0)
                 {
                     // Files are ordered boot, application, configuration, then log, and by their
@@ -592,12 +570,12 @@ namespace RenveLix
                     // before boot.
                     fileData.Sort(Comparer<FrmUploadHazCANdata.FirmwareInfo>.Create(delegate (FrmUploadHazCANdata.FirmwareInfo o1, FrmUploadHazCANdata.FirmwareInfo o2)
                     {
-                        var i1 = typeOrder.IndexOf((FrmUploadHazCANdata.HCD_TYPES)o1.Type);
-                        var i2 = typeOrder.IndexOf((FrmUploadHazCANdata.HCD_TYPES)o2.Type);
+                        var i1 = typeOrder.IndexOf(o1.HCDType);
+                        var i2 = typeOrder.IndexOf(o2.HCDType);
                         return i1 < i2 ? -1 : (i1 == i2 ?
-                            string.Compare(o1.ToString(), o2.ToString(), StringComparison.CurrentCulture) : 1);
+                            string.Compare(o1.Name, o2.Name, StringComparison.CurrentCulture) : 1);
                     }));
-                    buffList.AddRange(fileData.Select(o => o.Data));
+                    buffList.AddRange(fileData.Select(o => o.FileBuffer));
                     // The log lists every requested name, including any that were dropped.
                     Utilities.WriteTransferLog("*** Uploading encrypted file" + (sFileNames.Length == 1 ? "" : "s") + " '" + String.Join(", ", sFileNames) + "'...");
                     UploadByteArray(buffList, false, false);
@@ -629,21 +607,5 @@ namespace RenveLix
                 ucUSB.resetUSBAfterUpload(0);
             }
         }
-        public static uint UserAuth;
-        public static readonly uint UA_RAU;
-        public static readonly uint UA_REU;
-        public static readonly uint UA_LIB;
-
-        internal patternParse patterns;
-        internal List<PatternData> localFolderPatterns;
-        internal BaseFileType currentFile;
-        private ucPursuit ucPursuit;
-        internal uc_frmMain_usb_Interface ucUSB;
-        internal shared_winusb shared_USB;
-        private readonly List<Bitmap> Vehicles;
-        internal uint ShortPw;
-
-        private readonly OpenFileDialog sharedOpenFileDialog;
-        private readonly SaveFileDialog sharedSaveFileDialog;
     }
 }

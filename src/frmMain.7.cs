@@ -11,7 +11,7 @@ using FluentFTP.Helpers;
 using RenveLix.Properties;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.RadControlSpy;
-using Serialise;
+using static RenveLix.Serialise;
 
 namespace RenveLix
 {

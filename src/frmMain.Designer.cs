@@ -122,44 +122,44 @@ namespace RenveLix
         internal const string DropDownNone = "<none>";
         internal const string DropDownWAV = "Load WAV...";
         private const string Hazpass = "<PROJECT_PASSWORD>";
-        internal static readonly string PwFile;
+        internal static readonly string PwFile = "password";
         internal bool IsReadOnlyMode;
         private const string Caption = "Pelmetro DNA Toolbox";
         internal const string TempExtension = ".tmp";
         internal static string _userCodeStr;
         public static uint UserCode;
         public static uint UserAuth;
-        public static readonly uint UA_ENG;
-        public static readonly uint UA_RAU;
-        public static readonly uint UA_REU;
-        public static readonly uint UA_REGION_MASK;
-        public static readonly uint UA_LIB;
-        public static readonly uint UA_TRP;
-        public static readonly uint UA_SAL;
-        public static readonly uint UA_MFG;
-        public static readonly uint UA_LOG;
-        public static readonly uint UA_ADV;
-        public static readonly uint UA_AUTH_MASK;
+        public static readonly uint UA_ENG = 0x0001;
+        public static readonly uint UA_RAU = 0x0100;
+        public static readonly uint UA_REU = 0x0200;
+        public static readonly uint UA_REGION_MASK = UA_RAU | UA_REU;
+        public static readonly uint UA_LIB = 0x0004;
+        public static readonly uint UA_TRP = 0x0002;
+        public static readonly uint UA_SAL = 0x0008;
+        public static readonly uint UA_MFG = 0x0010;
+        public static readonly uint UA_LOG = 0x0020;
+        public static readonly uint UA_ADV = 0x0040;
+        public static readonly uint UA_AUTH_MASK = UA_ENG | UA_TRP | UA_LIB | UA_SAL | UA_MFG | UA_LOG | UA_ADV;
         internal patternParse patterns;
         private const string DefaultSettings = "settings";
-        private Serialise.jboxFileType defaultJboxSettings;
+        private Serialise.jboxFileType defaultJboxSettings; // the default settings to be used for any new jbox_v2 tab created
         internal static Serialise.PursuitFileType defaultPursuitSettings;
         internal static Serialise.vantageFileType defaultVantageSettings;
         internal static Serialise.S21FileType defaultS21Settings;
-        private Serialise.touchFileType defaultTouchSettings;
+        private Serialise.touchFileType defaultTouchSettings; // the default settings to be used for any new touch_v2 tab created
         internal System.Collections.Generic.List<PatternData> localFolderPatterns;
-        internal Serialise.BaseFileType currentFile;
+        internal Serialise.BaseFileType currentFile; // holds all data for current tab
         private frmMain.MRUitems MRUlist;
-        private ucPursuit ucPursuit;
-        private ucVantage ucVantage;
-        private ucS21 ucS21;
+        private ucPursuit ucPursuit; // object of pursuit tab
+        private ucVantage ucVantage; // object of vantage tab
+        private ucS21 ucS21; // object of s21 tab
         internal uc_frmMain_usb_Interface ucUSB;
         internal static Serialise.DeviceConfigArray.Device[] AllDevices;
         internal static Serialise.DeviceConfigArray.Device[] Keypads;
         internal BusMonitorForm BusMonitor;
-        private uc_intro mediaPlayer;
+        private object mediaPlayer; // uc_intro (WPF), untyped so that Mono can load frmMain
         internal shared_winusb shared_USB;
-        private System.Drawing.Bitmap systemTabImage;
+        private System.Drawing.Bitmap systemTabImage; // System tab image
         private Update cUpdate;
         internal System.ComponentModel.BackgroundWorker bwProgress;
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RenveLix.Properties;
-using RenveLix.Serialise;
+using static RenveLix.Serialise;
 using Telerik.WinControls;
 using Telerik.WinControls.RichTextEditor.UI;
 using Telerik.WinControls.Themes;
@@ -59,7 +59,7 @@ namespace RenveLix
 
         private bool _bLoading = false;  // flag that prevents updating of the chart until data has been loaded
         internal uc_PatternTable ucPatternTable = new uc_PatternTable();
-        private bool _bAddingTab = false;
+        private bool _bAddingTab = false; // set TRUE when a tab is being added. Don't need them to be listing during each adding period
         internal uc_PinConfig ucPinConfig = new uc_PinConfig();
         private readonly uc_frmMain_SwitchNode ucSwitchNode = new uc_frmMain_SwitchNode();
         private readonly ucJBox2 ucJBox2 = new ucJBox2();
@@ -72,6 +72,7 @@ namespace RenveLix
         internal int logicErrorNumber = -1;
         private readonly int iFactoryModeTemporary = -1;
         private readonly frmProgress frmProgressBar = new frmProgress();
+        internal enum EditingModes { Head }
         internal EditingModes EditingMode = EditingModes.Head;
 
         /// <summary>

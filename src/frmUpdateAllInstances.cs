@@ -6,7 +6,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Serialise;
+using static RenveLix.Serialise;
 
 using Telerik.WinControls;
 using Telerik.WinControls.UI;

@@ -68,8 +68,8 @@ namespace RenveLix
 
 			// The watchers are started before the first search, so a dongle plugged in during or
 			// after the search still raises an event.
-			AddDeviceArrivedHandler();
-			AddDeviceRemovedHandler();
+			// Mono's System.Management throws NotImplementedException: no watchers there.
+			try { AddDeviceArrivedHandler(); AddDeviceRemovedHandler(); } catch (NotImplementedException) { }
 			FindUSBDevice();
 
 			logDebug("*** SHARED USB INIT COMPLETE");

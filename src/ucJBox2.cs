@@ -1,6 +1,5 @@
 using RenveLix.Properties;
-using Code3Syntax;
-using Serialise;
+using static RenveLix.Serialise;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,4 +1,4 @@
-using Serialise;
+using static RenveLix.Serialise;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -52,44 +52,6 @@ namespace RenveLix
             Black = 1,
             White = -1
         }
-    
-        /// <summary>
-        /// off is -1, which the signed base type allows. writeValues tests for it when clearing
-        /// channels.
-        /// </summary>
-        public enum pursuitUpperHeadColours : sbyte
-        {
-            White = 0,
-            Amber = 1,
-            Blue = 2,
-            CorneringAmber = 3,
-            CorneringWhite = 4,
-            Red = 5,
-            flashWhiteZero = 6,
-            flashAmberZero = 7,
-            AmberWhite = 9,
-            off = -1
-        }
-
-        public enum pursuitLowerHeadColours : byte
-        {
-            Amber = 1,
-            White = 3,
-            Blue = 4,
-            Red = 5,
-            flashWhiteZero = 6
-        }
-
-        public enum pursuitShellColours : sbyte
-        {
-            AmberBlue = 0,
-            RedAmber = 1,
-            RedWhite = 2,
-            AmberWhite = 3,
-            RedBlue = 8,
-            WhiteWhite = 31,
-            Invalid = 0x7f
-        }
         #endregion
 
         internal void writeValues(Serialise.PursuitFileType PursuitFileToWriteTo)
@@ -208,39 +170,40 @@ namespace RenveLix
             // The lists are rebuilt from the base set on every call, so a lowered auth level drops
             // colours that an earlier call added. Each right only appends.
             upperColours = new List<pursuitUpperHeadColours> {
-                pursuitUpperHeadColours.Amber,
-                pursuitUpperHeadColours.Blue,
-                pursuitUpperHeadColours.CorneringAmber,
-                pursuitUpperHeadColours.White,
-                pursuitUpperHeadColours.flashWhiteZero,
-                pursuitUpperHeadColours.CorneringWhite,
-                pursuitUpperHeadColours.flashAmberZero,
-                pursuitUpperHeadColours.Red,
-                pursuitUpperHeadColours.AmberWhite
+                pursuitUpperHeadColours.red,
+                pursuitUpperHeadColours.blue,
+                pursuitUpperHeadColours.amber,
+                pursuitUpperHeadColours.white,
+                pursuitUpperHeadColours.green,
+                pursuitUpperHeadColours.redblue,
+                pursuitUpperHeadColours.amberred,
+                pursuitUpperHeadColours.amberblue,
+                pursuitUpperHeadColours.amberwhite
             };
             lowerColours = new List<pursuitLowerHeadColours>
             {
-                pursuitLowerHeadColours.Amber,
-                pursuitLowerHeadColours.White
+                pursuitLowerHeadColours.White,
+                pursuitLowerHeadColours.Amber
             };
             shellColours = new List<pursuitShellColours>
             {
-                pursuitShellColours.AmberBlue,
-                pursuitShellColours.RedAmber,
-                pursuitShellColours.RedWhite,
-                pursuitShellColours.AmberWhite
+                pursuitShellColours.clear,
+                pursuitShellColours.red,
+                pursuitShellColours.blue,
+                pursuitShellColours.amber
             };
             if ((frmMain.UserAuth & frmMain.UA_SAL) != 0)
             {
-                lowerColours.Add(pursuitLowerHeadColours.Blue);
                 lowerColours.Add(pursuitLowerHeadColours.Red);
-                lowerColours.Add(pursuitLowerHeadColours.flashWhiteZero);
+                lowerColours.Add(pursuitLowerHeadColours.Blue);
+                lowerColours.Add(pursuitLowerHeadColours.Green);
             }
             if ((frmMain.UserAuth & frmMain.UA_ENG) != 0)
             {
-                shellColours.Add(pursuitShellColours.WhiteWhite);
-                shellColours.Add(pursuitShellColours.RedBlue);
+                shellColours.Add(pursuitShellColours.smoke);
+                shellColours.Add(pursuitShellColours.darkblue);
             }
+
             flpAdvSettings.Visible = (frmMain.UserAuth & frmMain.UA_ADV) != 0;
             rpvpPursuitTabManufacturing.Item.Visibility = (frmMain.UserAuth & frmMain.UA_MFG) != 0 ? Telerik.WinControls.ElementVisibility.Visible : Telerik.WinControls.ElementVisibility.Collapsed;
             rpvBOM.Item.Visibility = (frmMain.UserAuth & frmMain.UA_TRP) != 0 ? Telerik.WinControls.ElementVisibility.Visible : Telerik.WinControls.ElementVisibility.Collapsed;
@@ -340,6 +303,8 @@ namespace RenveLix
         #endregion
 
         #region BoM
+        void ICostControl.RefreshCosts() => RefreshBOM();
+
         private void RefreshBOM()
         {
             // Builds a fresh generator each time, disposing the old one first. The grid is filled
@@ -649,12 +614,12 @@ namespace RenveLix
             // Holds one lens per character of the length definition plus an end cap at each side.
             // "ABC" gives five entries, and an empty definition gives only the two ends.
             lensConfig[] newLensConfig = new lensConfig[sConfig.Length + 2];
-            newLensConfig[0] = new lensConfig("End", pursuitShellColours.AmberBlue, headInformation, isRear: false);
+            newLensConfig[0] = new lensConfig("End", pursuitShellColours.clear, headInformation, flipped: false);
             for (int index = 1; index <= sConfig.Length; index++)
             {
-                newLensConfig[index] = new lensConfig(sConfig[index - 1].ToString(), pursuitShellColours.AmberBlue, headInformation, false);
+                newLensConfig[index] = new lensConfig(sConfig[index - 1].ToString(), pursuitShellColours.clear, headInformation, false);
             }
-            newLensConfig[newLensConfig.Length - 1] = new lensConfig("End", pursuitShellColours.AmberBlue, headInformation, isRear: true);
+            newLensConfig[newLensConfig.Length - 1] = new lensConfig("End", pursuitShellColours.clear, headInformation, flipped: true);
             return newLensConfig;
         }
         #endregion

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 using Microsoft.VisualBasic; // For InputBox
 
-using Serialise;
+using static RenveLix.Serialise;
 
 using Telerik.WinControls.UI;
 using System.Runtime.CompilerServices;
@@ -16,7 +16,7 @@ using System.Threading;
 
 namespace RenveLix
 {
-    public partial class ucPursuit : UserControl
+    public partial class ucPursuit : UserControl, ICostControl
     {
 
         // Event: SOMETHING CHANGED:

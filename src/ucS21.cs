@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using PatternData;
+using static RenveLix.PatternData;
 using RenveLix.Properties;
 
 namespace RenveLix

@@ -8,9 +8,9 @@ using System.Drawing;
 using RenveLix.Properties;
 using System.Text;
 using Telerik.WinControls;
-using static Serialise.touchFileType;
+using static RenveLix.Serialise.touchFileType;
 using System.Drawing.Text;
-using static Serialise.Ports;
+using static RenveLix.Serialise.Ports;
 using System.Drawing.Drawing2D;
 
 namespace RenveLix

@@ -1,5 +1,5 @@
 using Microsoft.VisualBasic;
-using Serialise;
+using static RenveLix.Serialise;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

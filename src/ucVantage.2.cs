@@ -281,6 +281,8 @@ namespace RenveLix
             }
         }
 
+        void ICostControl.RefreshCosts() => RefreshBOM();
+
         private void RefreshBOM()
         {
             // The previous generator is disposed before it is replaced. A new one is made even

@@ -9,25 +9,6 @@ namespace RenveLix
 {
 	public partial class ucVantage : UserControl
 	{
-		internal Serialise.vantageFileType currentVantage;
-		private frmMain parentForm;
-		private decimal resizeRatio;
-		private readonly System.Drawing.StringFormat hoverStringFormat;
-		private System.Drawing.Rectangle ChannelGuideRect;
-		private Telerik.WinControls.UI.RadSplitContainer scLightbar;
-		public System.Windows.Forms.ComboBox cmbLength;
-		internal System.Windows.Forms.PictureBox pbLightbar;
-		private bool bLoading;
-		private bool bRepainting;
-		internal bool NeedsSecondController;
-		private bool bHover;
-		internal Animation LocalAnimations;
-		private readonly System.Drawing.Point iGap;
-		private readonly System.Drawing.Pen hoverPen;
-		private readonly System.Drawing.FontFamily hoverFont;
-		private readonly System.Collections.Concurrent.ConcurrentDictionary<string, System.Drawing.Bitmap> vantageShellImages;
-		private System.ComponentModel.IContainer components;
-
 		public System.Drawing.Bitmap repaintLightbar(bool bExport, bool bForceOff = false, bool bNoChannels = false, bool bDoingThumbnails = false)
 		{
 			// Re-entry guard: bRepainting is set below, so a paint triggered while one is running

@@ -93,22 +93,22 @@ namespace RenveLix
             private const int MESSAGE_DISPLAY_MINIMUM_LENGTH = 0;
             internal string LengthTitle;
             internal string LengthDefn;
-            internal bool isDefault;
+            internal bool Legacy;
             internal bool MessageDisplayEnabled;
             internal uint UserAuth;
 
-            internal VantageLength(string Title, string Definition, uint UserAuth, bool isDefault = false)
+            internal VantageLength(string Title, string Definition, uint UserAuth, bool Legacy = false)
             {
                 this.LengthTitle = Title;
                 this.LengthDefn = Definition;
                 this.UserAuth = UserAuth;
-                this.isDefault = isDefault;
+                this.Legacy = Legacy;
                 SetMessageDisplayEnabled();
             }
 
             /// <summary>
             /// Expects "Title - Definition", e.g. "1200 mm - Standard" gives "1200 mm" and
-            /// "Standard". Only the first two '-' pieces are used. UserAuth stays 0 and isDefault
+            /// "Standard". Only the first two '-' pieces are used. UserAuth stays 0 and Legacy
             /// stays false.
             /// </summary>
             internal VantageLength(string initialisationString)

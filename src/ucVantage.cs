@@ -12,7 +12,7 @@ using Telerik.WinControls.UI;
 
 namespace RenveLix
 {
-    public partial class ucVantage : UserControl
+    public partial class ucVantage : UserControl, ICostControl
     {
         private bool bLoading = false;
         private bool bRepainting = false;
@@ -325,7 +325,7 @@ namespace RenveLix
             // to load is skipped without stopping the rest.
             this.shellImageTask = System.Threading.Tasks.Task.Run(delegate
             {
-                DirectoryInfo di = new DirectoryInfo(Utilities.getConfigDirectory());
+                DirectoryInfo di = new DirectoryInfo(Utilities.COMMONDATAFOLDER);
                 if (di.Exists)
                 {
                     Bitmap bitmap;
@@ -447,7 +447,7 @@ namespace RenveLix
 
             // Only the text after the last space is used as the layout key; with no space, the
             // whole string is used. For example, a value ending in " LSSL" gives "LSSL", which is
-            // then matched against each entry's Lengths.
+            // then matched against each entry's LengthDefn.
             String lightbarConf = this.currentVantage.lensLength.Split(' ').Last();
 
             {
@@ -456,7 +456,7 @@ namespace RenveLix
                 // Marking one legacy hides it from new choices but still lets older files that use
                 // it load.
                 this.cmbLength.Items.AddRange(this.vantageLengths.Where(vl => !vl.Legacy).ToArray()); // Only add lengths that are not legacy (retired).
-                VantageLength loadedVantageLength = this.vantageLengths.Find(vl => vl.Lengths == lightbarConf);
+                VantageLength loadedVantageLength = this.vantageLengths.Find(vl => vl.LengthDefn == lightbarConf);
                 if (!this.cmbLength.Items.Contains(loadedVantageLength))
                     this.cmbLength.Items.Add(loadedVantageLength); // Add retired current length if it's not in the list.
                 this.cmbLength.SelectedItem = loadedVantageLength;

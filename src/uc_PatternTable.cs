@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static RenveLix.LogicEditor;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using RenveLix.Properties;
@@ -16,8 +15,6 @@ using Telerik.WinControls.Data;
 using System.Runtime.InteropServices;
 using Telerik.Windows.Diagrams.Core;
 using static RenveLix.Serialise;
-using static RenveLix.TelerikControlSizeableText;
-using static RenveLix.FunctionParameters;
 using Microsoft.VisualBasic;
 using System.Xml.Linq;
 

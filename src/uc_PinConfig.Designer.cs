@@ -1,4 +1,4 @@
-using Serialise;
+using static RenveLix.Serialise;
 
 namespace RenveLix {
     partial class uc_PinConfig {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Serialise;
+using static RenveLix.Serialise;
 using Telerik.WinControls.UI;
 
 namespace RenveLix

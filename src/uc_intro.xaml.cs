@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media.Effects;
 using Telerik.WinControls.UI;
-using static RenveLix.Pelmetro;
 namespace RenveLix
 {
     /// <summary>

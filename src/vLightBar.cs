@@ -4,7 +4,7 @@ namespace RenveLix
     using System.Collections.Generic;
     using System.Drawing;
     using System.Xml.Serialization;
-    using PatternData;
+    using static PatternData;
     using static Utilities;
 
     /// <summary>
@@ -96,7 +96,7 @@ namespace RenveLix
                 {
                     if (heads != null)
                     {
-                        DisposeItems(heads);
+                        heads.DisposeItems();
                         heads.Clear();
                     }
                 }
@@ -139,7 +139,7 @@ namespace RenveLix
 
             if (heads != null)
             {
-                DisposeItems(heads);
+                heads.DisposeItems();
                 heads.Clear();
             }
 
@@ -267,7 +267,7 @@ namespace RenveLix
         {
             // The sign of index picks a side: positive head indexes or negative ones. An index of
             // 0 matches neither side.
-            colour = Delete ? LightbarColours.off : LightbarColours.line;
+            colour = Delete ? LightbarColours.off : LightbarColours.white;
 
             heads.ForEach(h =>
             {

@@ -1,5 +1,5 @@
 using Microsoft.VisualBasic;
-using PatternData;
+using static RenveLix.PatternData;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -712,6 +712,26 @@ namespace RenveLix.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap device_maga_0_Blank {
+            get {
+                object obj = ResourceManager.GetObject("device_maga_0_Blank", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap device_maga_guide {
+            get {
+                object obj = ResourceManager.GetObject("device_maga_guide", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap device_mic_0_Blank {
             get {
                 object obj = ResourceManager.GetObject("device_mic_0_Blank", resourceCulture);
@@ -842,6 +862,16 @@ namespace RenveLix.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap device_stc_0_Blank {
+            get {
+                object obj = ResourceManager.GetObject("device_stc_0_Blank", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap device_stc_10H_blank {
             get {
                 object obj = ResourceManager.GetObject("device_stc_10H_blank", resourceCulture);
@@ -945,6 +975,16 @@ namespace RenveLix.Properties {
         internal static System.Drawing.Bitmap device_stc_16V_numbers {
             get {
                 object obj = ResourceManager.GetObject("device_stc_16V_numbers", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap device_stc_guide {
+            get {
+                object obj = ResourceManager.GetObject("device_stc_guide", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1235,6 +1275,16 @@ namespace RenveLix.Properties {
         internal static System.Drawing.Bitmap logo_esg {
             get {
                 object obj = ResourceManager.GetObject("logo_esg", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap logo_ralrovo {
+            get {
+                object obj = ResourceManager.GetObject("logo_ralrovo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
