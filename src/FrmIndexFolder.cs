@@ -646,7 +646,7 @@ public partial class FrmIndexFolder : Form
 						{
 							bool plural = remoteFilesToDelete.Length == 1;
 							string message = $"{remoteFilesToDelete.Length} file{(plural ? " was" : "s were")} found on the server that {(plural ? "doesn't" : "don't")} exist locally.";
-							string details = Strings.Join(remoteFilesToDelete.Select(file => file.FullName).Take(10).ToArray(), "\r\n") + (remoteFilesToDelete.Length > 10 ? $"\r\n...and {remoteFilesToDelete.Length - 10} more..." : "");
+							string details = FtpExtensions.Join(remoteFilesToDelete.Select(file => file.FullName).Take(10).ToArray(), "\r\n") + (remoteFilesToDelete.Length > 10 ? $"\r\n...and {remoteFilesToDelete.Length - 10} more..." : "");
 							bool deleteFiles = MessageBox.Show(this, message + "\r\nWould you like to delete the obsolete remote file" + (plural ? "" : "s") + "?\r\n\r\n" + details, "Delete Obsolete File" + (plural ? "" : "s") + "?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 							rpbProgress.Text = deleteFiles ? "Deleting obsolete remote file" + (plural ? "" : "s") + "... " : "File" + (plural ? "" : "s") + " not deleted.";
 							UpdateLog(sbLog, "Success\r\n" + message + "\r\n" + rpbProgress.Text, false);
@@ -924,7 +924,7 @@ public partial class FrmIndexFolder : Form
 							// Rotation is in radians. It is converted to whole degrees and made
 							// absolute, so -90 matches 90. Angles other than 0, 90, 180 or 270 set
 							// no matrix bit.
-							double x = Math.Abs(Math.Round(Head.rotation * 180.0 / Math.PI));
+							double x = Math.Abs(Math.Round((double)Head.rotation * 180.0 / Math.PI));
 							switch (x)
 							{
 								case 90:
@@ -995,7 +995,7 @@ public partial class FrmIndexFolder : Form
 									// head. An alley head sets bit 1 whatever its rotation.
 									continue;
 								default:
-									double x = Math.Abs(Math.Round(Head.rotation * 180.0 / Math.PI));
+									double x = Math.Abs(Math.Round((double)Head.rotation * 180.0 / Math.PI));
 									if (x == 0)			matrixBits |= 2;
 									else if (x == 180)	matrixBits |= 4;
 									break;
@@ -1042,7 +1042,7 @@ public partial class FrmIndexFolder : Form
 						currentPattern1 |= Head.getColourBits();
 
 						if (Head.LowerColour == 1) {
-							double x = Math.Abs(Math.Round(Head.rotation * 180.0 / Math.PI));
+							double x = Math.Abs(Math.Round((double)Head.rotation * 180.0 / Math.PI));
 							switch (x) {
 								case 90:
 								case 270:

@@ -561,7 +561,7 @@ namespace RenveLix
                     thisPhase.Heads2 = thisPhase.Heads1;
             }
         }
-        public void UpdateHeads(string newChannels, byte HeadNumber, bool resetColourCustomisations)
+        public void UpdateHeads(string newChannels, byte HeadNumber, bool resetColourCustomisations = false)
         {
             byte phase = getPhase();
 
@@ -870,7 +870,7 @@ namespace RenveLix
                 }
             }
         }
-        public List<PhaseChannelData.HeadIntensity> getHeadList(byte Phase, bool JustMask)
+        public List<PhaseChannelData.HeadIntensity> getHeadList(byte Phase, bool JustMask = false)
         {
             List<PhaseChannelData.HeadIntensity> outputHeads = new List<PhaseChannelData.HeadIntensity>();
             // Phase 3 returns sub-channel 2 heads followed by sub-channel 1 heads. A head present

@@ -22,7 +22,7 @@ namespace RenveLix {
 		public bool DiagonalPosition = false;
 
 		public S21HeadStruct() { }
-        public S21HeadStruct(short LEDindex, string parentType, int Ox, int Oy, short rotate) {
+        public S21HeadStruct(short LEDindex, string parentType, int Ox, int Oy, short rotate = 0) {
             parent = parentType;
             startPoint = new Point(Ox, Oy);
             // The angle is stored in radians, for example 90 gives about 1.5708.
@@ -183,7 +183,7 @@ namespace RenveLix {
 			return viewLens.Contains(location);
 		}
 
-		public void drawHeads(Bitmap bmp, bool bOn, bool Hovering, bool bForceOff, bool bNoChannels) {
+		public void drawHeads(Bitmap bmp, bool bOn, bool Hovering, bool bForceOff = false, bool bNoChannels = false) {
 			System.Collections.Generic.List<S21HeadConfig> copiedHeads = new System.Collections.Generic.List<S21HeadConfig>();
 			copiedHeads.AddRange(heads);
 			// Sorts a copy so clear heads draw last without reordering heads, whose positions

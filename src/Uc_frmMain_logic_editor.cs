@@ -82,7 +82,7 @@ namespace RenveLix
             if (e.LineIndex == markerLine - 1) e.Graphics.FillRectangle(Brushes.Pink, 0, e.LineRect.Top, fctbFunctions.LeftIndent - 10, e.LineRect.Height);
         }
 
-        public void InitialiseLogic<T>(ref T parentPanel, ushort HCID, List<AutocompleteAddress> ListOfAddresses, List<PatternData> PatternTableRef, List<Serialise.PinConfig> PinTableRef, int MarkerLine, int varbase, bool isDualLed32)
+        public void InitialiseLogic<T>(ref T parentPanel, ushort HCID, List<AutocompleteAddress> ListOfAddresses, List<PatternData> PatternTableRef, List<Serialise.PinConfig> PinTableRef, int MarkerLine, int varbase, bool isDualLed32 = false)
         {
             Parent = parentPanel as Control;
             Parent.Padding = new Padding(0);

@@ -87,7 +87,7 @@ namespace RenveLix
 				{
 					RenveLix.My.Computer.Network.DownloadFile(Remote_Location + Utilities.patternDefsZFilename,
 						tmpFile, null, null, false, 5000,
-						true, FileIO.UICancelOption.ThrowException);
+						true, Microsoft.VisualBasic.FileIO.UICancelOption.ThrowException);
 
 					if (new FileInfo(tmpFile).Length > 0)
 					{
@@ -127,7 +127,7 @@ namespace RenveLix
 
 		}
 
-		internal void CheckForUpdates(bool UnsavedChanges, bool SilentCheck)
+		internal void CheckForUpdates(bool UnsavedChanges, bool SilentCheck = false)
 		{
 			try
 			{
@@ -173,7 +173,7 @@ namespace RenveLix
 					                 RenveLix.My.Computer.Network.DownloadFile(
 					                     Remote_Location + Utilities.FolderFirmware + "/" + node.InnerText,
 					                     expectedFileList.Last(), null, null, true, 5000, true,
-					                     FileIO.UICancelOption.ThrowException);
+					                     Microsoft.VisualBasic.FileIO.UICancelOption.ThrowException);
                                  }
 					         }
 
@@ -255,7 +255,7 @@ namespace RenveLix
 						}
 
 						RenveLix.My.Computer.Network.DownloadFile(Remote_Location + swFilename, tmpPath, null, null, true, 5000,
-							true, FileIO.UICancelOption.ThrowException);
+							true, Microsoft.VisualBasic.FileIO.UICancelOption.ThrowException);
 						if (File.Exists(tmpPath))
 						{
 							System.Diagnostics.Process.Start(tmpPath);

@@ -184,6 +184,21 @@ namespace RenveLix
                 item.Dispose();
         }
 
+        // Stops and restarts a text box's redrawing (WM_SETREDRAW) while it is filled.
+        internal static void Suspend(this TextBox tb) => SetRedraw(tb, 0);
+
+        internal static void Resume(this TextBox tb)
+        {
+            SetRedraw(tb, 1);
+            tb.Invalidate();
+        }
+
+        private static void SetRedraw(Control c, int on)
+        {
+            var m = Message.Create(c.Handle, 0x000B, (IntPtr)on, IntPtr.Zero);
+            c.WindowTarget.OnMessage(ref m);
+        }
+
         internal static void ValidatingNUD(object sender, CancelEventArgs e)
         {
             NumericUpDown NUD = (NumericUpDown)sender;
@@ -293,7 +308,7 @@ namespace RenveLix
             return returnCondensedDataList;
         }
 
-        internal static string GetExpandedAdhocFunction(string sTitle, bool OnlyLogic, List<PinConfig> PinConfigs, bool IsOutputFunction)
+        internal static string GetExpandedAdhocFunction(string sTitle, bool OnlyLogic, List<PinConfig> PinConfigs = null, bool IsOutputFunction = true)
         {
             string sTitleAndID = "";
             string functionTitle = sTitle;
@@ -730,7 +745,7 @@ namespace RenveLix
                 return List;
             else
             {
-                string[] channelBreakdown = value.Split(',');
+                string[] channelBreakdown = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < channelBreakdown.Length; i++)
                 {
                     if (channelBreakdown[i].Contains('-')) //Validate negative numbers etc
@@ -1108,7 +1123,7 @@ namespace RenveLix
                 return GetFilesFromZip(fileStream, patterns, false, "", KeypadName);
         }
 
-        internal static UnpackedZipFile GetFilesFromZip(string fileName, patternParse patterns, bool Quiet)
+        internal static UnpackedZipFile GetFilesFromZip(string fileName, patternParse patterns, bool Quiet = false)
         {
             if (!File.Exists(fileName))
             {
@@ -1471,7 +1486,7 @@ namespace RenveLix
         /// <param name="fileName">Path of file to save to.</param>
         /// <param name="ShortPassword">A password to protect and/or encrypt the zip file.</param>
         /// <returns></returns>
-        internal static byte[] SaveFilesToZip(BaseFileType[] DataFiles, bool Quiet, string fileName, string ShortPassword, patternParse patternsForStrippingWAVdata)
+        internal static byte[] SaveFilesToZip(BaseFileType[] DataFiles, bool Quiet = false, string fileName = null, string ShortPassword = "", patternParse patternsForStrippingWAVdata = null)
         {
             try
             {

@@ -413,12 +413,11 @@ namespace RenveLix
                                 // predefined entry with the same Title, if one exists.
                                 if (newAddress.Address is null && predefinedAddresses?.Count > 0)
                                 {
-                                    using (var matchingAddress = predefinedAddresses.Find(pAdd => pAdd.Title == newAddress.Title))
+                                    // The predefined entry is shared, so it is not disposed here.
+                                    var matchingAddress = predefinedAddresses.Find(pAdd => pAdd.Title == newAddress.Title);
+                                    if (matchingAddress != null)
                                     {
-                                        if (matchingAddress != null)
-                                        {
-                                            newAddress.Address = matchingAddress.Address;
-                                        }
+                                        newAddress.Address = matchingAddress.Address;
                                     }
                                 }
 
@@ -441,7 +440,8 @@ namespace RenveLix
                         }
                         finally
                         {
-                            if (newAddress != null)
+                            // Only an address left out of the list is disposed; listed ones are returned.
+                            if (newAddress != null && !listAddresses.Contains(newAddress))
                                 newAddress.Dispose();
                         }
                     }

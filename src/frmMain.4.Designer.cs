@@ -391,7 +391,7 @@ namespace RenveLix
         /// </summary>
         /// <param name="FileData"> File data </param>
         /// <param name="insertionPoint"> Insertion point </param>
-        private void ImportTabsFromFile(byte[] FileData, short? insertionPoint, string KeypadName)
+        private void ImportTabsFromFile(byte[] FileData, short? insertionPoint = null, string KeypadName = "")
         {
             Utilities.UnpackedZipFile unpackedFile = Utilities.GetFilesFromZip(FileData, patterns, KeypadName);
 
@@ -459,7 +459,7 @@ namespace RenveLix
             }
         }
 
-        private void OpenNewProject(Utilities.UnpackedZipFile unpackedFile, string fileName)
+        private void OpenNewProject(Utilities.UnpackedZipFile unpackedFile, string fileName = "")
         {
             if (unpackedFile?.Devices == null || unpackedFile.Devices.Count == 0)
             {
@@ -587,7 +587,7 @@ namespace RenveLix
 
         private void SaveProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SaveTabsToProject();
+            SaveTabsToProject(false);
         }
 
         private void SaveTabsAsNewProjectToolStripMenuItem_Click(object sender, EventArgs e)

@@ -64,8 +64,7 @@ namespace RenveLix
                         // These types build no function titles, so their logic is parsed with an
                         // empty list.
                         if (t != "v2matrix" && t != "v2touch" && t != "v2jbox" && t != "v2s21") pdforReal = Utilities.getFunctionTitles(((BaseFileType)tab.Tag).sessionPatternData);
-                        var addressList = addressTableHere.ConvertAll(a =>
-                            new AutocompleteAddress(a) { uri = ((BaseFileType)tab.Tag).adjustPortNumber(a.uri, a.Port < 49153) });
+                        var addressList = addressTableHere.ConvertAll(a => a.Clone());
                         FunctionLogic rxlogicList = new FunctionLogic(((BaseFileType)tab.Tag).functionString, pdforReal, ucPinConfig.PinConfigRef?.ToList(), hcid, addressList, false, patterns.getVarbase(hcid), true);
                         remoteData.Add(new remoteDataType(tab, Utilities.rxAddrList, rxlogicList.ParsedInputString));
                     }
@@ -98,9 +97,7 @@ namespace RenveLix
 
                     List<uint> theirAddresses = new List<uint>();
                     List<AutocompleteAddress> addressList = new List<AutocompleteAddress>();
-                    // Only addresses with ports 49153 and above take part in the per-device
-                    // builds.
-                    addressList.AddRange(addressTableHere.Where(a => a.Port >= 49153));
+                    addressList.AddRange(addressTableHere);
                     switch (tag.FileType)
                     {
                         case "v2pursuit":

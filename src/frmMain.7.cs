@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using FluentFTP.Helpers;
+using FluentFTP;
 using RenveLix.Properties;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.RadControlSpy;
@@ -147,7 +147,7 @@ namespace RenveLix
             BeginUploadDataWork(uploadType == "ALL" ? tcLightbar.Pages.ToList() : new[] { tcLightbar.SelectedPage }.ToList(),
                                 true,
                                 uploadAll,
-                                lockUI: uploadType == "ALL");
+                                allTabs: uploadType == "ALL");
         }
 
         private void ControlSpyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -162,21 +162,21 @@ namespace RenveLix
             {
                 // The object returned by repaintLightbar is disposed at once. The empty block
                 // means only its creation and disposal matter here.
-                using (this.ucPursuit.repaintLightbar(main: false, guide: false, arrows: false, visible: false))
+                using (this.ucPursuit.repaintLightbar(false))
                 {
                 }
             }
 
             if (!(this.ucPursuit is null) && this.ucVantage.Visible)
             {
-                using (this.ucVantage.repaintLightbar(main: false, guide: false, arrows: false, visible: false))
+                using (this.ucVantage.repaintLightbar(false))
                 {
                 }
             }
 
             if (this.ucS21?.Visible ?? false)
             {
-                using (this.ucS21.repaintLightbar(main: false, visible: false))
+                using (this.ucS21.repaintLightbar(false))
                 {
                 }
             }
@@ -191,7 +191,7 @@ namespace RenveLix
             else if (this.tcLightbar.SelectedPage?.Tag?.GetType() == typeof(S21FileType))
                 setDesignLockImage(ucS21.ToggleDesignLock());
             // The caption is refreshed after the toggle so it reflects the new lock state.
-            SetCaption(b4: true);
+            SetCaption(bSetChanged: true);
 
             // Application Pink, grey out lightbars on lock
             repaintVisibleLightbars();

@@ -240,7 +240,7 @@ namespace RenveLix
 
                     FrmFindLogic g = new FrmFindLogic
                     {
-                        currentProject = tcLightbar.Pages?.Select(radPageViewPage => (BaseFileType)radPageViewPage).ToArray(), 
+                        currentProject = tcLightbar.Pages?.Select(radPageViewPage => (BaseFileType)radPageViewPage.Tag).ToArray(), 
                         patterns = patterns
                     };
 

@@ -16,7 +16,7 @@ namespace RenveLix
 
         public headStructure() { }
 
-        public headStructure(short lensIndex, string parentType, int startX, int startY, short rotate)
+        public headStructure(short lensIndex, string parentType, int startX, int startY, short rotate = 0)
         {
             this.parent = parentType;
             this.startPoint = new Point(startX, startY);

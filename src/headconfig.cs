@@ -291,10 +291,10 @@ namespace RenveLix
             {
                 // A mirrored head swaps the two halves of every two-colour row, so each colour
                 // stays with its own channel on the flipped side.
-                headColours[4] = headColours[4].Reverse().ToArray();
-                headColours[5] = headColours[5].Reverse().ToArray();
-                headColours[7] = headColours[7].Reverse().ToArray();
-                headColours[9] = headColours[9].Reverse().ToArray();
+                headColours[4] = Enumerable.Reverse(headColours[4]).ToArray();
+                headColours[5] = Enumerable.Reverse(headColours[5]).ToArray();
+                headColours[7] = Enumerable.Reverse(headColours[7]).ToArray();
+                headColours[9] = Enumerable.Reverse(headColours[9]).ToArray();
             }
 
 

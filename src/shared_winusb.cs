@@ -508,7 +508,7 @@ namespace RenveLix
 			// BitConverter gives the ID low byte first on Windows, so Reverse sends it high byte
 			// first. For example, WriteFrame(0x7DF, {02 01 0C}) sends 00 00 07 DF 03 02 01 0C, 8
 			// bytes in all.
-			buffer.AddRange(System.BitConverter.GetBytes(canid).Reverse());
+			buffer.AddRange(Enumerable.Reverse(System.BitConverter.GetBytes(canid)));
 			// The length byte is data.Count cast to a byte, so counts above 255 wrap.
 			buffer.Add((byte)data.Count);
 			buffer.AddRange(data);

@@ -284,7 +284,7 @@ namespace RenveLix
                     List<AutocompleteAddress> autoAddr = parentForm.patterns.Addresses;
                     List<PatternData> pData = Utilities.getFunctionTitles(currentPursuit.sessionPatternData);
                     var logicErrors = parentForm.ucPinConfig.PinConfigRef?.ToList();
-                    ulong varbase = parentForm.patterns.getVarbase(currentPursuit.HCID);
+                    int varbase = parentForm.patterns.getVarbase(currentPursuit.HCID);
                     pForm?.SharedLogicEditor.InitialiseLogic(ref rpvpPursuitTabLogic, hcid, autoAddr, pData, logicErrors, parentForm.logicErrorNumber, varbase, NeedsSecondController);
                 }
                 else
@@ -384,10 +384,10 @@ namespace RenveLix
                 // Highlights are cleared and bHover is set for the render, then bHover is cleared
                 // and highlights are reapplied. writeValues runs first so the drawing uses the
                 // current control values.
-                ClearHighlightList(backing: false);
+                ClearHighlightList(false);
                 bHover = true;
                 writeValues(currentPursuit);
-                using Bitmap bmp = new Bitmap(repaintLightbar(includeHighlights: true, includeZoomPan: false, remakeThumb: false, justDesignTab: false));
+                using Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false));
                 var newImage = currentBOM.GenerateExportBMP(currentPursuit, bmp);
                 pbPursuitDrawing.Image = newImage;
                 bHover = false;
@@ -446,12 +446,12 @@ namespace RenveLix
             {
                 try
                 {
-                    ClearHighlightList(backing: false);
+                    ClearHighlightList(false);
                     bHover = true;
-                    using (Bitmap bmp = new Bitmap(repaintLightbar(includeHighlights: true, includeZoomPan: false, remakeThumb: false, justDesignTab: false)))
+                    using (Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false)))
                     {
                         writeValues(currentPursuit);
-                        pbPursuitDrawing.Image = currentBOM.GenerateExportBMP(currentPursuit, bmp, outPath: sOutputPath);
+                        pbPursuitDrawing.Image = currentBOM.GenerateExportBMP(currentPursuit, bmp, PNGfileName: sOutputPath);
                     }
                     bHover = false;
                     highlightItems();
@@ -470,9 +470,9 @@ namespace RenveLix
         /// </summary>
         internal Bitmap getPrintDrawing()
         {
-            ClearHighlightList(backing: false);
+            ClearHighlightList(false);
             bHover = true;
-            using (Bitmap bmp = new Bitmap(repaintLightbar(includeHighlights: true, includeZoomPan: false, remakeThumb: false, justDesignTab: false)))
+            using (Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false)))
             {
                 if (currentBOM == null) currentBOM = new BOMgenerator(this);
                 writeValues(currentPursuit);
@@ -511,9 +511,9 @@ namespace RenveLix
 
         private void PrintBoxLabelImage(object sender, PrintPageEventArgs eventArgs)
         {
-            ClearHighlightList(backing: false);
+            ClearHighlightList(false);
             bHover = true;
-            Bitmap leftBit = new Bitmap(repaintLightbar(includeHighlights: true, includeZoomPan: false, remakeThumb: true, justDesignTab: false));
+            Bitmap leftBit = new Bitmap(repaintLightbar(true, false, true, false));
             // The label is laid out on a 1408x2000 canvas with 50-pixel margins, giving a usable
             // width of 1308.
             Rectangle fullArea = new Rectangle(0, 0, 1408, 2000);

@@ -248,7 +248,7 @@ namespace RenveLix
         {
             rpvPursuitTabs.SelectedPage = rpvpPursuitTabLogic;
         }
-        internal void initVals(PursuitFileType defaultPursuitSettings, PursuitFileType overridePursuit)
+        internal void initVals(PursuitFileType defaultPursuitSettings, PursuitFileType overridePursuit = null)
         {
             // Set while values are copied into controls, so change handlers such as DatesLocked
             // skip SetCaption.
@@ -494,7 +494,7 @@ namespace RenveLix
                     // Upper, lower, lower+upper, split deduction, leftsign deduction. (Combo side is always of the "upper" kind, so not processed separately)
                     foreach (var hc in lg.heads)
                     {
-                        if (hc.LowerColour != pursuitLowerHeadColours.none) iChannelsRequired++;
+                        if (hc.LowerColour != 0) iChannelsRequired++;
                         if (hc.colour != pursuitUpperHeadColours.off) iChannelsRequired++;
                         if (IsSplitColour(hc.colour)) iChannelsRequired++;
                         // Each head needs one channel for a lower colour, one for an upper colour

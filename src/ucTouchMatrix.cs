@@ -291,7 +291,7 @@ namespace RenveLix
 
          parentForm = ParentForm as frmMain;
 
-         currentTouch = parentForm.currentFile;
+         currentTouch = (Serialise.touchFileType)parentForm.currentFile;
          this.defaultTouchSettings = defaultTouchSettings;
 			// Each handler is removed before it is added, so loading several files leaves exactly
 			// one subscription per event.

@@ -58,7 +58,7 @@ namespace RenveLix
 
                         // Only lit standard-LED heads add to the count: 1 for a single-lens
                         // colour, 2 otherwise.
-                        if (vh.LEDtype == Serialise.LEDtype.Standard && vh.colour != Utilities.LightbarColours.off)
+                        if (vh.LEDtype == vantageHeadConfig.VantageLEDtypes.ICE && vh.colour != Utilities.LightbarColours.off)
                         {
                             if (Utilities.IsSingleLens(vh.colour))
                                 cnt++;

@@ -374,7 +374,7 @@ namespace RenveLix
             this.rpvBottomTabs.SelectedPage = this.rpvpTabLogic;
         }
   
-        internal void initVals(Serialise.vantageFileType defaultVantageSettings, Serialise.vantageFileType overrideVantage)
+        internal void initVals(Serialise.vantageFileType defaultVantageSettings, Serialise.vantageFileType overrideVantage = null)
         {
             // Stays true for the whole time fields are filled from the file, and is cleared before
             // the tab reselection, BOM refresh and channel setup run.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 
 using Keypad = RenveLix.Serialise.KeypadFileType;
@@ -106,12 +107,12 @@ namespace RenveLix
             tbKeypadNotes.Text = CurrentFile.notes;
 
             parentForm.ucPatternTable.InitialisePattern<RadPageViewPage>(
-                id: CurrentFile.hcid,
-                patternPage: ref rpvpPatterns,
-                logicPage: ref rpvpLogic,
-                initialHeight: null,
-                fontSize: CurrentFile.patternTableFontSize,
-                pinConfig: CurrentFile.PinConfiguration);
+                HCID: CurrentFile.hcid,
+                parentPanel: ref rpvpPatterns,
+                LogicTab: ref rpvpLogic,
+                parentControl: null,
+                tableFontSize: CurrentFile.patternTableFontSize,
+                pinConfigList: CurrentFile.PinConfiguration);
 
             // Remove before adding so repeated calls to initValues leave exactly one handler on
             // the shared guide button.
@@ -119,11 +120,11 @@ namespace RenveLix
             parentForm.tsbGuide.CheckedChanged += UpdateImage;
 
             parentForm.ucPinConfig.InitialiseConfig(
-                tabPage: ref rpvpPinConfig,
+                parentPanel: ref rpvpPinConfig,
                 defaultPinConfig: GetDefaultPinConfig(),
-                contextStrip: ref cmsPinConfig,
+                ContextMenu: ref cmsPinConfig,
                 fontSize: CurrentFile.pinTableFontSize,
-                logicPage: ref rpvpLogic);
+                LogicTab: ref rpvpLogic);
 
             // Keep the current page only for users with logic access; anyone else starts on the
             // first page.

@@ -105,7 +105,7 @@ namespace RenveLix
                                             ref Telerik.WinControls.UI.RadPageViewPage LogicTab,
                                             object parentControl,
                                             float tableFontSize,
-                                            BindingList<PinConfig> pinConfigList)
+                                            BindingList<PinConfig> pinConfigList = null)
         {
             // Force a display refresh
             Parent = parentPanel as Control;

@@ -91,14 +91,11 @@ namespace RenveLix
             ucToneEditor.InitToneEditor(parentForm, currentSirenFile);
             ucToneEditor.SetReadOnly(parentForm.IsReadOnlyMode);
 
-            // The pattern and pin tabs are shown only when the siren file holds that data; the
-            // file's own pin rows are its defaults.
-            rpvpOutputPatterns.Item.Visibility = currentSirenFile.HasPatternData() ? ElementVisibility.Visible : ElementVisibility.Collapsed;
-            rpvpPinConfig.Item.Visibility = currentSirenFile.HasPinConfig() ? ElementVisibility.Visible : ElementVisibility.Collapsed;
-            if (currentSirenFile.HasPatternData())
-                parentForm.ucPatternTable.InitialisePattern(currentSirenFile.hcid, ref rpvpOutputPatterns, ref rpvpLogicEditor, null, currentSirenFile.patternTableFontSize, currentSirenFile.PinConfiguration);
-            if (currentSirenFile.HasPinConfig())
-                parentForm.ucPinConfig.InitialiseConfig(ref rpvpPinConfig, new BindingList<PinConfig>(currentSirenFile.PinConfiguration.ToList()), ref cmsPinConfig, currentSirenFile.pinTableFontSize, ref rpvpLogicEditor);
+            // The siren file's own pin rows are its defaults; without any, the pin tab is hidden.
+            rpvpPinConfig.Item.Visibility = currentSirenFile.PinConfiguration != null ? ElementVisibility.Visible : ElementVisibility.Collapsed;
+            parentForm.ucPatternTable.InitialisePattern(currentSirenFile.hcid, ref rpvpOutputPatterns, ref rpvpLogicEditor, null, currentSirenFile.patternTableFontSize, currentSirenFile.PinConfiguration);
+            if (currentSirenFile.PinConfiguration != null)
+                parentForm.ucPinConfig.InitialiseConfig(ref rpvpPinConfig, currentSirenFile.PinConfiguration, ref cmsPinConfig, currentSirenFile.pinTableFontSize, ref rpvpLogicEditor);
 
             SetNewAuthLevel();
 

@@ -4,6 +4,7 @@
 // RichTextBox colours. Code folding is not drawn.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -127,7 +128,7 @@ namespace FastColoredTextBoxNS
         public void SetFoldingMarkers(string startFoldingPattern, string finishFoldingPattern) { }
     }
 
-    public class FastColoredTextBox : UserControl
+    public class FastColoredTextBox : UserControl, ISupportInitialize
     {
         internal readonly RichTextBox rtb = new RichTextBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.None, WordWrap = false, HideSelection = false, DetectUrls = false, AcceptsTab = true };
         private readonly Panel gutter = new Panel { Dock = DockStyle.Left, Width = 40 };
@@ -205,6 +206,10 @@ namespace FastColoredTextBoxNS
             if (!styles.Contains(style)) styles.Add(style);
             return styles.IndexOf(style);
         }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
 
         public new bool Focus() => rtb.Focus();
 

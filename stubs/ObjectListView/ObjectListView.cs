@@ -5,13 +5,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
 namespace BrightIdeasSoftware
 {
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, ISupportInitialize
     {
         public enum CellEditActivateMode { None, SingleClick, DoubleClick }
         public enum ColumnSelectBehaviour { None }
@@ -31,6 +32,10 @@ namespace BrightIdeasSoftware
         }
 
         public IEnumerable Objects { get; private set; }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
 
         public IList SelectedObjects => SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList();
 

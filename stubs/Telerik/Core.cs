@@ -27,8 +27,9 @@ namespace Telerik.WinControls
         public static readonly RadProperty VisibilityProperty = new RadProperty("Visibility", ElementVisibility.Visible);
         readonly Dictionary<RadProperty, object> values = new Dictionary<RadProperty, object>();
         protected T GetValue<T>(RadProperty p) => values.TryGetValue(p, out var v) ? (T)v : (T)p.DefaultValue;
-        protected void SetValue(RadProperty p, object v) { values[p] = v; }
-        public void ResetValue(RadProperty p, ValueResetFlags flags = ValueResetFlags.Local) { values.Remove(p); }
+        protected void SetValue(RadProperty p, object v) { values[p] = v; OnPropertyChanged(p); }
+        public void ResetValue(RadProperty p, ValueResetFlags flags = ValueResetFlags.Local) { if (values.Remove(p)) OnPropertyChanged(p); }
+        protected virtual void OnPropertyChanged(RadProperty p) { }
 
         public ElementVisibility Visibility { get => GetValue<ElementVisibility>(VisibilityProperty); set => SetValue(VisibilityProperty, value); }
         public bool IsElementVisible => Visibility == ElementVisibility.Visible;
@@ -63,8 +64,7 @@ namespace Telerik.WinControls
         public string Text { get => text; set { if (text == value) return; text = value; TextChanged?.Invoke(this, EventArgs.Empty); } }
         public event EventHandler TextChanged;
         public event MouseEventHandler MouseDown;
-        public event EventHandler Click;
-        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); Click?.Invoke(this, e); }
+        internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
     }
 
     public class RootRadElement : VisualElement
@@ -94,13 +94,11 @@ namespace Telerik.WinControls
     public class RadControl : UserControl, ISupportInitialize
     {
         public static bool EnableDpiScaling { get; set; } = true;
-        public RadControl() { ElementTree = new ComponentThemableElementTree(new RootRadElement(), HitTest); }
-        protected virtual RadElement HitTest(Point p) => null;
+        public RadControl() { ElementTree = new ComponentThemableElementTree(new RootRadElement()); }
         public ComponentThemableElementTree ElementTree { get; }
         public RootRadElement RootElement => ElementTree.RootElement;
         public RadElement GetChildAt(int i) => RootElement.Children[i];
         public string ThemeName { get; set; }
-        public virtual string ThemeClassName => GetType().FullName;
         public bool EnableAnalytics { get; set; }
         public virtual void BeginInit() { }
         public virtual void EndInit() { }

@@ -9,6 +9,7 @@ using Telerik.WinControls.RichTextEditor.UI;
 using Telerik.WinForms.Documents.Layout;
 using Size = Telerik.WinControls.RichTextEditor.UI.Size;
 using Color = Telerik.WinControls.RichTextEditor.UI.Color;
+using FontFamily = Telerik.WinControls.RichTextEditor.UI.FontFamily;
 
 namespace Telerik.WinForms.Documents.Layout
 {

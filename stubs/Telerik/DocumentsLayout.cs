@@ -87,12 +87,22 @@ namespace Telerik.WinForms.Documents.Model
         static void Emit(DocumentPage page, Line line, float x, float y, float width, RadTextAlignment alignment)
         {
             float px = x + (alignment == RadTextAlignment.Center ? (width - line.Width) / 2 : alignment == RadTextAlignment.Right ? width - line.Width : 0);
-            foreach (Piece piece in line.Pieces)
+            for (int i = 0; i < line.Pieces.Count; i++)
             {
+                Piece piece = line.Pieces[i];
                 float top = y + line.Height - piece.Height, left = px;
-                if (piece.Image != null) page.Steps.Add(d => d.Image(piece.Image, new RectangleF(left, top, piece.Width, piece.Height)));
-                else page.Steps.Add(d => d.Text(piece.Text, piece.Span.FontFamily.Source, (float)piece.Span.FontSize, left, top));
                 px += piece.Width;
+                if (piece.Image != null) page.Steps.Add(d => d.Image(piece.Image, new RectangleF(left, top, piece.Width, piece.Height)));
+                else
+                {
+                    string text = piece.Text;
+                    for (; i + 1 < line.Pieces.Count && line.Pieces[i + 1].Span == piece.Span; i++)
+                    {
+                        text += line.Pieces[i + 1].Text;
+                        px += line.Pieces[i + 1].Width;
+                    }
+                    page.Steps.Add(d => d.Text(text, piece.Span.FontFamily.Source, (float)piece.Span.FontSize, left, top));
+                }
             }
         }
 

@@ -77,7 +77,7 @@ namespace Telerik.WinControls.UI
             using (var dialog = new RadPrintPreviewDialog(document)) dialog.ShowDialog();
         }
 
-        internal PrintSettingsDialog GetSettingsDialog(RadPrintDocument document) => new PrintSettingsDialog(document);
+        public PrintSettingsDialog GetSettingsDialog(RadPrintDocument document) => new PrintSettingsDialog(document);
 
         void Relayout()
         {

@@ -2,7 +2,8 @@
    kernel32 CreateFile and winusb.dll that src/DeviceManagement.cs and src/WinUsbCommunications.cs
    call, mapped to this library under Mono by <dllmap> (see src/App.config).
    Frames are 4 id bytes (most significant first), 1 length byte and up to 8 data bytes.
-   Devices: USBDONGLE_DEVICES="HHH:UUU[:compat[:hw[:password]]],..." (hex), default "100:001". */
+   Devices: USBDONGLE_DEVICES="HHH:UUU[:compat[:hw[:password]]],..." (hex), default "100:001",
+   read at each connection (a changed list starts empty). */
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -28,13 +29,16 @@ static pthread_cond_t cv = PTHREAD_COND_INITIALIZER;
 static frame *q;
 static size_t qhead, qlen, qcap;
 static device devs[16];
-static int ndevs = -1;
+static int ndevs;
+static char *loaded;
 static intptr_t current, generation;
 
 static void load_devices(void)
 {
 	const char *s = getenv("USBDONGLE_DEVICES");
 	if (!s || !*s) s = "100:001";
+	if (loaded && !strcmp(loaded, s)) return;
+	free(loaded); loaded = strdup(s);
 	for (ndevs = 0; *s && ndevs < 16;) {
 		unsigned h = 0, u = 0, c = 0, hw = 0, pw = 0;
 		if (sscanf(s, "%x:%x:%x:%x:%x", &h, &u, &c, &hw, &pw) < 2) break;
@@ -49,8 +53,8 @@ static void load_devices(void)
 static void reply(uint32_t id, int n, const uint8_t *data)
 {
 	if (qhead + qlen == qcap) {
-		memmove(q, q + qhead, qlen * sizeof *q); qhead = 0;
-		if (qlen == qcap) q = realloc(q, (qcap = qcap * 2 + 64) * sizeof *q);
+		if (qhead) { memmove(q, q + qhead, qlen * sizeof *q); qhead = 0; }
+		else q = realloc(q, (qcap = qcap * 2 + 64) * sizeof *q);
 	}
 	frame *f = &q[qhead + qlen++];
 	memset(f, 0, sizeof *f);
@@ -127,8 +131,7 @@ static void device_frame(device *d, int dlc, const uint8_t *p)
 		if (d->got) { free(d->stored); d->stored = d->buf; d->stored_len = d->size; d->buf = NULL; d->got = 0; }
 		break;
 	case 0xBC: /* readback */
-		if (!d->stored) { ack(d, ERR); return; }
-		readback(d);
+		if (d->stored) readback(d); /* nothing held: no answer, the program times out */
 		return;
 	}
 	ack(d, OK); /* also 0xB0 identify and 0xB2 load address */
@@ -173,7 +176,7 @@ int WinUsb_Initialize(intptr_t file, intptr_t *handle)
 {
 	if (file != 0x5AFE) return 0;
 	pthread_mutex_lock(&mu);
-	if (ndevs < 0) load_devices();
+	load_devices();
 	*handle = current = ++generation;
 	qhead = qlen = 0;
 	pthread_cond_broadcast(&cv);
