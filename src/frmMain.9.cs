@@ -26,6 +26,7 @@ namespace RenveLix
             Utilities.COMMONTEMP = MakeFolder(Path.GetTempPath(), Application.ProductName);
             Utilities.TransferLogLocation = Utilities.DEFAULTSAVEFOLDER + "TransferLog.txt";
             Utilities.encryptionSettings.Password = Hazpass;
+            Utilities.RemoteDataServer = System.Configuration.ConfigurationManager.AppSettings["DataServer"] ?? Utilities.RemoteDataServer;
 
             // Device catalogue
             using (var ms = new MemoryStream(Resources.keypads))

@@ -41,6 +41,7 @@ namespace Telerik.WinControls.UI
     public class RadTextBoxControl : TextBox, ISupportInitialize
     {
         public RadTextBoxControl() { RootElement.Children.Add(TextBoxElement); }
+        public override Color BackColor { get => base.BackColor; set { if (value.A == 255) base.BackColor = value; } }
         public RadTextBoxControlElement TextBoxElement { get; } = new RadTextBoxControlElement();
         public RootRadElement RootElement { get; } = new RootRadElement();
         public RadElement GetChildAt(int i) => RootElement.Children[i];

@@ -15,21 +15,33 @@ namespace RenveLix.Tests
         private static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
-        private static void RunSta(Action action)
+        // The dialogs run on one STA thread that keeps a message loop: under Mono the first thread
+        // to create a control receives every BackgroundWorker completion in the process.
+        private static readonly Control Ui = StartUi();
+
+        private static Control StartUi()
         {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception(error.Message, error);
+            Control ui = null;
+            using (ManualResetEvent ready = new ManualResetEvent(false))
+            {
+                Thread thread = new Thread(() =>
+                {
+                    ui = new Control();
+                    _ = ui.Handle;
+                    ready.Set();
+                    Application.Run();
+                }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+            return ui;
         }
 
         // Runs the dialog's Find All over the open project and returns what it prints.
         private static string FindInProject(Serialise.BaseFileType[] project, string search)
         {
-            string results = null;
-            RunSta(() =>
+            return (string)Ui.Invoke((Func<string>)(() =>
             {
                 Type type = typeof(WAVFile).Assembly.GetType("RenveLix.FrmFindLogic");
                 using (Form form = (Form)Activator.CreateInstance(type))
@@ -37,14 +49,16 @@ namespace RenveLix.Tests
                     type.GetField("currentProject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, project);
                     form.Show();
                     Field<TextBox>(form, "tbSearchText").Text = search;
-                    Button find = Field<Button>(form, "btSearch");
-                    find.PerformClick();
-                    DateTime until = DateTime.Now.AddSeconds(20);
-                    while (find.Text != "&Find All" && DateTime.Now < until) Application.DoEvents();
-                    results = Field<Control>(form, "fctbResults").Text;
+                    // This handler runs after the dialog's own DoWork, once all results are printed.
+                    using (ManualResetEvent done = new ManualResetEvent(false))
+                    {
+                        Field<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker").DoWork += (s, e) => done.Set();
+                        Field<Button>(form, "btSearch").PerformClick();
+                        while (!done.WaitOne(10)) Application.DoEvents();
+                    }
+                    return Field<Control>(form, "fctbResults").Text;
                 }
-            });
-            return results;
+            }));
         }
 
         [Fact]

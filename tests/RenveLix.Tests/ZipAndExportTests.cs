@@ -111,7 +111,6 @@ namespace RenveLix.Tests
                             }
                         };
                         timer.Start();
-                        try { typeof(ucSystem).GetMethod("GetDocument", Any).Invoke(system, new object[] { typeof(ucSystem).GetField("Pages", Any).GetValue(system), false, false, false, true, false, false, true }); } catch (Exception ex) { File.WriteAllText("/tmp/tel2-dbg.txt", ex.ToString()); }
                         foreach (var (index, extension) in new[] { (1, "docx"), (3, "html"), (4, "pdf") })
                         {
                             typeof(FrmPrint).GetField("dialog", Any).SetValue(print, new SaveFileDialog { Filter = "Word|*.docx|CSV|*.csv|HTML|*.html|PDF|*.pdf", FilterIndex = index, FileName = Path.Combine(folder, "system." + extension) });
