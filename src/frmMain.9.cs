@@ -159,7 +159,7 @@ namespace RenveLix
 
         private void tcLightbar_SelectedPageChanged(object sender, EventArgs e)
         {
-            if (_bAddingTab || _bPagesClearing) return;
+            if (_bPagesClearing) return;
             AnimationOff();
             if (tcLightbar.Pages.Count > 0) tcLightbar.BringToFront();
             else panWelcome.BringToFront();

@@ -548,6 +548,7 @@ namespace Telerik.WinControls.UI
         {
             base.OnSelectedIndexChanged(e);
             if (syncing || selectionPending) return;
+            if (!IsHandleCreated) { RaiseSelection(); return; }
             selectionPending = true;
             BeginInvoke(new Action(() => { selectionPending = false; RaiseSelection(); }));
         }

@@ -22,6 +22,9 @@ namespace RenveLix.Tests
             Environment.SetEnvironmentVariable("USBDONGLE_DEVICES", $"123:456:7,124:457:7:0:{Utilities.getPWcrc("secret"):X}");
             Utilities.COMMONDATAFOLDER = Path.Combine(Path.GetTempPath(), "renvelix-usb-tests") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Utilities.COMMONDATAFOLDER + Utilities.FolderFirmware);
+            // frmMain_Load loads the device catalogue that names discovered devices; none is needed here.
+            FieldInfo catalogue = typeof(frmMain).GetField("AllDevices", BindingFlags.Static | BindingFlags.NonPublic);
+            catalogue.SetValue(null, catalogue.GetValue(null) ?? Array.CreateInstance(catalogue.FieldType.GetElementType(), 0));
         }
 
         private static void Set(object owner, string name, object value) => owner.GetType().GetField(name, Any).SetValue(owner, value);
@@ -66,7 +69,7 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
                 try
                 {
                     using (var form = new FrmUploadHazCANdata())
@@ -75,6 +78,9 @@ namespace RenveLix.Tests
                         setup(form);
                         form.Show();
                         run(form);
+                        // Lets the form's last discovery finish before the form goes.
+                        WaitFor(() => !Get<System.Windows.Forms.Timer>(form, "tmrTimeout").Enabled);
+                        form.Close();
                     }
                 }
                 finally

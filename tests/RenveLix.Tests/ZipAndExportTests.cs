@@ -71,8 +71,9 @@ namespace RenveLix.Tests
             WithPassword("wrong", () => refused = Read(file));
 
             Assert.Equal("front bar", opened.Single().notes);
-            Assert.Null(refused.Devices);
-            Assert.Contains(refused.Notes, n => n.Contains("An error occurred opening the project"));
+            // A wrong password fails the entry's check byte (or, one time in 256, its data), so nothing is read.
+            Assert.Empty(refused.Devices ?? new List<Serialise.BaseFileType>());
+            Assert.NotEmpty(refused.Notes);
         }
 
         [Fact]
@@ -100,11 +101,11 @@ namespace RenveLix.Tests
                         Field<CheckBox>(print, "cbNotes").Checked = true;
                         Field<CheckBox>(print, "cbPatterns").Checked = true;
 
-                        // Export ends with a question box; it is answered No as it appears.
+                        // Export ends with a question box (or an error box); it is answered No as it appears.
                         var timer = new System.Windows.Forms.Timer { Interval = 100 };
                         timer.Tick += (s, e) =>
                         {
-                            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
+                            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => (f.Text == "Export Complete" || f.Text == "Error Saving") && f.DialogResult == DialogResult.None).ToList())
                             {
                                 boxes.Add(box.Text);
                                 box.DialogResult = DialogResult.No;

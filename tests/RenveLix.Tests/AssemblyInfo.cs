@@ -1,0 +1,4 @@
+using Xunit;
+
+// The tests drive WinForms under Mono, which takes one UI thread at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
