@@ -92,7 +92,7 @@ namespace RenveLix
             public string getTabTitle() => Path.GetFileNameWithoutExtension(uri);
             public bool IsLightbar() => this is LightbarFileType;
             public bool HasPatternData() => sessionPatternData != null;
-            public bool HasPinConfig() => PinConfiguration != null;
+            public bool HasPinConfig() => PinConfiguration?.Count > 0;
 
             public string adjustPortNumber(string addressUri, bool isLocalPort) => addressUri;
 

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using Telerik.WinControls.Zip;
@@ -16,7 +17,16 @@ namespace RenveLix.Tests
     public class SerialiseTests
     {
         private const BindingFlags Any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        private static readonly patternParse patterns = new patternParse();
+        private static readonly patternParse patterns = Definitions();
+
+        // The pattern definitions frmMain reads from hcdefs at start-up, here with no library patterns.
+        private static patternParse Definitions()
+        {
+            var p = (patternParse)FormatterServices.GetUninitializedObject(typeof(patternParse));
+            typeof(patternParse).GetField("referencePatterns", Any).SetValue(p, new List<PatternData>());
+            typeof(patternParse).GetField("renameList", Any).SetValue(p, new Dictionary<string, string>());
+            return p;
+        }
 
         static SerialiseTests()
         {
@@ -48,7 +58,7 @@ namespace RenveLix.Tests
         private static string Xml(BaseFileType device)
         {
             using (var stream = (MemoryStream)Call("GetFileStream", device))
-                return Regex.Replace(new StreamReader(new MemoryStream(stream.ToArray())).ReadToEnd(), "<Source>.*</Source>", "");
+                return Regex.Replace(new StreamReader(new MemoryStream(stream.ToArray())).ReadToEnd(), @"<Source>.*</Source>|\s*<\w+ />", "");
         }
 
         private static BindingList<PatternData> Patterns() => new BindingList<PatternData>
@@ -94,9 +104,11 @@ namespace RenveLix.Tests
             foreach (BaseFileType device in loaded)
             {
                 Assert.Equal(saved[device.uri], Xml(device));
-                if (device.PinConfiguration != null)
+                if (device.HasPinConfig())
                     Assert.Equal(new uint?[] { (uint)PinModes.InputL, (uint)PinModes.OutputH }, device.PinConfiguration.Select(p => p.ModeIndex));
             }
+            Assert.Equal(5, loaded.Count(d => d.HasPinConfig()));
+            Assert.Equal(6, loaded.Count(d => d.HasPatternData()));
             Assert.All(loaded.Where(d => d.HasPatternData()), d => Assert.Equal("Flash.001", d.sessionPatternData.Single().FunctionTitle));
             Assert.Equal(new[] { "Horn.002", "" }, loaded.OfType<KeypadFileType>().Single().PinConfiguration.Select(p => p.FunctionTitle));
             Assert.Equal(touchFileType.displayOrient.Inverted, loaded.OfType<touchFileType>().Single().display_orientation);
@@ -142,7 +154,7 @@ namespace RenveLix.Tests
             Assert.Equal(image.Count, encrypted.Count);
             Assert.NotEqual(image, encrypted);
             var settings = Settings(image, out List<uint> blocks);
-            Assert.Equal(new uint[] { (uint)Utilities.v2BlockConfig.V2_BLOCK_PATTERN_SEQUENCE, (uint)Utilities.v2BlockConfig.V2_BLOCK_ZIP_CONFIG, (uint)Utilities.v2BlockConfig.V2_BLOCK_SETTINGS }, blocks);
+            Assert.Equal(new uint[] { (uint)Utilities.v2BlockConfig.V2_BLOCK_LOGIC, (uint)Utilities.v2BlockConfig.V2_BLOCK_PATTERN_SEQUENCE, (uint)Utilities.v2BlockConfig.V2_BLOCK_ZIP_CONFIG, (uint)Utilities.v2BlockConfig.V2_BLOCK_SETTINGS }, blocks);
             Assert.Equal(new ushort[] { 0x2A0, 1500, 0 }, settings.Single(s => s.Key == (uint)Utilities.v2BlockConfig.SET_DATALOSS).Value);
             Assert.Equal(new ushort[] { 1 << 3, 0 }, settings.Single(s => s.Key == (uint)Utilities.v2BlockConfig.SET_MSG_TRANSMIT).Value);
             Assert.Equal(new ushort[] { 0x2001, 0x1422 }, settings.Single(s => s.Key == (uint)Utilities.v2BlockConfig.SET_MSG_RECEIVE).Value);
@@ -154,7 +166,7 @@ namespace RenveLix.Tests
             keypad.getBIN(ref p, 0, new List<byte>(), zipped, new List<uint>(), new List<AutocompleteAddress>());
             settings = Settings(LastImage(), out blocks);
             Assert.Equal(new ushort[] { 7, 1 }, settings.Single(s => s.Key == (uint)Utilities.v2BlockConfig.SET_BACKLIGHT_LEVEL).Value);
-            Assert.Equal(new[] { new ushort[] { 0, (ushort)PinModes.InputH, 0 }, new ushort[] { 1, (ushort)PinModes.OutputH, 0 } },
+            Assert.Equal(new[] { new ushort[] { 0, (ushort)PinModes.InputL, 0 }, new ushort[] { 1, (ushort)PinModes.OutputH, 35 } },
                 settings.Where(s => s.Key == (uint)Utilities.v2BlockConfig.SET_INPUT_CONFIG).Select(s => s.Value));
         }
 

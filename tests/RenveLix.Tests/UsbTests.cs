@@ -69,7 +69,7 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
                 try
                 {
                     using (var form = new FrmUploadHazCANdata())
