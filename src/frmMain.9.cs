@@ -153,7 +153,7 @@ namespace RenveLix
         private void UpdateAllInstances_Click(object sender, EventArgs e)
         {
             SaveCurrentTabFile();
-            using (var f = new frmUpdateAllInstances())
+            using (var f = new frmUpdateAllInstances(tcLightbar.SelectedPage, this))
                 f.ShowDialog(this);
         }
 
