@@ -1322,7 +1322,9 @@ namespace RenveLix
 
         private void frmEditPatternData_Resize(object sender, EventArgs e)
         {
-            // This keeps the channel columns filling the list as the form resizes.
+            // This keeps the channel columns filling the list as the form resizes. Mono resizes the
+            // form while it is built, before Load has bound the list.
+            if (rlvPatternData.Columns["Heads1"] == null) return;
             UpdateHeadingsAndDuty();
         }
     }

@@ -143,7 +143,7 @@ namespace RenveLix.Tests
             Push(without, 0, () =>
             {
                 var cancel = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
-                cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "frmEnterPassword")?.Close();
+                cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "frmEnterPassword").ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
             });
 
             List<List<byte>> pulled = Pull();

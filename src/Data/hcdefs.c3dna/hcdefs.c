@@ -1,16 +1,17 @@
-// Pattern, function and tone definitions: hcdefs.c, zipped into hcdefs.c3dna.
+// Pattern, function and tone definitions: hcdefs.c, zipped into hcdefs.c3dna. CRLF line ends, as
+// patternParse splits on Windows line ends; keyword values that may end a #PATTERN line are numbers.
 // Channel columns are bit masks: bit n of column k is channel k*100+n+1.
 
 #PATTERN "Steady" day:100 night:25
 {mask, 0xFFFFFFFF},
 {1000, 0xFFFFFFFF},
 
-#PATTERN "Flash" day:100 night:25 sync:auto
+#PATTERN "Flash" day:100 sync:auto night:25
 {mask, 0xFFFFFFFF},
 {250, 0x0000FFFF},
 {250, 0xFFFF0000},
 
-#PATTERN "Quad Flash" day:100 night:25 sync:auto
+#PATTERN "Quad Flash" day:100 sync:auto night:25
 {mask, 0xFFFFFFFF},
 {60, 0x0000FFFF},
 {60, 0},
@@ -21,7 +22,7 @@
 {60, 0xFFFF0000},
 {60, 0},
 
-#PATTERN "Wig Wag" day:100 night:25 sync:auto
+#PATTERN "Wig Wag" day:100 sync:auto night:25
 {mask, 0xFFFFFFFF},
 {300, 0x0000FFFF}, // 1
 {300, 0xFFFF0000}, // 2
@@ -29,15 +30,15 @@
 #PATTERN "--"
 {mask, 0},
 
-#PATTERN "Cruise Dim" day:30 night:10 submenu:"Cruise"
+#PATTERN "Cruise Dim" submenu:"Cruise" day:30 night:10
 {mask, 0xFFFFFFFF},
 {1000, 0x00FFFF00},
 
-#PATTERN "Cruise Sides" day:30 night:10 submenu:"Cruise"
+#PATTERN "Cruise Sides" submenu:"Cruise" day:30 night:10
 {mask, 0xFFFFFFFF},
 {1000, 0x80000001},
 
-#PATTERN "Lamp Test" day:100 night:100 auth:eng
+#PATTERN "Lamp Test" auth:eng day:100 night:100
 {mask, 0xFFFFFFFF},
 {100, 0x55555555},
 {100, 0xAAAAAAAA},
