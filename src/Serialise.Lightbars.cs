@@ -53,7 +53,12 @@ namespace RenveLix
             public void RepairLensConfig()
             {
                 lensConfiguration = lensConfiguration ?? new lensConfig[0];
-                foreach (lensConfig l in lensConfiguration) l.heads = l.heads ?? new List<headConfig>();
+                foreach (lensConfig l in lensConfiguration)
+                {
+                    l.heads = l.heads ?? new List<headConfig>();
+                    // Heads read from a file carry their place but not their drawn shape.
+                    foreach (headConfig h in l.heads) h.calculatePoints();
+                }
             }
 
             /// <summary>Channels above 32 are driven by a second (slave) controller.</summary>

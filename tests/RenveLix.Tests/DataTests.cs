@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using RenveLix.XMLFunc;
+using Xunit;
+
+namespace RenveLix.Tests
+{
+    // The data the program downloads and the design library it publishes, through its own classes against
+    // the stand-ins on 127.0.0.1: stubs/DataServer/serve.sh (HTTP) and pyftpdlib (FTP).
+    public class DataTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+        private readonly string temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "renvelix-data-" + Guid.NewGuid().ToString("N"))).FullName + "/";
+        private readonly List<Process> servers = new List<Process>();
+        private readonly string password = Utilities.encryptionSettings.Password;
+
+        public DataTests()
+        {
+            // The zip password frmMain_Load sets.
+            Utilities.encryptionSettings.Password = (string)typeof(frmMain).GetField("Hazpass", Any).GetValue(null);
+        }
+
+        public void Dispose()
+        {
+            servers.ForEach(s => { if (!s.HasExited) s.Kill(); s.WaitForExit(5000); });
+            Utilities.encryptionSettings.Password = password;
+            Directory.Delete(temp, true);
+        }
+
+        private static string Repo([CallerFilePath] string file = "") => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
+        private static T Get<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        // Starts a server and waits (up to 2 minutes) until it accepts connections on the port.
+        private void Start(string file, string arguments, int port)
+        {
+            Process server = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false });
+            servers.Add(server);
+            for (DateTime until = DateTime.Now.AddMinutes(2); !server.HasExited && DateTime.Now < until; Thread.Sleep(200))
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return; }
+                catch (SocketException) { }
+            }
+            throw new Exception($"{file} {arguments} did not start");
+        }
+
+        private string StartDataServer()
+        {
+            int port = FreePort();
+            Start("bash", $"\"{Repo()}/stubs/DataServer/serve.sh\" \"{Bin}\" {port} \"{temp}server\"", port);
+            return $"http://127.0.0.1:{port}/";
+        }
+
+        // A design library: public/ and prerelease/ projects (new-device templates) and the costs.
+        private string Library()
+        {
+            string library = temp + "library/";
+            Directory.CreateDirectory(library + "public");
+            Directory.CreateDirectory(library + "prerelease");
+            File.Copy(Bin + "Data/settingsv2pursuit.c3dna", library + "public/Patrol.c3dna");
+            File.Copy(Bin + "Data/settingsv2s21.c3dna", library + "prerelease/Compact.c3dna");
+            File.WriteAllText(library + "bom.csv", "part,cost\n670-0164-00,4.10\n");
+            return library;
+        }
+
+        // Tools › Upload Online Designs as a user runs it: the folder and settings filled in, then Begin,
+        // until the form offers Close.
+        private static void Publish(string library, Action<FrmIndexFolder> settings)
+        {
+            string state = null, log = null;
+            var thread = new Thread(() =>
+            {
+                var form = new FrmIndexFolder();
+                typeof(FrmIndexFolder).GetField("PW", Any).SetValue(form, Utilities.encryptionSettings.Password);
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                DateTime until = DateTime.Now.AddMinutes(1);
+                timer.Tick += (s, e) =>
+                {
+                    state = Get<Button>(form, "btBegin").Text;
+                    log = Get<TextBox>(form, "tbLog").Text;
+                    if (state != "&Cancel" || DateTime.Now > until) form.Close();
+                };
+                form.Shown += (s, e) =>
+                {
+                    Get<TextBox>(form, "tbLocalFolder").Text = library;
+                    settings(form);
+                    Get<Button>(form, "btBegin").PerformClick();
+                    timer.Start();
+                };
+                Application.Run(form);
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the indexer did not finish");
+            Assert.True(state == "&Close", log);
+        }
+
+        [Fact]
+        public void PatternDefinitionsDownloadFromTheDataServerAndParse()
+        {
+            string server = StartDataServer();
+            Utilities.COMMONDATAFOLDER = temp;
+
+            typeof(Update).GetMethod("EnsurePatternsFileExists", Any).Invoke(new Update { Remote_Location = server }, null);
+
+            Assert.Equal(File.ReadAllBytes(Bin + "Data/hcdefs.c3dna"), File.ReadAllBytes(temp + "hcdefs.c3dna"));
+            var patterns = new patternParse();
+            Assert.Contains(patterns.patternData, p => p.PatternTitle == "Steady" && p.Heads.Count == 2);
+            Assert.Contains(patterns.patternData, p => p.PatternTitle == "Lamp Test" && p.Auth == frmMain.UA_ENG);
+            Assert.Contains(patterns.DefaultFunctions, f => f.Title == "Switched" && f.FunctionDef.Contains("#parameter I:1(\"Switch input\", 23x:0:0)"));
+            Assert.Contains(patterns.Addresses, a => a.Title == "IGNITION");
+            var tones = Get<System.Collections.IEnumerable>(patterns, "toneDefinitions").Cast<object>();
+            Assert.Equal(new[] { "-", "Wail", "Yelp" }, tones.Select(t => Get<string>(t, "Title")));
+            Assert.Equal("Input Port 1", patterns.getBitDefs("JBOX")[0]);
+        }
+
+        [Fact]
+        public void DesignIndexWrittenByTheIndexerIsReadByTheDesignBrowser()
+        {
+            string library = Library();
+
+            Publish(library, form => Get<CheckBox>(form, "cbFile").Checked = true);
+
+            var browser = new DesignBrowser();
+            FieldInfo folder = typeof(DesignBrowser).GetField("indexFolder", Any);
+            object previous = folder.GetValue(null);
+            try
+            {
+                folder.SetValue(null, library);
+                typeof(DesignBrowser).GetField("indexPath", Any).SetValue(browser, library + "designs.index");
+                Assert.True((bool)typeof(DesignBrowser).GetMethod("ExtractIndex", Any).Invoke(browser, null));
+            }
+            finally { folder.SetValue(null, previous); }
+            List<XmlFunctions.FileDetails> designs = Get<XmlFunctions.xmlIndex>(browser, "fileData").filelist;
+            Assert.Contains(designs, d => d.FileType == "v2pursuit" && d.IsPublic() && d.File == "Pursuit.v2pursuit");
+            Assert.Contains(designs, d => d.FileType == "v2s21" && d.IsPrerelease());
+            Assert.Equal(4.10m, new CostsFileType(library + "bom.index").costs["670-0164-00"]);
+        }
+
+        [Fact]
+        public void PublishingUploadsTheLibraryToTheFtpServer()
+        {
+            string library = Library();
+            string root = temp + "ftp/";
+            Directory.CreateDirectory(root + "lib/public");
+            Directory.CreateDirectory(root + "lib/prerelease");
+            int port = FreePort();
+            Start("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d \"{root}\" -u publisher -P secret", port);
+
+            Publish(library, form =>
+            {
+                Get<CheckBox>(form, "cbFile").Checked = false;
+                Get<CheckBox>(form, "CbEncryption").Checked = false;
+                Get<TextBox>(form, "tbServer").Text = "127.0.0.1:" + port;
+                Get<TextBox>(form, "tbFolder").Text = "lib";
+                Get<TextBox>(form, "tbUsername").Text = "publisher";
+                Get<TextBox>(form, "tbPassword").Text = "secret";
+            });
+
+            foreach (string file in new[] { "public/Patrol.c3dna", "prerelease/Compact.c3dna", "designs.index", "bom.index" })
+                Assert.Equal(File.ReadAllBytes(library + file), File.ReadAllBytes(root + "lib/" + file));
+        }
+    }
+}
