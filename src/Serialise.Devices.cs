@@ -57,7 +57,7 @@ namespace RenveLix
             public string VehicleCustomImage { get => _vehicleCustomImage; set { _vehicleCustomImage = value; _vehicleCustomImageBitmap = Base64ToBitmap(value); } }
             [XmlIgnore] public Bitmap VehicleCustomImageBitmap { get => _vehicleCustomImageBitmap; set { _vehicleCustomImageBitmap = value; _vehicleCustomImage = BitmapToBase64(value); } }
 
-            public SystemFileType() { FileType = "SYSTEM"; }
+            public SystemFileType() { FileType = "SYSTEM"; uri = "SYSTEM"; }
         }
 
         public class KeypadFileType : BaseFileType

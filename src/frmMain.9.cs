@@ -66,6 +66,7 @@ namespace RenveLix
             defaultJboxSettings = LoadDefaultSettings<jboxFileType>("v2jbox");
             defaultTouchSettings = LoadDefaultSettings<touchFileType>("v2touch");
 
+            tcLightbar.Tag = ""; // no project file yet
             MRUlist = new MRUitems();
             MRUlist.refreshDropDownItems(RecentFilesToolStripMenuItem.DropDownItems, OpenMru);
 

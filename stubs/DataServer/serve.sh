@@ -12,7 +12,7 @@ version=$(sed -n 's:.*<Version>\(.*\)</Version>.*:\1:p' "$here/../../src/RenveLi
 
 rm -rf "$root"
 mkdir -p "$root/firmware" "$root/designs/public" "$root/designs/prerelease"
-cp "$bin/Data/hcdefs.c3dna" "$here/help.html" "$here/release_notes.html" "$root/"
+cp -p "$bin/Data/hcdefs.c3dna" "$here/help.html" "$here/release_notes.html" "$root/"
 cat > "$root/update.xml" <<XML
 <?xml version="1.0" encoding="utf-8"?>
 <update>

@@ -22,7 +22,7 @@ namespace RenveLix.Tests
         private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
         private readonly string temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "renvelix-data-" + Guid.NewGuid().ToString("N"))).FullName + "/";
         private readonly List<Process> servers = new List<Process>();
-        private readonly string password = Utilities.encryptionSettings.Password;
+        private readonly string password = Utilities.encryptionSettings.Password, common = Utilities.COMMONDATAFOLDER;
 
         public DataTests()
         {
@@ -34,6 +34,7 @@ namespace RenveLix.Tests
         {
             servers.ForEach(s => { if (!s.HasExited) s.Kill(); s.WaitForExit(5000); });
             Utilities.encryptionSettings.Password = password;
+            Utilities.COMMONDATAFOLDER = common;
             Directory.Delete(temp, true);
         }
 
@@ -81,6 +82,15 @@ namespace RenveLix.Tests
             return library;
         }
 
+        // Mono posts every WindowsFormsSynchronizationContext callback to the first thread that made a
+        // control; this one posts the indexer's BackgroundWorker events to its own form, as Windows does.
+        private sealed class FormContext : SynchronizationContext
+        {
+            private readonly Control form;
+            public FormContext(Control form) { this.form = form; }
+            public override void Post(SendOrPostCallback d, object state) => form.BeginInvoke(d, state);
+        }
+
         // Tools › Upload Online Designs as a user runs it: the folder and settings filled in, then Begin,
         // until the form offers Close.
         private static void Publish(string library, Action<FrmIndexFolder> settings)
@@ -100,6 +110,7 @@ namespace RenveLix.Tests
                 };
                 form.Shown += (s, e) =>
                 {
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                     Get<TextBox>(form, "tbLocalFolder").Text = library;
                     settings(form);
                     Get<Button>(form, "btBegin").PerformClick();

@@ -42,6 +42,7 @@ namespace RenveLix.Tests
 
         private static void WaitFor(Func<bool> done)
         {
+            File.AppendAllText("/tmp/usbt/trace.txt", DateTime.Now.ToString("ss.fff") + " wait " + new System.Diagnostics.StackTrace(true).GetFrame(1).GetFileLineNumber() + " thread " + Thread.CurrentThread.ManagedThreadId + "\n");
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < until)
             {
@@ -69,7 +70,7 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
                 try
                 {
                     using (var form = new FrmUploadHazCANdata())
@@ -90,19 +91,22 @@ namespace RenveLix.Tests
             });
         }
 
-        private static void Push(byte[] part, uint shortPW, Action before = null)
+        private static void Push(byte[] part, uint shortPW, bool cancelPasswordPrompt = false)
         {
             WithForm(form =>
             {
                 form.uploadByteList = new List<byte[]> { part };
                 form.shortPW = shortPW;
                 Set(form, "bAutoUpload", true);
-                before?.Invoke();
             }, form =>
             {
-                Button update = Get<Button>(form, "btUpdate");
-                WaitFor(() => update.Text == "&Cancel");
-                WaitFor(() => update.Text != "&Cancel");
+                using (var cancel = new System.Windows.Forms.Timer { Interval = 50, Enabled = cancelPasswordPrompt })
+                {
+                    cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "frmEnterPassword").ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
+                    Button update = Get<Button>(form, "btUpdate");
+                    WaitFor(() => update.Text == "&Cancel");
+                    WaitFor(() => update.Text != "&Cancel");
+                }
             });
         }
 
@@ -140,11 +144,7 @@ namespace RenveLix.Tests
 
             Push(withPassword, Utilities.getPWcrc("secret"));
             // The device refuses the empty password, the form asks for one and the user cancels.
-            Push(without, 0, () =>
-            {
-                var cancel = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
-                cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "frmEnterPassword").ToList().ForEach(f => f.DialogResult = DialogResult.Cancel);
-            });
+            Push(without, 0, cancelPasswordPrompt: true);
 
             List<List<byte>> pulled = Pull();
             Assert.Contains(pulled, data => data.Take(withPassword.Length).SequenceEqual(withPassword));
