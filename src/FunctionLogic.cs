@@ -68,7 +68,7 @@ namespace RenveLix
         {
             // "\r\n" becomes "\r" first so splitting on both characters yields one entry per line.
             // The result is 1-based; 0 means no "?]" marker was found.
-            string[] lines = ParsedInputString.Replace("\r\n", "\r").Split(Environment.NewLine.ToCharArray());
+            string[] lines = ParsedInputString.Replace("\r\n", "\r").Split("\r\n".ToCharArray());
             for (int i = 0; i < lines.Length; i++)
             {
                 if (lines[i].Contains("?]"))
@@ -155,7 +155,7 @@ namespace RenveLix
             string funcReturnRef = $"{deviceHCID:x3}:{Utilities.GetDMsgOutRef1(deviceHCID)}:p";
             List<FunctionParameter> returnParameters = new List<FunctionParameter>();
             List<string> labels = new List<string>();
-            string[] lines = output.Replace("\r\n", "\r").Split(Environment.NewLine.ToCharArray());
+            string[] lines = output.Replace("\r\n", "\r").Split("\r\n".ToCharArray());
             bool numericalProcessing = false;
             for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
             {
@@ -428,7 +428,7 @@ namespace RenveLix
                 .Replace(logicString, m =>
                 {
                     // Blank lines inside a section are dropped from the rebuilt text.
-                    string[] lines = m.Value.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    string[] lines = m.Value.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < lines.Length; i++)
                     {
                         string comment = "";
@@ -718,7 +718,7 @@ namespace RenveLix
             List<byte> output = new List<byte>();
             // Empty entries are dropped, but whitespace-only lines remain and are skipped by the
             // trim below.
-            string[] lines = logicLines.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = logicLines.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             string functionName = "";
             bool inFunctionDef = false;
             bool inSection = false;

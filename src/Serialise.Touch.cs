@@ -77,7 +77,7 @@ namespace RenveLix
             [XmlIgnore] public bool bDoingShading, bMonitorSelection, bNewFrameAdded, bSimulationOn;
             [XmlIgnore] public int iCurrentSimulationIndex, iSelectedFrameStart, iSelectedFrameLength, iSimulationOffset;
             [XmlIgnore] public Bitmap lastDrawnBitmap;
-            [XmlIgnore] public selectionData lastSel, lastSel2;
+            [XmlIgnore] public selectionData lastSel = new selectionData(), lastSel2 = new selectionData();
             [XmlIgnore] public List<messageBitmap> currentMessageBitmapList;
             [XmlIgnore] public List<int> frameStartArray;
             [XmlIgnore] public byte rbChecked, rbAlign;

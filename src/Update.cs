@@ -162,7 +162,7 @@ namespace RenveLix
 					         var expectedFileList = new List<string>();
 					         foreach (XmlNode node in nodelist)
 					         {
-					             var firmwarePath = localFirmwareFolder + "\\" + node.InnerText;
+					             var firmwarePath = Path.Combine(localFirmwareFolder, node.InnerText);
 					             if (!IsInsideFolder(localFirmwareFolder, firmwarePath))
 					             {
 					                 continue;

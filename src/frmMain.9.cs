@@ -24,6 +24,7 @@ namespace RenveLix
             Utilities.DEFAULTSAVEFOLDER = MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "C3DNA");
             Utilities.COMMONDATAFOLDER = MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", Application.ProductName);
             Utilities.COMMONTEMP = MakeFolder(Path.GetTempPath(), Application.ProductName);
+            MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RALROVO", Application.ProductName); // design index cache
             Utilities.TransferLogLocation = Utilities.DEFAULTSAVEFOLDER + "TransferLog.txt";
             Utilities.encryptionSettings.Password = Hazpass;
             Utilities.RemoteDataServer = System.Configuration.ConfigurationManager.AppSettings["DataServer"] ?? Utilities.RemoteDataServer;

@@ -255,6 +255,7 @@ namespace RenveLix
         {
             this.InitializeComponent();
             this.Dock = DockStyle.Fill;
+            loadVantageImages();
 
             // A typographic format centred both ways is used so hover text sits in the middle of
             // its rectangle without the extra padding of the default format.

@@ -42,7 +42,6 @@ namespace RenveLix.Tests
 
         private static void WaitFor(Func<bool> done)
         {
-            File.AppendAllText("/tmp/usbt/trace.txt", DateTime.Now.ToString("ss.fff") + " wait " + new System.Diagnostics.StackTrace(true).GetFrame(1).GetFileLineNumber() + " thread " + Thread.CurrentThread.ManagedThreadId + "\n");
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < until)
             {
@@ -70,7 +69,7 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
                 try
                 {
                     using (var form = new FrmUploadHazCANdata())
@@ -79,9 +78,11 @@ namespace RenveLix.Tests
                         setup(form);
                         form.Show();
                         run(form);
-                        // Lets the form's last discovery finish before the form goes.
-                        WaitFor(() => !Get<System.Windows.Forms.Timer>(form, "tmrTimeout").Enabled);
+                        // Closing unhooks the form from the dongle; frames it is still handling finish
+                        // before its thread ends.
                         form.Close();
+                        DateTime until = DateTime.Now.AddSeconds(1);
+                        WaitFor(() => DateTime.Now > until);
                     }
                 }
                 finally
