@@ -42,6 +42,7 @@ namespace RenveLix.Tests
 
         private static void WaitFor(Func<bool> done)
         {
+            File.AppendAllText("/tmp/usbt/trace.txt", DateTime.Now.ToString("ss.fff") + " wait " + new System.Diagnostics.StackTrace(true).GetFrame(1).GetMethod().Name + " thread " + Thread.CurrentThread.ManagedThreadId + "\n");
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < until)
             {
@@ -69,7 +70,7 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
                 try
                 {
                     using (var form = new FrmUploadHazCANdata())
