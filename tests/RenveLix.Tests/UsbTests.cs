@@ -19,6 +19,8 @@ namespace RenveLix.Tests
 
         static UsbTests()
         {
+            // The USB layer reads and writes on pool threads, which the test runner also keeps busy.
+            ThreadPool.SetMinThreads(16, 16);
             Environment.SetEnvironmentVariable("USBDONGLE_DEVICES", $"123:456:7,124:457:7:0:{Utilities.getPWcrc("secret"):X}");
             Utilities.COMMONDATAFOLDER = Path.Combine(Path.GetTempPath(), "renvelix-usb-tests") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Utilities.COMMONDATAFOLDER + Utilities.FolderFirmware);
@@ -42,7 +44,6 @@ namespace RenveLix.Tests
 
         private static void WaitFor(Func<bool> done)
         {
-            File.AppendAllText("/tmp/usbt/trace.txt", DateTime.Now.ToString("ss.fff") + " wait " + new System.Diagnostics.StackTrace(true).GetFrame(1).GetMethod().Name + " thread " + Thread.CurrentThread.ManagedThreadId + "\n");
             DateTime until = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < until)
             {
@@ -70,25 +71,23 @@ namespace RenveLix.Tests
             RunSta(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
-                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { true }, null);
-                try
+                object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
+                using (var form = new FrmUploadHazCANdata())
                 {
-                    using (var form = new FrmUploadHazCANdata())
+                    Set(form, "sharedUSB", usb);
+                    setup(form);
+                    form.Show();
+                    try
                     {
-                        Set(form, "sharedUSB", usb);
-                        setup(form);
-                        form.Show();
                         run(form);
-                        // Closing unhooks the form from the dongle; frames it is still handling finish
-                        // before its thread ends.
-                        form.Close();
+                    }
+                    finally
+                    {
+                        // The dongle closes first, so no frame is still on its way to the form when it goes.
+                        usbType.GetMethod("closeUSB", Any).Invoke(usb, null);
                         DateTime until = DateTime.Now.AddSeconds(1);
                         WaitFor(() => DateTime.Now > until);
                     }
-                }
-                finally
-                {
-                    usbType.GetMethod("closeUSB", Any).Invoke(usb, null);
                 }
             });
         }
