@@ -24,16 +24,6 @@ namespace RenveLix.Tests
 
         private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
-        private static void RunSta(Action action)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception(error.Message, error);
-        }
-
         // Answers the dialog of the given class once it is showing; a failure closes it and is thrown by Check.
         private Exception answerError;
         private void Answer(string dialog, Action<Form> answer)
@@ -88,7 +78,7 @@ namespace RenveLix.Tests
             var row = new PatternData { PatternTitle = "Flash" };
             var file = new SwitchNodeFileType { hcid = 0x230, functionString = "", sessionPatternData = new BindingList<PatternData> { row } };
             uint before = frmMain.UserAuth;
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 // Without a level the pattern table is read-only (Utilities.CustomerModeReadOnly).
                 frmMain.UserAuth = frmMain.UA_ADV;
@@ -124,7 +114,7 @@ namespace RenveLix.Tests
                 sessionPatternData = new BindingList<PatternData> { row },
                 functionString = "#function \"Alley.002\"\r\n{\r\n    #parameter C:1(\"Rate\", 5, 0) // flashes a second\r\nif TRUE\r\nthen O:1 := C:1\r\n}\r\n\r\n"
             };
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 using (frmMain main = MainWithPatternTable(file, new PatternFunction("Left Alley", "", new List<short>())))
                 {
@@ -152,7 +142,7 @@ namespace RenveLix.Tests
         {
             bool refused = false, stillOpen = false;
             DialogResult result = DialogResult.None;
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 // As Ctrl+Shift+P opens it when no level is held: only DialogResult.OK grants a level.
                 using (var f = (Form)Activator.CreateInstance(typeof(frmMain).Assembly.GetType("RenveLix.frmPassword")))
@@ -179,7 +169,7 @@ namespace RenveLix.Tests
         public void CancellingSaveDialogKeepsTheProjectOpen()
         {
             string message = null;
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 using (var main = new frmMain())
                 {
@@ -228,7 +218,7 @@ namespace RenveLix.Tests
             var siren = new SirenFileType { uri = "Siren.v2siren", hcid = 0x240, customTones = "", sessionPatternData = new BindingList<PatternData>() };
             SirenFileType loaded = null;
             string reopened = null;
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 using (var main = new frmMain())
                 {

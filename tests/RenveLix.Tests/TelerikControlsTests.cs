@@ -16,19 +16,9 @@ namespace RenveLix.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        private static void RunSta(Action action)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception(error.Message, error);
-        }
-
         private static void WithTable(BindingList<PatternData> rows, Action<RadPageView, uc_PatternTable, TextSizableRadListView> test)
         {
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 using (var form = new Form())
                 {

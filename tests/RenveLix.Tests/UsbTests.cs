@@ -32,16 +32,6 @@ namespace RenveLix.Tests
         private static void Set(object owner, string name, object value) => owner.GetType().GetField(name, Any).SetValue(owner, value);
         private static T Get<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
 
-        private static void RunSta(Action action)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception(error.Message, error);
-        }
-
         private static void WaitFor(Func<bool> done)
         {
             DateTime until = DateTime.Now.AddSeconds(30);
@@ -68,7 +58,7 @@ namespace RenveLix.Tests
         // Opens the dongle, then runs the form the way frmMain does for a project push or a pull.
         private static void WithForm(Action<FrmUploadHazCANdata> setup, Action<FrmUploadHazCANdata> run)
         {
-            RunSta(() =>
+            Sta.Run(() =>
             {
                 Type usbType = typeof(FrmUploadHazCANdata).Assembly.GetType("RenveLix.shared_winusb");
                 object usb = Activator.CreateInstance(usbType, Any, null, new object[] { false }, null);
