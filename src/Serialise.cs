@@ -101,9 +101,12 @@ namespace RenveLix
             // 32-bit words, this word included" (as PatternData.getBin writes its pattern blocks)
             // followed by its data padded to whole words, the blocks in the order v2BlockConfig
             // declares them. In V2_BLOCK_SETTINGS each setting is its id word followed by
-            // (id & V2_SETTING_SIZE_MASK) 16-bit values. The image ends with the 60 bytes of the
-            // descriptor FrmUploadHazCANdata reads ("HCDKEY::", name, HID, type HCD_TYPE_CFG, the
-            // password hash as the encryption seed; the file CRC completes it) and is encrypted.
+            // (id & V2_SETTING_SIZE_MASK) 16-bit values. Zero words pad the blocks so that the
+            // descriptor and the file CRC end a 512-byte block (Utilities.GetSeparateUploadParts;
+            // an opened .c3dnb looks for its descriptor on 64-byte boundaries). The image ends with
+            // the 60 bytes of the descriptor FrmUploadHazCANdata reads ("HCDKEY::", name, HID, type
+            // HCD_TYPE_CFG, the password hash as the encryption seed; the file CRC completes it) and
+            // is encrypted.
             internal static void AddBlock(List<byte> image, v2BlockConfig id, IEnumerable<byte> data)
             {
                 var d = data.ToList();
@@ -157,6 +160,7 @@ namespace RenveLix
                 if (zipped?.Length > 0) AddBlock(image, v2BlockConfig.V2_BLOCK_ZIP_CONFIG, zipped);
                 if (settings != null) AddBlock(image, v2BlockConfig.V2_BLOCK_SETTINGS, settings);
                 foreach (var block in more.OrderBy(b => (uint)b.Key)) AddBlock(image, block.Key, block.Value);
+                while ((image.Count + 64) % 512 != 0) image.Add(0);
 
                 image.AddRange(Encoding.ASCII.GetBytes("HCDKEY::"));
                 image.AddRange(Encoding.ASCII.GetBytes((getTabTitle() ?? FileType ?? "").PadRight(24, '\0').Substring(0, 24)));

@@ -13,8 +13,5 @@ cp "$bin"/Data/settings*.c3dna "$bin"/Data/watchset*.c3dnw "$common/"
 server=$!
 trap 'kill $server' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/8765) 2>/dev/null; do kill -0 $server; sleep 0.5; done
-# The installed firmware too: Mono's Microsoft.VisualBasic cannot show the download progress dialog
-# that the update check's firmware sync asks for.
-mkdir -p "$common/firmware" && cp "${TMPDIR:-/tmp}/renvelix-dataserver/firmware/"* "$common/firmware/"
 cd "$bin"
 MONO_IOMAP=all mono RenveLix.exe

@@ -3,7 +3,9 @@
    call, mapped to this library under Mono by <dllmap> (see src/App.config).
    Frames are 4 id bytes (most significant first), 1 length byte and up to 8 data bytes.
    Devices: USBDONGLE_DEVICES="HHH:UUU[:compat[:hw[:password]]],..." (hex), default "100:001",
-   read at each connection (a changed list starts empty). */
+   read at each connection (a changed list starts empty). A device keeps the project zip of the last
+   configuration pushed to it (the V2_BLOCK_ZIP_CONFIG block of its image, see src/Serialise.cs) and
+   sends it back on readback, as the program's pull expects. */
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -80,6 +82,39 @@ static void take(device *d, const uint8_t *p, int n)
 	if (!d->blkdone && (d->blk == 512 || d->got == d->size)) { d->blkdone = 1; ack(d, OK); }
 }
 
+/* Takes the project zip out of an upload: images (data, then the plain 60-byte descriptor "HCDKEY::",
+   name, HID, ..., type at 46, encryption seed at 56) follow each other, the file CRC ends them. The
+   image of this device's HID, else the last one, is decrypted (Utilities.encryptBytes: one generator
+   step per word after a first, over all but the last 64 bytes) and its blocks (id | length in words)
+   are walked. A firmware upload holds no configuration and leaves the zip in place. */
+static void keep_zip(device *d, uint8_t *buf, uint32_t len)
+{
+	uint32_t start = 0, img = 0, end = 0;
+	for (uint32_t p = 0; p + 64 <= len; p += 4)
+		if (!memcmp(buf + p, "HCDKEY::", 8)) {
+			if (buf[p + 46] == 4 && (!end || (u32(buf + end - 28) & 0xFFF) != d->hid)) { img = start; end = p + 60; }
+			start = p + 60;
+			p += 56;
+		}
+	if (!end) return;
+	uint32_t seed = u32(buf + end - 4) * 1664525u + 1013904223u;
+	for (uint32_t p = img; p + 64 < end; p += 4) {
+		seed = seed * 1664525u + 1013904223u;
+		uint32_t w = u32(buf + p) ^ seed;
+		memcpy(buf + p, &w, 4);
+	}
+	for (uint32_t p = img, n; p + 4 <= end - 60; p += n * 4) {
+		uint32_t w = u32(buf + p);
+		if (!(n = w & 0xFFFFF) || p + n * 4 > end - 60) return;
+		if ((w & 0xFFF00000) == 0xB0600000) {
+			free(d->stored);
+			d->stored = malloc(n * 4);
+			memcpy(d->stored, buf + p + 4, d->stored_len = n * 4 - 4);
+			return;
+		}
+	}
+}
+
 static void readback(device *d)
 {
 	uint8_t b[8] = {0x40, d->stored_len >> 16, d->stored_len >> 8, d->stored_len};
@@ -128,7 +163,7 @@ static void device_frame(device *d, int dlc, const uint8_t *p)
 		break;
 	case 0xB6: /* end: keeps a complete upload */
 		if (d->got && d->got < d->size) { ack(d, ERR); return; }
-		if (d->got) { free(d->stored); d->stored = d->buf; d->stored_len = d->size; d->buf = NULL; d->got = 0; }
+		if (d->got) { keep_zip(d, d->buf, d->size); d->got = 0; }
 		break;
 	case 0xBC: /* readback */
 		if (d->stored) readback(d); /* nothing held: no answer, the program times out */

@@ -167,6 +167,33 @@ namespace RenveLix.Tests
         }
 
         [Fact]
+        public void DesignBrowserOpensADesignFromTheDataServer()
+        {
+            string server = StartDataServer();
+            var browser = new DesignBrowser();
+            typeof(DesignBrowser).GetField("RemoteServer", Any).SetValue(browser, server + "designs/");
+            typeof(DesignBrowser).GetField("patterns", Any).SetValue(browser, SerialiseTests.Definitions());
+            FieldInfo folder = typeof(DesignBrowser).GetField("indexFolder", Any);
+            object previous = folder.GetValue(null);
+            var design = new XmlFunctions.FileDetails { File = "Patrol.v2pursuit" };
+            typeof(DesignBrowser).GetField("templateInfo", Any).SetValue(browser, new List<XmlFunctions.FileDetails> { design });
+            var list = Get<ListView>(browser, "lvFiles");
+            _ = list.Handle;  // Mono keeps a selection only in a list that has its window
+            list.Items.Add(new ListViewItem("Patrol") { Tag = 0 }).Selected = true;
+            try
+            {
+                folder.SetValue(null, temp + "index/");  // no public/ folder in it yet
+                typeof(DesignBrowser).GetMethod("LoadProject", Any).Invoke(browser, new object[] { "public/Patrol-1200.c3dna" });
+            }
+            finally { folder.SetValue(null, previous); }
+
+            Assert.True(design.Exists);
+            object unpacked = Get<object>(browser, "fileUnpacked");
+            Assert.Contains(Get<List<Serialise.BaseFileType>>(unpacked, "Devices"), d => d.FileType == "v2pursuit");
+            Assert.Equal("Patrol", Get<string>(browser, "tabName"));
+        }
+
+        [Fact]
         public void PublishingUploadsTheLibraryToTheFtpServer()
         {
             string library = Library();

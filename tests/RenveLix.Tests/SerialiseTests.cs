@@ -20,7 +20,7 @@ namespace RenveLix.Tests
         private static readonly patternParse patterns = Definitions();
 
         // The pattern definitions frmMain reads from hcdefs at start-up, here with no library patterns.
-        private static patternParse Definitions()
+        internal static patternParse Definitions()
         {
             var p = (patternParse)FormatterServices.GetUninitializedObject(typeof(patternParse));
             typeof(patternParse).GetField("referencePatterns", Any).SetValue(p, new List<PatternData>());
@@ -121,7 +121,7 @@ namespace RenveLix.Tests
             var settings = new List<KeyValuePair<uint, ushort[]>>();
             blockIds = new List<uint>();
             int pos = 0;
-            while (pos + 4 <= image.Count - 60)
+            while (pos + 4 <= image.Count - 60 && BitConverter.ToUInt32(image.ToArray(), pos) != 0)
             {
                 uint header = BitConverter.ToUInt32(image.ToArray(), pos);
                 uint id = header & (uint)Utilities.v2BlockConfig.V2_BLOCK_TYPE_MASK;

@@ -21,7 +21,7 @@ namespace RenveLix.Tests
         {
             // The USB layer reads and writes on pool threads, which the test runner also keeps busy.
             ThreadPool.SetMinThreads(16, 16);
-            Environment.SetEnvironmentVariable("USBDONGLE_DEVICES", $"123:456:7,124:457:7:0:{Utilities.getPWcrc("secret"):X}");
+            Environment.SetEnvironmentVariable("USBDONGLE_DEVICES", $"123:456,124:457:0:0:{Utilities.getPWcrc("secret"):X}");
             Utilities.COMMONDATAFOLDER = Path.Combine(Path.GetTempPath(), "renvelix-usb-tests") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Utilities.COMMONDATAFOLDER + Utilities.FolderFirmware);
             // frmMain_Load loads the device catalogue that names discovered devices; none is needed here.
@@ -42,18 +42,26 @@ namespace RenveLix.Tests
             }
         }
 
-        // A configuration part as the build makes it: data, then the 64-byte descriptor with the target
-        // HID, compatibility 7, type CFG and the key in its last four bytes.
-        private static byte[] Part(ushort hid, int seed)
+        // A configuration as a push builds it for one device: the device's image holding its project zip,
+        // then the CRC of the whole.
+        private static byte[] Part(ushort hid, string name)
         {
-            byte[] part = new byte[1300 + seed];
-            new Random(seed).NextBytes(part);
-            Encoding.ASCII.GetBytes("HCDKEY::TEST CONFIG".PadRight(32, '\0')).CopyTo(part, part.Length - 64);
-            BitConverter.GetBytes((uint)hid).CopyTo(part, part.Length - 32);
-            BitConverter.GetBytes((ushort)7).CopyTo(part, part.Length - 20);
-            BitConverter.GetBytes((ushort)4).CopyTo(part, part.Length - 18);
-            return part;
+            var device = new Serialise.PursuitFileType { uri = name + ".v2pursuit", HCID = hid, lensConfiguration = new lensConfig[0] };
+            byte[] zipped = (byte[])Method("SaveFilesToZip").Invoke(null, new object[] { new Serialise.BaseFileType[] { device }, false, null, "", null });
+            List<byte> part = device.getBin(hid, SerialiseTests.Definitions(), 0, zipped, new List<byte>(), new List<byte>(), new List<uint>(), new List<uint>(), new List<AutocompleteAddress>());
+            part.AddRange(BitConverter.GetBytes(Utilities.crc32calc(part.ToArray(), (uint)part.Count)));
+            return part.ToArray();
         }
+
+        private static MethodInfo Method(string name) =>
+            typeof(Utilities).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == name && m.GetParameters()[0].ParameterType != typeof(string) && m.GetParameters().Length > 2);
+
+        // The devices in what was pulled, each pulled configuration opened as frmMain's pull opens it.
+        private static List<string> Projects(List<List<byte>> pulled) => pulled.SelectMany(data =>
+        {
+            object unpacked = Method("GetFilesFromZip").Invoke(null, new object[] { data.ToArray(), SerialiseTests.Definitions(), "" });
+            return ((List<Serialise.BaseFileType>)unpacked.GetType().GetField("Devices", Any).GetValue(unpacked)).Select(d => d.uri);
+        }).ToList();
 
         // Opens the dongle, then runs the form the way frmMain does for a project push or a pull.
         private static void WithForm(Action<FrmUploadHazCANdata> setup, Action<FrmUploadHazCANdata> run)
@@ -121,25 +129,21 @@ namespace RenveLix.Tests
         [Fact]
         public void PushedConfigurationIsPulledBack()
         {
-            byte[] part = Part(0x123, 1);
+            Push(Part(0x123, "Patrol"), 0);
 
-            Push(part, 0);
-
-            Assert.Contains(Pull(), data => data.Take(part.Length).SequenceEqual(part));
+            Assert.Contains("Patrol.v2pursuit", Projects(Pull()));
         }
 
         [Fact]
         public void LockedDeviceTakesAPushWithItsPasswordAndRefusesOneWithout()
         {
-            byte[] withPassword = Part(0x124, 2), without = Part(0x124, 3);
-
-            Push(withPassword, Utilities.getPWcrc("secret"));
+            Push(Part(0x124, "Locked"), Utilities.getPWcrc("secret"));
             // The device refuses the empty password, the form asks for one and the user cancels.
-            Push(without, 0, cancelPasswordPrompt: true);
+            Push(Part(0x124, "Unlocked"), 0, cancelPasswordPrompt: true);
 
-            List<List<byte>> pulled = Pull();
-            Assert.Contains(pulled, data => data.Take(withPassword.Length).SequenceEqual(withPassword));
-            Assert.DoesNotContain(pulled, data => data.Take(without.Length).SequenceEqual(without));
+            List<string> pulled = Projects(Pull());
+            Assert.Contains("Locked.v2pursuit", pulled);
+            Assert.DoesNotContain("Unlocked.v2pursuit", pulled);
         }
     }
 }
