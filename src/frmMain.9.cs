@@ -118,6 +118,11 @@ namespace RenveLix
             ucJBox2.SomethingChanged += JBox2ChangedEvent;
             ucKeypad.SomethingChanged += keypadChangedEvent;
             ucTouchMatrix.SomethingChanged += touchMatrixChangedEvent;
+            // Mono leaves the other forms disabled when a dialog ends with Hide(), as most of the
+            // program's dialogs do, so the main form enables itself again once no dialog is open.
+            EventHandler enableAfterDialog = (s, a) => { if (!Enabled && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) Enabled = true; };
+            Application.Idle += enableAfterDialog;
+            FormClosed += (s, a) => Application.Idle -= enableAfterDialog;
 
             try { HostIntro(); }
             catch (Exception ex) { Console.WriteLine("Welcome panel needs WPF: " + ex.Message); }

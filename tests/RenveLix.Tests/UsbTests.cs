@@ -135,6 +135,21 @@ namespace RenveLix.Tests
         }
 
         [Fact]
+        public void SavedBinaryOpensAndUploads()
+        {
+            // File › Open of a .c3dnb reads it as a FirmwareInfo and uploads the file's bytes.
+            string file = Path.Combine(Utilities.COMMONDATAFOLDER, "Saved.c3dnb");
+            File.WriteAllBytes(file, Part(0x123, "Saved"));
+            object info = Activator.CreateInstance(typeof(FrmUploadHazCANdata).GetNestedType("FirmwareInfo", BindingFlags.NonPublic), Any, null, new object[] { file }, null);
+            Assert.True(Get<bool>(info, "CRCpass"));
+            Assert.Equal(4, Convert.ToInt32(Get<object>(info, "HCDType")));  // HCD_TYPE_CFG
+
+            Push(Get<byte[]>(info, "FileBuffer"), 0);
+
+            Assert.Contains("Saved.v2pursuit", Projects(Pull()));
+        }
+
+        [Fact]
         public void LockedDeviceTakesAPushWithItsPasswordAndRefusesOneWithout()
         {
             Push(Part(0x124, "Locked"), Utilities.getPWcrc("secret"));
