@@ -193,25 +193,61 @@ namespace RenveLix.Tests
             Assert.Equal("Patrol", Get<string>(browser, "tabName"));
         }
 
-        [Fact]
-        public void PublishingUploadsTheLibraryToTheFtpServer()
+        // pyftpdlib's server with explicit TLS required on both channels.
+        private const string FtpsServer = @"import sys
+from pyftpdlib.authorizers import DummyAuthorizer
+from pyftpdlib.handlers import TLS_FTPHandler
+from pyftpdlib.servers import FTPServer
+users = DummyAuthorizer()
+users.add_user('publisher', 'secret', sys.argv[2], perm='elradfmwMT')
+TLS_FTPHandler.authorizer, TLS_FTPHandler.certfile, TLS_FTPHandler.keyfile = users, sys.argv[3], sys.argv[4]
+TLS_FTPHandler.tls_control_required = TLS_FTPHandler.tls_data_required = True
+FTPServer(('127.0.0.1', int(sys.argv[1])), TLS_FTPHandler).serve_forever()
+";
+
+        private static void Run(string file, string arguments, string xdgConfigHome)
+        {
+            var info = new ProcessStartInfo(file, arguments) { UseShellExecute = false };
+            info.EnvironmentVariables["XDG_CONFIG_HOME"] = xdgConfigHome;
+            using (Process process = Process.Start(info)) process.WaitForExit();
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void PublishingUploadsTheLibraryToTheFtpServer(bool ftps)
         {
             string library = Library();
             string root = temp + "ftp/";
             Directory.CreateDirectory(root + "lib/public");
             Directory.CreateDirectory(root + "lib/prerelease");
             int port = FreePort();
-            Start("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d \"{root}\" -u publisher -P secret", port);
-
-            Publish(library, form =>
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            if (ftps)
             {
-                Get<CheckBox>(form, "cbFile").Checked = false;
-                Get<CheckBox>(form, "CbEncryption").Checked = false;
-                Get<TextBox>(form, "tbServer").Text = "127.0.0.1:" + port;
-                Get<TextBox>(form, "tbFolder").Text = "lib";
-                Get<TextBox>(form, "tbUsername").Text = "publisher";
-                Get<TextBox>(form, "tbPassword").Text = "secret";
-            });
+                // A certificate for 127.0.0.1, trusted in a Mono trust store of this test's own.
+                Run("openssl", $"req -x509 -newkey rsa:2048 -nodes -keyout \"{temp}key.pem\" -out \"{temp}cert.pem\" -days 1 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1", temp);
+                Run("cert-sync", $"--user \"{temp}cert.pem\"", temp);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", temp);
+                File.WriteAllText(temp + "ftps.py", FtpsServer);
+                Start("/usr/bin/python3", $"\"{temp}ftps.py\" {port} \"{root}\" \"{temp}cert.pem\" \"{temp}key.pem\"", port);
+            }
+            else
+                Start("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d \"{root}\" -u publisher -P secret", port);
+
+            try
+            {
+                Publish(library, form =>
+                {
+                    Get<CheckBox>(form, "cbFile").Checked = false;
+                    Get<CheckBox>(form, "CbEncryption").Checked = ftps;
+                    Get<TextBox>(form, "tbServer").Text = "127.0.0.1:" + port;
+                    Get<TextBox>(form, "tbFolder").Text = "lib";
+                    Get<TextBox>(form, "tbUsername").Text = "publisher";
+                    Get<TextBox>(form, "tbPassword").Text = "secret";
+                });
+            }
+            finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config); }
 
             foreach (string file in new[] { "public/Patrol.c3dna", "prerelease/Compact.c3dna", "designs.index", "bom.index" })
                 Assert.Equal(File.ReadAllBytes(library + file), File.ReadAllBytes(root + "lib/" + file));
