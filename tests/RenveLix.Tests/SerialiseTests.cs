@@ -28,7 +28,7 @@ namespace RenveLix.Tests
             return p;
         }
 
-        static SerialiseTests()
+        public SerialiseTests()
         {
             // The device catalogue frmMain loads at start-up: logic builds and keypads read it.
             var mic = new DeviceConfigArray.Device
