@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the program as an installed copy runs: the installer's files (the new-device templates and the
 # bus-monitor watch sets) in its COMMONDATAFOLDER, the data server stand-in (serve.sh) on 127.0.0.1:8765,
-# then RenveLix.exe under Mono. Usage: start.sh [BIN]  (without BIN, src/ is built into src/bin/)
+# the PDF printer, then RenveLix.exe under Mono. Usage: start.sh [BIN]  (without BIN, src/ is built into src/bin/)
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 bin=${1:-$here/../../src/bin/Debug/net48}
@@ -13,5 +13,12 @@ cp "$bin"/Data/settings*.c3dna "$bin"/Data/watchset*.c3dnw "$common/"
 server=$!
 trap 'kill $server' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/8765) 2>/dev/null; do kill -0 $server; sleep 0.5; done
+# A PDF printer stands in for a printer, as in .ci/run: opening a project reads its paper sizes.
+if command -v cupsd >/dev/null; then
+  pgrep -x cupsd >/dev/null || cupsd
+  for i in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
+  lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
+  lpadmin -d PDF
+fi
 cd "$bin"
 MONO_IOMAP=all mono RenveLix.exe
