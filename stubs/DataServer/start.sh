@@ -13,12 +13,6 @@ cp "$bin"/Data/settings*.c3dna "$bin"/Data/watchset*.c3dnw "$common/"
 server=$!
 trap 'kill $server' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/8765) 2>/dev/null; do kill -0 $server; sleep 0.5; done
-# A PDF printer stands in for a printer, as in .ci/run: opening a project reads its paper sizes.
-if command -v cupsd >/dev/null; then
-  pgrep -x cupsd >/dev/null || cupsd
-  for i in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
-  lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
-  lpadmin -d PDF
-fi
+if command -v cupsd >/dev/null; then "$here/../pdf-printer.sh"; fi
 cd "$bin"
 MONO_IOMAP=all mono RenveLix.exe

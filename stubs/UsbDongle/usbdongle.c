@@ -161,7 +161,7 @@ static void device_frame(device *d, int dlc, const uint8_t *p)
 		if (d->pw && (v ^ (d->key * 1664525u + 1013904223u)) != d->pw) { ack(d, ERR); return; }
 		d->passok = 1;
 		break;
-	case 0xB6: /* end: keeps a complete upload */
+	case 0xB6: /* end: keeps the project zip of a complete upload */
 		if (d->got && d->got < d->size) { ack(d, ERR); return; }
 		if (d->got) { keep_zip(d, d->buf, d->size); d->got = 0; }
 		break;

@@ -39,7 +39,7 @@ namespace RenveLix.Tests
             typeof(frmMain).GetField("AllDevices", Any).SetValue(null, new[] { mic });
         }
 
-        private static object Call(string method, params object[] args) =>
+        internal static object Call(string method, params object[] args) =>
             typeof(Utilities).GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length && m.GetParameters()[0].ParameterType.IsInstanceOfType(args[0])).Invoke(null, args);
 
         private static List<BaseFileType> OpenProject(byte[] project)

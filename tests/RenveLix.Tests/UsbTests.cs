@@ -47,19 +47,16 @@ namespace RenveLix.Tests
         private static byte[] Part(ushort hid, string name)
         {
             var device = new Serialise.PursuitFileType { uri = name + ".v2pursuit", HCID = hid, lensConfiguration = new lensConfig[0] };
-            byte[] zipped = (byte[])Method("SaveFilesToZip").Invoke(null, new object[] { new Serialise.BaseFileType[] { device }, false, null, "", null });
+            byte[] zipped = (byte[])SerialiseTests.Call("SaveFilesToZip", new Serialise.BaseFileType[] { device }, false, null, "", null);
             List<byte> part = device.getBin(hid, SerialiseTests.Definitions(), 0, zipped, new List<byte>(), new List<byte>(), new List<uint>(), new List<uint>(), new List<AutocompleteAddress>());
             part.AddRange(BitConverter.GetBytes(Utilities.crc32calc(part.ToArray(), (uint)part.Count)));
             return part.ToArray();
         }
 
-        private static MethodInfo Method(string name) =>
-            typeof(Utilities).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == name && m.GetParameters()[0].ParameterType != typeof(string) && m.GetParameters().Length > 2);
-
         // The devices in what was pulled, each pulled configuration opened as frmMain's pull opens it.
         private static List<string> Projects(List<List<byte>> pulled) => pulled.SelectMany(data =>
         {
-            object unpacked = Method("GetFilesFromZip").Invoke(null, new object[] { data.ToArray(), SerialiseTests.Definitions(), "" });
+            object unpacked = SerialiseTests.Call("GetFilesFromZip", data.ToArray(), SerialiseTests.Definitions(), "");
             return ((List<Serialise.BaseFileType>)unpacked.GetType().GetField("Devices", Any).GetValue(unpacked)).Select(d => d.uri);
         }).ToList();
 
