@@ -20,7 +20,7 @@ namespace RenveLix.Tests
         public void MainReachesShownWithEditorsCatalogueAndFolders()
         {
             // The installed pattern definitions, where frmMain_Load puts the common data folder.
-            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", Application.ProductName);
+            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
             Directory.CreateDirectory(common);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "hcdefs.c3dna"), Path.Combine(common, "hcdefs.c3dna"), true);
             Settings["LastUsedServer"] = Utilities.RemoteDataServer;
