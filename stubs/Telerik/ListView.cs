@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.Enumerations;
@@ -265,6 +266,12 @@ namespace Telerik.WinControls.UI
         int lastCount;
         ListViewDetailColumn editColumn;
         MouseButtons lastButton;
+        int downClicks;
+        bool clicked;
+        // Mono lays its header control below the rows when the header shows only after the list was created;
+        // ordering the children again then puts it on top.
+        static readonly MethodInfo MonoChildrenZOrder = Type.GetType("Mono.Runtime") == null ? null
+            : typeof(Control).GetMethod("UpdateChildrenZOrder", BindingFlags.Instance | BindingFlags.NonPublic);
 
         public RadListView()
         {
@@ -277,6 +284,8 @@ namespace Telerik.WinControls.UI
             ListViewElement = new RadListViewElement { Owner = this, ViewElement = view };
             RootElement.Children.Add(ListViewElement);
             ElementTree = new ComponentThemableElementTree(RootElement, HitTestElement);
+            if (MonoChildrenZOrder != null && typeof(ListView).GetField("header_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) is Control header)
+                header.VisibleChanged += (s, e) => { if (header.Visible && IsHandleCreated) MonoChildrenZOrder.Invoke(this, null); };
         }
 
         public RootRadElement RootElement { get; } = new RootRadElement();
@@ -603,15 +612,29 @@ namespace Telerik.WinControls.UI
                 CurrentColumn = cell.Data;
                 cell.Children.OfType<RadItem>().FirstOrDefault(c => c.IsElementVisible)?.RaiseMouseDown(e);
             }
+            downClicks = e.Clicks;
+            clicked = false;
             base.OnMouseDown(e);
         }
 
-        protected override void OnMouseUp(MouseEventArgs e) { lastButton = e.Button; base.OnMouseUp(e); }
+        // A ListView raises clicks only over an item, RadListView anywhere on the list: the list raises the
+        // ones the ListView left out (both raise them before MouseUp).
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            lastButton = e.Button;
+            if (!clicked && downClicks > 1) { OnDoubleClick(e); OnMouseDoubleClick(e); }
+            else if (!clicked && downClicks == 1) OnMouseClick(e);
+            downClicks = 0;
+            base.OnMouseUp(e);
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e) { clicked = true; base.OnMouseClick(e); }
         protected override void OnDoubleClick(EventArgs e) =>
             base.OnDoubleClick(e as MouseEventArgs ?? new MouseEventArgs(lastButton, 2, PointToClient(MousePosition).X, PointToClient(MousePosition).Y, 0));
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
+            clicked = true;
             base.OnMouseDoubleClick(e);
             if (GetItemAt(e.X, e.Y)?.Tag is ListViewDataItem item)
                 ItemMouseDoubleClick?.Invoke(this, new ListViewItemEventArgs(item));

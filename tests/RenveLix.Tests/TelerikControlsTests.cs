@@ -90,5 +90,20 @@ namespace RenveLix.Tests
                 Assert.False(list.IsEditing);
             });
         }
+
+        [Fact]
+        public void RightClickOnEmptyPatternListOpensTheMenu()
+        {
+            WithTable(new BindingList<PatternData>(), (view, table, list) =>
+            {
+                var click = new MouseEventArgs(MouseButtons.Right, 1, 60, 100, 0);
+                typeof(Control).GetMethod("OnMouseDown", Any).Invoke(list, new object[] { click });
+                typeof(Control).GetMethod("OnMouseUp", Any).Invoke(list, new object[] { click });
+                var menu = (ContextMenuStrip)typeof(uc_PatternTable).GetField("cmsConfig", Any).GetValue(table);
+                Assert.True(menu.Visible);
+                Assert.True(((ToolStripItem)typeof(uc_PatternTable).GetField("cmiPatInsert", Any).GetValue(table)).Enabled);
+                menu.Close();
+            });
+        }
     }
 }
