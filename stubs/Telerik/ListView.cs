@@ -34,7 +34,8 @@ namespace Telerik.WinControls.UI
                 if (value == CheckState) return;
                 check = value;
                 if (owner.CheckedProperty(DataBoundItem) is PropertyDescriptor p) p.SetValue(DataBoundItem, value == ToggleState.On);
-                owner.SyncCheck(this);
+                // The row shows again with its formatting, reading the bound item's values as they are now.
+                owner.RefreshRow(this);
                 owner.OnItemCheckedChanged(this);
             }
         }
