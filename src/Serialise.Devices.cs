@@ -155,6 +155,9 @@ namespace RenveLix
             /// <summary>A row of the tone table: channel A and B tones, each may play WAV data.</summary>
             public class SirenToneConfig
             {
+                /// <summary>The tone titles the channels play: a hcdefs or custom #tone, or a WAV title.</summary>
+                public string ToneA { get; set; } = "-";
+                public string ToneB { get; set; } = "-";
                 public byte[] WAVdataA, WAVdataB;
                 public bool HasWAVData(bool channelA) => (channelA ? WAVdataA : WAVdataB)?.Length > 0;
             }
@@ -162,6 +165,8 @@ namespace RenveLix
             /// <summary>The custom "#tone" script.</summary>
             public string customTones;
             public bool reducedSPLWarning;
+            public BindingList<SirenToneConfig> ToneConfig = new BindingList<SirenToneConfig>();
+            /// <summary>The V2_BLOCK_M5SIREN_TONE_DATA data uc_Siren builds from ToneConfig.</summary>
             public byte[] WAVdata;
 
             public SirenFileType() { FileType = "v2siren"; }

@@ -1,6 +1,8 @@
 using static RenveLix.Serialise;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls;
@@ -9,7 +11,7 @@ using Telerik.WinControls.UI;
 namespace RenveLix
 {
     /// <summary>
-    /// Edits a SirenFileType. Notes, the reduced-SPL flag and the tone script live here; the pin
+    /// Edits a SirenFileType. Notes, the reduced-SPL flag, the tone rows and the tone script live here; the pin
     /// table, pattern table and logic editor are shared controls owned by frmMain and placed in
     /// this control's tabs.
     /// </summary>
@@ -31,6 +33,10 @@ namespace RenveLix
         private RadPageViewPage rpvpOutputPatterns;
         private RadPageViewPage rpvpLogicEditor;
         internal uc_frmMain_Siren_ToneEditor ucToneEditor;
+        internal RadListView rlvTones;
+        private ContextMenuStrip cmsTones;
+        private ToolStripMenuItem tsmiAddToneRow;
+        private ToolStripMenuItem tsmiDeleteToneRow;
         private ContextMenuStrip cmsPinConfig;
 
         private IContainer components = null;
@@ -90,6 +96,8 @@ namespace RenveLix
 
             ucToneEditor.InitToneEditor(parentForm, currentSirenFile);
             ucToneEditor.SetReadOnly(parentForm.IsReadOnlyMode);
+            rlvTones.AllowEdit = !parentForm.IsReadOnlyMode;
+            rlvTones.ContextMenuStrip = parentForm.IsReadOnlyMode ? null : cmsTones;
 
             // The siren file's own pin rows are its defaults; without any, the pin tab is hidden.
             rpvpPinConfig.Item.Visibility = currentSirenFile.PinConfiguration != null ? ElementVisibility.Visible : ElementVisibility.Collapsed;
@@ -105,6 +113,7 @@ namespace RenveLix
             rpvConfig.SelectedPage = selectedRPVP;
 
             Visible = true;
+            rlvTones.DataSource = currentSirenFile.ToneConfig;
         }
 
         /// <summary>
@@ -116,6 +125,7 @@ namespace RenveLix
             currentFile.notes = tbNotes.Text;
             currentFile.reducedSPLWarning = cbReducedSPL.Checked;
             currentFile.customTones = ucToneEditor.GetCustomToneString();
+            currentFile.WAVdata = GetToneData(currentFile.ToneConfig);
             currentFile.pinTableFontSize = parentForm.ucPinConfig.GetFontSize();
             currentFile.patternTableFontSize = parentForm.ucPatternTable.GetFontSize();
             currentFile.functionString = parentForm.currentFile.functionString;
@@ -124,6 +134,59 @@ namespace RenveLix
         public void ValueChanged(object sender, EventArgs e)
         {
             SomethingChanged?.Invoke(sender, e);
+        }
+
+        /// <summary>
+        /// The V2_BLOCK_M5SIREN_TONE_DATA data: for each row, channel A then B, a word with the byte
+        /// count, then the channel's WAV data or its tone's values (ToneDefinition.Bytes), padded to
+        /// a whole word. The hcdefs tones come first, as in GetToneList.
+        /// </summary>
+        private byte[] GetToneData(IEnumerable<SirenFileType.SirenToneConfig> rows)
+        {
+            var data = new List<byte>();
+            foreach (var row in rows)
+            {
+                foreach (bool channelA in new[] { true, false })
+                {
+                    string title = channelA ? row.ToneA : row.ToneB;
+                    List<byte> bytes = row.HasWAVData(channelA) ? (channelA ? row.WAVdataA : row.WAVdataB).ToList()
+                        : (parentForm.patterns.toneDefinitions.Find(tone => tone.Title == title) ?? ucToneEditor.GetToneDefinition(title)).Bytes;
+                    Utilities.addUINT32(ref data, (uint)bytes.Count);
+                    data.AddRange(bytes);
+                    while (data.Count % 4 != 0) data.Add(0);
+                }
+            }
+            return data.ToArray();
+        }
+
+        /// <summary>The titles of the WAV data the rows hold.</summary>
+        private string[] GetWAVTitles() => currentSirenFile.ToneConfig
+            .SelectMany(row => new[] { row.HasWAVData(true) ? row.ToneA : null, row.HasWAVData(false) ? row.ToneB : null })
+            .Where(title => title != null).Distinct().ToArray();
+
+        private byte[] GetWAVData(string title) => currentSirenFile.ToneConfig
+            .Select(row => row.HasWAVData(true) && row.ToneA == title ? row.WAVdataA : row.HasWAVData(false) && row.ToneB == title ? row.WAVdataB : null)
+            .FirstOrDefault(data => data != null);
+
+        /// <summary>Reads a .wav the user picks; returns its title, or null when none was read.</summary>
+        private string LoadWAV(out byte[] data)
+        {
+            data = null;
+            using (var ofd = new OpenFileDialog { Title = frmMain.DropDownWAV, Filter = "WAV files (*.wav)|*.wav" })
+            {
+                if (ofd.ShowDialog(this) != DialogResult.OK) return null;
+                try
+                {
+                    using (var wav = new WAVFile(File.ReadAllBytes(ofd.FileName)))
+                        data = wav.GetDataWithoutMeta();
+                    return Path.GetFileNameWithoutExtension(ofd.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, "'" + ofd.FileName + "' cannot be read as a WAV file." + Environment.NewLine + ex.Message, frmMain.DropDownWAV, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return null;
+                }
+            }
         }
 
         /// <summary>
@@ -163,6 +226,70 @@ namespace RenveLix
             }
         }
 
+        private void RlvTones_ColumnCreating(object sender, ListViewColumnCreatingEventArgs e)
+        {
+            e.Column.HeaderText = e.Column.FieldName == nameof(SirenFileType.SirenToneConfig.ToneA) ? "Channel A" : "Channel B";
+            e.Column.Width = 180;
+        }
+
+        private void RlvTones_ItemMouseDoubleClick(object sender, ListViewItemEventArgs e)
+        {
+            rlvTones.BeginEdit();
+        }
+
+        private void RlvTones_EditorRequired(object sender, ListViewItemEditorRequiredEventArgs e)
+        {
+            var editor = new ListViewDropDownListEditor();
+            var dropdown = (RadDropDownListElement)editor.EditorElement;
+            dropdown.Items.AddRange(ucToneEditor.GetToneList((SirenFileType.SirenToneConfig)e.Item.DataBoundItem, rlvTones.CurrentColumn.FieldName == nameof(SirenFileType.SirenToneConfig.ToneA), GetWAVTitles()));
+            dropdown.DropDownStyle = RadDropDownStyle.DropDownList;
+            e.Editor = editor;
+        }
+
+        private void RlvTones_EditorInitialized(object sender, ListViewItemEditorInitializedEventArgs e)
+        {
+            var row = (SirenFileType.SirenToneConfig)e.VisualItem.Data.DataBoundItem;
+            e.Editor.Value = rlvTones.CurrentColumn.FieldName == nameof(row.ToneA) ? row.ToneA : row.ToneB;
+            ((RadDropDownListElement)((ListViewDropDownListEditor)e.Editor).EditorElement).ShowPopup();
+        }
+
+        /// <summary>
+        /// A channel set to a WAV title plays that WAV's data; "Load WAV..." reads a new one into the
+        /// channel; any other tone drops the channel's WAV data.
+        /// </summary>
+        private void RlvTones_ItemValueChanging(object sender, ListViewItemValueChangingEventArgs e)
+        {
+            var row = (SirenFileType.SirenToneConfig)e.Item.DataBoundItem;
+            byte[] data = GetWAVData((string)e.NewValue);
+            if ((string)e.NewValue == frmMain.DropDownWAV)
+            {
+                string title = LoadWAV(out data);
+                if (title == null)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                e.NewValue = title;
+            }
+            if (rlvTones.CurrentColumn.FieldName == nameof(row.ToneA))
+                row.WAVdataA = data;
+            else
+                row.WAVdataB = data;
+        }
+
+        private void TsmiAddToneRow_Click(object sender, EventArgs e)
+        {
+            currentSirenFile.ToneConfig.Add(new SirenFileType.SirenToneConfig());
+            ValueChanged(sender, e);
+        }
+
+        private void TsmiDeleteToneRow_Click(object sender, EventArgs e)
+        {
+            if (rlvTones.SelectedItem == null) return;
+            currentSirenFile.ToneConfig.Remove((SirenFileType.SirenToneConfig)rlvTones.SelectedItem.DataBoundItem);
+            ValueChanged(sender, e);
+        }
+
         #endregion
 
         #region Component Designer generated code
@@ -178,6 +305,10 @@ namespace RenveLix
             this.rpvConfig = new Telerik.WinControls.UI.RadPageView();
             this.rpvpTones = new Telerik.WinControls.UI.RadPageViewPage();
             this.ucToneEditor = new RenveLix.uc_frmMain_Siren_ToneEditor();
+            this.rlvTones = new Telerik.WinControls.UI.RadListView();
+            this.cmsTones = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsmiAddToneRow = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiDeleteToneRow = new System.Windows.Forms.ToolStripMenuItem();
             this.rpvpPinConfig = new Telerik.WinControls.UI.RadPageViewPage();
             this.rpvpOutputPatterns = new Telerik.WinControls.UI.RadPageViewPage();
             this.rpvpLogicEditor = new Telerik.WinControls.UI.RadPageViewPage();
@@ -190,6 +321,8 @@ namespace RenveLix
             ((System.ComponentModel.ISupportInitialize)(this.rpvConfig)).BeginInit();
             this.rpvConfig.SuspendLayout();
             this.rpvpTones.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.rlvTones)).BeginInit();
+            this.cmsTones.SuspendLayout();
             this.SuspendLayout();
             // 
             // scMain
@@ -268,6 +401,7 @@ namespace RenveLix
             // rpvpTones
             // 
             this.rpvpTones.Controls.Add(this.ucToneEditor);
+            this.rpvpTones.Controls.Add(this.rlvTones);
             this.rpvpTones.ItemSize = new System.Drawing.SizeF(50F, 28F);
             this.rpvpTones.Location = new System.Drawing.Point(10, 10);
             this.rpvpTones.Name = "rpvpTones";
@@ -280,7 +414,40 @@ namespace RenveLix
             this.ucToneEditor.Location = new System.Drawing.Point(0, 0);
             this.ucToneEditor.Name = "ucToneEditor";
             this.ucToneEditor.Size = new System.Drawing.Size(580, 520);
-            this.ucToneEditor.TabIndex = 0;
+            this.ucToneEditor.TabIndex = 1;
+            // 
+            // rlvTones
+            // 
+            this.rlvTones.ContextMenuStrip = this.cmsTones;
+            this.rlvTones.Dock = System.Windows.Forms.DockStyle.Top;
+            this.rlvTones.Location = new System.Drawing.Point(0, 0);
+            this.rlvTones.Name = "rlvTones";
+            this.rlvTones.ShowGridLines = true;
+            this.rlvTones.Size = new System.Drawing.Size(580, 150);
+            this.rlvTones.TabIndex = 0;
+            this.rlvTones.ColumnCreating += new Telerik.WinControls.UI.ListViewColumnCreatingEventHandler(this.RlvTones_ColumnCreating);
+            this.rlvTones.ItemMouseDoubleClick += new Telerik.WinControls.UI.ListViewItemEventHandler(this.RlvTones_ItemMouseDoubleClick);
+            this.rlvTones.EditorRequired += new Telerik.WinControls.UI.ListViewItemEditorRequiredEventHandler(this.RlvTones_EditorRequired);
+            this.rlvTones.EditorInitialized += new Telerik.WinControls.UI.ListViewItemEditorInitializedEventHandler(this.RlvTones_EditorInitialized);
+            this.rlvTones.ItemValueChanging += new Telerik.WinControls.UI.ListViewItemValueChangingEventHandler(this.RlvTones_ItemValueChanging);
+            this.rlvTones.ItemValueChanged += new Telerik.WinControls.UI.ListViewItemValueChangedEventHandler(this.ValueChanged);
+            // 
+            // cmsTones
+            // 
+            this.cmsTones.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiAddToneRow, this.tsmiDeleteToneRow });
+            this.cmsTones.Name = "cmsTones";
+            // 
+            // tsmiAddToneRow
+            // 
+            this.tsmiAddToneRow.Name = "tsmiAddToneRow";
+            this.tsmiAddToneRow.Text = "Add Tone Row";
+            this.tsmiAddToneRow.Click += new System.EventHandler(this.TsmiAddToneRow_Click);
+            // 
+            // tsmiDeleteToneRow
+            // 
+            this.tsmiDeleteToneRow.Name = "tsmiDeleteToneRow";
+            this.tsmiDeleteToneRow.Text = "Delete Tone Row";
+            this.tsmiDeleteToneRow.Click += new System.EventHandler(this.TsmiDeleteToneRow_Click);
             // 
             // rpvpPinConfig
             // 
@@ -327,6 +494,8 @@ namespace RenveLix
             ((System.ComponentModel.ISupportInitialize)(this.rpvConfig)).EndInit();
             this.rpvConfig.ResumeLayout(false);
             this.rpvpTones.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.rlvTones)).EndInit();
+            this.cmsTones.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
