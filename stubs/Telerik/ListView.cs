@@ -633,7 +633,8 @@ namespace Telerik.WinControls.UI
             var editor = required.Editor ?? new ListViewTextBoxEditor();
             if (editor is ListViewDropDownListEditor dd)
             {
-                var box = new ComboBox();
+                var box = new ComboBox { DrawMode = DrawMode.OwnerDrawFixed };
+                box.DrawItem += DrawDropDownItem;
                 ((RadDropDownListElement)dd.EditorElement).Fill(box);
                 box.SelectionChangeCommitted += (s, e) => BeginInvoke(new Action(() => EndEdit()));
                 editor.Control = box;
@@ -656,6 +657,15 @@ namespace Telerik.WinControls.UI
             focusingEditor = false;
             EditorInitialized?.Invoke(this, new ListViewItemEditorInitializedEventArgs(editor, Visual(item)));
             return true;
+        }
+
+        // A drop-down item in the colour its RadListDataItem.ForeColor gives it.
+        static void DrawDropDownItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && ((ComboBox)sender).Items[e.Index] is RadListDataItem item)
+                TextRenderer.DrawText(e.Graphics, item.Text, e.Font, e.Bounds, item.ForeColor.IsEmpty || (e.State & DrawItemState.Selected) != 0 ? e.ForeColor : item.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            e.DrawFocusRectangle();
         }
 
         public bool EndEdit() => EndEdit(true);
