@@ -118,6 +118,7 @@ namespace RenveLix
             ucJBox2.SomethingChanged += JBox2ChangedEvent;
             ucKeypad.SomethingChanged += keypadChangedEvent;
             ucTouchMatrix.SomethingChanged += touchMatrixChangedEvent;
+            containerSystem.SomethingChanged += somethingChanged;
             // Mono leaves the other forms disabled when a dialog ends with Hide(), as most of the
             // program's dialogs do, so the main form enables itself again once no dialog is open.
             EventHandler enableAfterDialog = (s, a) => { if (!Enabled && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) Enabled = true; };
