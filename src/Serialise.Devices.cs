@@ -47,7 +47,8 @@ namespace RenveLix
             public List<CustomDiagramObject> CustomLEDs = new List<CustomDiagramObject>();
             public List<PDFDocument> PDFDocuments = new List<PDFDocument>();
             public bool showDeviceAddress = true, showDeviceName = true;
-            public int splitterDistance;
+            // The diagram panel's width in the SYSTEM page's layout (ucSystem's SplitPanel15).
+            public int splitterDistance = 319;
             public byte VehicleImageIndex = 1;
             public int VehicleMargin;
             public double VehicleOpacity = 1;
