@@ -1101,6 +1101,7 @@ namespace RenveLix
         {
             RadDiagramShape newObj = (RadDiagramShape)deleteToolStripMenuItem.Tag;
             rdVehicle.RemoveShape(newObj);
+            SomethingChanged(this, e);
         }
 
         private void Export(FrmPrint p)
