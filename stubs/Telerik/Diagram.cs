@@ -416,7 +416,8 @@ namespace Telerik.WinControls.UI
             PanningTool tool = toolService.ToolList[0];
             tool.Diagram = this;
             tool.Last = e.Location;
-            tool.HitItem = ShapeAt(p);
+            // A handle belongs to the selected shape, so the panning tool leaves its drag alone.
+            tool.HitItem = handle != null ? OnlySelected : ShapeAt(p);
             tool.IsActive = e.Button == MouseButtons.Left;
             RadDiagramShape hit = tool.HitItem != null && tool.HitItem.IsHitTestVisible && tool.HitItem.IsEnabled ? tool.HitItem : null;
             if (handle == null && e.Button == MouseButtons.Left && SelectionMode != SelectionMode.None)
