@@ -102,11 +102,12 @@ namespace RenveLix
             // followed by its data padded to whole words, the blocks in the order v2BlockConfig
             // declares them. In V2_BLOCK_SETTINGS each setting is its id word followed by
             // (id & V2_SETTING_SIZE_MASK) 16-bit values. Zero words pad the blocks so that the
-            // descriptor and the file CRC end a 512-byte block (Utilities.GetSeparateUploadParts;
+            // descriptor and the image's CRC end a 512-byte block, as a firmware part does
+            // (Utilities.GetSeparateUploadParts splits a push or file of several devices there;
             // an opened .c3dnb looks for its descriptor on 64-byte boundaries). The image ends with
             // the 60 bytes of the descriptor FrmUploadHazCANdata reads ("HCDKEY::", name, HID, type
-            // HCD_TYPE_CFG, the password hash as the encryption seed; the file CRC completes it) and
-            // is encrypted.
+            // HCD_TYPE_CFG, the password hash as the encryption seed), is encrypted and then takes
+            // the CRC of its encrypted bytes, the key that completes the descriptor.
             internal static void AddBlock(List<byte> image, v2BlockConfig id, IEnumerable<byte> data)
             {
                 var d = data.ToList();
@@ -170,7 +171,9 @@ namespace RenveLix
                 image.AddRange(new byte[8]);
                 addUINT32(ref image, getPasswordHash(shortPw));
                 lastUnencryptedByteStream = new List<byte>(image);
-                return encryptBytes(image);
+                image = encryptBytes(image);
+                addUINT32(ref image, crc32calc(image.ToArray(), (uint)image.Count));
+                return image;
             }
         }
 

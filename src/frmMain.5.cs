@@ -272,9 +272,12 @@ namespace RenveLix
                 if (Network)
                 {
                     // A 4-byte CRC32 of every byte before it is appended. It must be computed
-                    // before anything else is added.
+                    // before anything else is added. The collector checks it and gives each
+                    // device's part its own row.
                     Utilities.addUINT32(ref byteResult, Utilities.crc32calc(byteResult.ToArray(), (uint)byteResult.Count));
-                    UploadByteArray(new byte[][] { byteResult.ToArray() }.ToList(), true,IncludeXML);
+                    var parts = new UploadPartsCollector { uploadBuffer = new List<byte[]>() };
+                    parts.AddParts(byteResult.ToArray());
+                    UploadByteArray(parts.uploadBuffer, true,IncludeXML);
                 }
                 else
                 {

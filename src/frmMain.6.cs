@@ -575,7 +575,9 @@ namespace RenveLix
                         return i1 < i2 ? -1 : (i1 == i2 ?
                             string.Compare(o1.Name, o2.Name, StringComparison.CurrentCulture) : 1);
                     }));
-                    buffList.AddRange(fileData.Select(o => o.FileBuffer));
+                    // Each file's CRC is checked and taken off, and each of its parts gets a row.
+                    var parts = new UploadPartsCollector { uploadBuffer = buffList };
+                    fileData.ForEach(o => parts.AddParts(o.FileBuffer));
                     // The log lists every requested name, including any that were dropped.
                     Utilities.WriteTransferLog("*** Uploading encrypted file" + (sFileNames.Length == 1 ? "" : "s") + " '" + String.Join(", ", sFileNames) + "'...");
                     UploadByteArray(buffList, false, false);

@@ -22,11 +22,12 @@ cat > "$root/update.xml" <<XML
   </firmware>
 </update>
 XML
-# A firmware image: the 64-byte HCDKEY descriptor (HID 0x310, version 1.2, type 3 = application)
-# followed by the CRC-32 (polynomial 0x04C11DB7, MSB first) the upload window checks.
+# A firmware image: one part, zero data ending in the 64-byte HCDKEY descriptor (HID 0x310, version 1.2,
+# type 3 = application) on a 512-byte block, followed by the CRC-32 (polynomial 0x04C11DB7, MSB first)
+# the upload window checks.
 python3 - "$root/firmware/pursuit-app.c3dnb" <<'PY'
 import struct, sys
-d = b'HCDKEY::' + b'pursuit-app'.ljust(24, b'\0') + struct.pack('<IIHHHH', 0x310, 64, 0x0102, 1, 0, 3) + bytes(16)
+d = bytes(448) + b'HCDKEY::' + b'pursuit-app'.ljust(24, b'\0') + struct.pack('<IIHHHH', 0x310, 64, 0x0102, 1, 0, 3) + bytes(16)
 a = 0xFFFFFFFF
 for x in d:
     a ^= x << 24

@@ -83,7 +83,7 @@ static void take(device *d, const uint8_t *p, int n)
 }
 
 /* Takes the project zip out of an upload: images (data, then the plain 60-byte descriptor "HCDKEY::",
-   name, HID, ..., type at 46, encryption seed at 56) follow each other, the file CRC ends them. The
+   name, HID, ..., type at 46, encryption seed at 56, then the image's CRC) follow each other. The
    image of this device's HID, else the last one, is decrypted (Utilities.encryptBytes: one generator
    step per word after a first, over all but the last 64 bytes) and its blocks (id | length in words)
    are walked. A firmware upload holds no configuration and leaves the zip in place. */
@@ -93,8 +93,8 @@ static void keep_zip(device *d, uint8_t *buf, uint32_t len)
 	for (uint32_t p = 0; p + 64 <= len; p += 4)
 		if (!memcmp(buf + p, "HCDKEY::", 8)) {
 			if (buf[p + 46] == 4 && (!end || (u32(buf + end - 28) & 0xFFF) != d->hid)) { img = start; end = p + 60; }
-			start = p + 60;
-			p += 56;
+			start = p + 64;
+			p += 60;
 		}
 	if (!end) return;
 	uint32_t seed = u32(buf + end - 4) * 1664525u + 1013904223u;

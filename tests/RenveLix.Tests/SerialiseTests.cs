@@ -151,7 +151,7 @@ namespace RenveLix.Tests
             List<byte> image = LastImage();
 
             Assert.Equal(0, pursuit.errorOnLineNumber);
-            Assert.Equal(image.Count, encrypted.Count);
+            Assert.Equal(image.Count + 4, encrypted.Count);
             Assert.NotEqual(image, encrypted);
             var settings = Settings(image, out List<uint> blocks);
             Assert.Equal(new uint[] { (uint)Utilities.v2BlockConfig.V2_BLOCK_LOGIC, (uint)Utilities.v2BlockConfig.V2_BLOCK_PATTERN_SEQUENCE, (uint)Utilities.v2BlockConfig.V2_BLOCK_ZIP_CONFIG, (uint)Utilities.v2BlockConfig.V2_BLOCK_SETTINGS }, blocks);

@@ -42,15 +42,20 @@ namespace RenveLix.Tests
             }
         }
 
-        // A configuration as a push builds it for one device: the device's image holding its project zip,
-        // then the CRC of the whole.
+        // A configuration as a push builds it for one device: the device's image holding its project zip.
         private static byte[] Part(ushort hid, string name)
         {
             var device = new Serialise.PursuitFileType { uri = name + ".v2pursuit", HCID = hid, lensConfiguration = new lensConfig[0] };
             byte[] zipped = (byte[])SerialiseTests.Call("SaveFilesToZip", new Serialise.BaseFileType[] { device }, false, null, "", null);
-            List<byte> part = device.getBin(hid, SerialiseTests.Definitions(), 0, zipped, new List<byte>(), new List<byte>(), new List<uint>(), new List<uint>(), new List<AutocompleteAddress>());
-            part.AddRange(BitConverter.GetBytes(Utilities.crc32calc(part.ToArray(), (uint)part.Count)));
-            return part.ToArray();
+            return device.getBin(hid, SerialiseTests.Definitions(), 0, zipped, new List<byte>(), new List<byte>(), new List<uint>(), new List<uint>(), new List<AutocompleteAddress>()).ToArray();
+        }
+
+        // What a push or a binary save ends with: the devices' parts, then the CRC of the whole.
+        private static byte[] Buffer(params byte[][] parts)
+        {
+            List<byte> buffer = parts.SelectMany(p => p).ToList();
+            Utilities.addUINT32(ref buffer, Utilities.crc32calc(buffer.ToArray(), (uint)buffer.Count));
+            return buffer.ToArray();
         }
 
         // The devices in what was pulled, each pulled configuration opened as frmMain's pull opens it.
@@ -87,11 +92,15 @@ namespace RenveLix.Tests
             });
         }
 
-        private static void Push(byte[] part, uint shortPW, bool cancelPasswordPrompt = false)
+        // Checks and splits the buffer with frmMain's UploadPartsCollector, as the push and UploadFiles do.
+        private static void Push(byte[] buffer, uint shortPW, bool cancelPasswordPrompt = false)
         {
+            object parts = Activator.CreateInstance(typeof(frmMain).GetNestedType("UploadPartsCollector", BindingFlags.NonPublic));
+            Set(parts, "uploadBuffer", new List<byte[]>());
+            parts.GetType().GetMethod("AddParts", Any).Invoke(parts, new object[] { buffer });
             WithForm(form =>
             {
-                form.uploadByteList = new List<byte[]> { part };
+                form.uploadByteList = Get<List<byte[]>>(parts, "uploadBuffer");
                 form.shortPW = shortPW;
                 Set(form, "bAutoUpload", true);
             }, form =>
@@ -126,17 +135,27 @@ namespace RenveLix.Tests
         [Fact]
         public void PushedConfigurationIsPulledBack()
         {
-            Push(Part(0x123, "Patrol"), 0);
+            Push(Buffer(Part(0x123, "Patrol")), 0);
 
             Assert.Contains("Patrol.v2pursuit", Projects(Pull()));
         }
 
         [Fact]
+        public void PushAllGivesEachDeviceItsPart()
+        {
+            Push(Buffer(Part(0x123, "Front"), Part(0x124, "Rear")), Utilities.getPWcrc("secret"));
+
+            List<string> pulled = Projects(Pull());
+            Assert.Contains("Front.v2pursuit", pulled);
+            Assert.Contains("Rear.v2pursuit", pulled);
+        }
+
+        [Fact]
         public void SavedBinaryOpensAndUploads()
         {
-            // File › Open of a .c3dnb reads it as a FirmwareInfo and uploads the file's bytes.
+            // File › Open of a .c3dnb reads it as a FirmwareInfo and uploads the parts of the file's bytes.
             string file = Path.Combine(Utilities.COMMONDATAFOLDER, "Saved.c3dnb");
-            File.WriteAllBytes(file, Part(0x123, "Saved"));
+            File.WriteAllBytes(file, Buffer(Part(0x123, "Saved")));
             object info = Activator.CreateInstance(typeof(FrmUploadHazCANdata).GetNestedType("FirmwareInfo", BindingFlags.NonPublic), Any, null, new object[] { file }, null);
             Assert.True(Get<bool>(info, "CRCpass"));
             Assert.Equal(4, Convert.ToInt32(Get<object>(info, "HCDType")));  // HCD_TYPE_CFG
@@ -149,9 +168,9 @@ namespace RenveLix.Tests
         [Fact]
         public void LockedDeviceTakesAPushWithItsPasswordAndRefusesOneWithout()
         {
-            Push(Part(0x124, "Locked"), Utilities.getPWcrc("secret"));
+            Push(Buffer(Part(0x124, "Locked")), Utilities.getPWcrc("secret"));
             // The device refuses the empty password, the form asks for one and the user cancels.
-            Push(Part(0x124, "Unlocked"), 0, cancelPasswordPrompt: true);
+            Push(Buffer(Part(0x124, "Unlocked")), 0, cancelPasswordPrompt: true);
 
             List<string> pulled = Projects(Pull());
             Assert.Contains("Locked.v2pursuit", pulled);
