@@ -188,6 +188,17 @@ namespace RenveLix
 		}
 
 		/// <summary>
+		/// Where no removal watcher runs (Mono), the toolbar's USB check calls this every second: a
+		/// dongle no longer listed is handled as DeviceRemoved handles it.
+		/// </summary>
+		internal void CheckDeviceRemoved()
+		{
+			string sDevicePathName = "";
+			if (deviceReady && !guids.Any(g => _myDeviceManagement.FindDeviceFromGuid(new Guid(g), ref sDevicePathName)))
+				DeviceRemoved(this, null);
+		}
+
+		/// <summary>
 		/// Add a handler to tell us if a device is added
 		/// </summary>
 		private void AddDeviceArrivedHandler()

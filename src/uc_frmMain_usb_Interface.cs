@@ -25,9 +25,12 @@ namespace RenveLix
 
         private void CheckUSB()
         {
-            // Where no plug watchers run (Mono), this search is what finds a dongle plugged in later.
+            // Where no plug watchers run (Mono), this search is what finds a dongle plugged in later,
+            // and the check that it is still listed what sees it go.
             if (!usb.deviceReady)
                 usb.FindUSBDevice();
+            else if (System.Type.GetType("Mono.Runtime") != null)
+                usb.CheckDeviceRemoved();
             mainForm.tsbUsb.Text = usb.deviceReady ? "Connected" : "Disconnected";
             mainForm.tsbUsb.ForeColor = usb.deviceReady ? Color.Green : Color.Red;
             mainForm.tsbUsb.Image = usb.deviceReady ? Properties.Resources.bt_usb_green : Properties.Resources.bt_usb_red;

@@ -5,13 +5,16 @@
    Devices: USBDONGLE_DEVICES="HHH:UUU[:compat[:hw[:password]]],..." (hex), default "100:001",
    read at each connection (a changed list starts empty). A device keeps the project zip of the last
    configuration pushed to it (the V2_BLOCK_ZIP_CONFIG block of its image, see src/Serialise.cs) and
-   sends it back on readback, as the program's pull expects. */
+   sends it back on readback, as the program's pull expects.
+   USBDONGLE_UNPLUGGED=FILE: while FILE exists the dongle is unplugged (not listed, not opened, its
+   reads and writes fail). */
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include <unistd.h>
 
 #define OK 0xBE
 #define ERR 0xBF
@@ -34,6 +37,12 @@ static device devs[16];
 static int ndevs;
 static char *loaded;
 static intptr_t current, generation;
+
+static int unplugged(void)
+{
+	const char *f = getenv("USBDONGLE_UNPLUGGED");
+	return f && *f && !access(f, F_OK);
+}
 
 static void load_devices(void)
 {
@@ -192,7 +201,7 @@ static void bus_frame(uint32_t id, int dlc, const uint8_t *p)
 
 intptr_t SetupDiGetClassDevs(const void *g, void *e, void *w, int f) { return 1; }
 int SetupDiDestroyDeviceInfoList(intptr_t set) { return 1; }
-int SetupDiEnumDeviceInterfaces(intptr_t set, void *info, const void *g, int index, void *data) { return index == 0 && !memcmp(g, guid, 16); }
+int SetupDiEnumDeviceInterfaces(intptr_t set, void *info, const void *g, int index, void *data) { return index == 0 && !memcmp(g, guid, 16) && !unplugged(); }
 
 int SetupDiGetDeviceInterfaceDetail(intptr_t set, void *data, uint8_t *detail, int size, int *required, void *info)
 {
@@ -204,7 +213,7 @@ int SetupDiGetDeviceInterfaceDetail(intptr_t set, void *data, uint8_t *detail, i
 
 intptr_t CreateFile(const char *name, unsigned access, int share, void *sec, int disp, int flags, void *tmpl)
 {
-	return strcmp(name, path) ? -1 : 0x5AFE;
+	return strcmp(name, path) || unplugged() ? -1 : 0x5AFE;
 }
 
 int WinUsb_Initialize(intptr_t file, intptr_t *handle)
@@ -249,7 +258,7 @@ int WinUsb_ReadPipe(intptr_t handle, uint8_t pipe, uint8_t *buf, unsigned len, u
 	pthread_mutex_lock(&mu);
 	while (handle == current && !qlen)
 		if (pthread_cond_timedwait(&cv, &mu, &t)) break;
-	int ok = handle == current;
+	int ok = handle == current && !unplugged();
 	*done = 0;
 	if (ok && qlen) {
 		frame f = q[qhead++];
@@ -267,7 +276,7 @@ int WinUsb_ReadPipe(intptr_t handle, uint8_t pipe, uint8_t *buf, unsigned len, u
 int WinUsb_WritePipe(intptr_t handle, uint8_t pipe, const uint8_t *buf, unsigned len, unsigned *done, void *ov)
 {
 	pthread_mutex_lock(&mu);
-	int ok = handle == current && len >= 5;
+	int ok = handle == current && len >= 5 && !unplugged();
 	if (ok) bus_frame(u32((const uint8_t[]){buf[3], buf[2], buf[1], buf[0]}), buf[4] > len - 5 ? len - 5 : buf[4], buf + 5);
 	pthread_mutex_unlock(&mu);
 	*done = ok ? len : 0;
