@@ -63,6 +63,7 @@ namespace RenveLix
 
             /// <summary>Channels above 32 are driven by a second (slave) controller.</summary>
             public bool hasSlave() => lensConfiguration.Any(l => l.heads.Any(h => h.channelUpper.Concat(h.channelLower).Any(c => c > 32)));
+            public int getHeadCount() => lensConfiguration.Sum(l => l.heads.Count);
 
             private static readonly ucPursuit.pursuitUpperHeadColours[] splitColours = { ucPursuit.pursuitUpperHeadColours.redblue, ucPursuit.pursuitUpperHeadColours.amberblue, ucPursuit.pursuitUpperHeadColours.amberred, ucPursuit.pursuitUpperHeadColours.amberwhite };
             protected override int LedChannelCount() => lensConfiguration.Sum(l => l.heads.Sum(h =>
@@ -119,6 +120,7 @@ namespace RenveLix
             }
 
             public bool hasSlave() => lensConfig.Any(l => l.heads.Any(h => h.channelUpper.Any(c => c > 32)));
+            public int getHeadCount() => lensConfig.Sum(l => l.heads.Count);
 
             protected override int LedChannelCount() => lensConfig.Sum(l => l.heads.Count(h => h.colour != LightbarColours.off) + l.heads.Count(h => h.colour != LightbarColours.off && !IsSingleLens(h.colour)));
 
@@ -144,6 +146,8 @@ namespace RenveLix
             public S21LensConfig[] lensConfig;
 
             public S21FileType() { FileType = "v2s21"; }
+
+            public int getHeadCount() => lensConfig.Sum(l => l.heads.Count);
 
             protected override int LedChannelCount() => lensConfig.Sum(l => l.heads.Count(h => h.colour != LightbarColours.off));
         }
