@@ -61,7 +61,13 @@ namespace Telerik.WinControls.UI
             bar.Items.Add("Print", null, (s, e) =>
             {
                 using (var dialog = new PrintDialog { Document = document, UseEXDialog = true })
-                    if (dialog.ShowDialog(this) == DialogResult.OK) document.Print();
+                    if (dialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        // Mono's preview leaves its own (preview) controller on the document, so it would print
+                        // to the preview again: the job goes through the standard controller there.
+                        if (Type.GetType("Mono.Runtime") != null) document.PrintController = new StandardPrintController();
+                        document.Print();
+                    }
             });
             bar.Items.Add("Settings", null, (s, e) => OnShowPrintSettingsDialog());
             bar.Items.Add("<", null, (s, e) => printPreviewControl.StartPage = Math.Max(0, printPreviewControl.StartPage - 1));
