@@ -548,12 +548,15 @@ namespace RenveLix
             gfx.DrawImage(newImage, 0, Convert.ToInt32(newImage.Height / 2d));
             // Scaled to the printable width with the canvas ratio kept: a width of 800 prints 1136
             // high.
-            thisArea = Rectangle.Round(eventArgs.PageSettings.PrintableArea);
+            // Mono reports an empty printable area; the page's bounds stand for it there.
+            thisArea = Rectangle.Round(eventArgs.PageSettings.PrintableArea.IsEmpty ? eventArgs.PageBounds : eventArgs.PageSettings.PrintableArea);
             thisArea.Height = Convert.ToInt32((thisArea.Width / (double)newImage.Width) * newImage.Height);
             bHover = false;
             highlightItems();
             eventArgs.Graphics.DrawImage(newImage, thisArea);
             leftBit.Dispose();
+            // Mono's printer page fails if the canvas is freed while its Graphics is still open.
+            gfx.Dispose();
             newImage.Dispose();
         }
         #endregion

@@ -1050,11 +1050,14 @@ namespace RenveLix
                 // Copies the top half of the canvas into the bottom half, so each page carries two
                 // identical labels.
                 g.DrawImage(sizeMap, 0, Convert.ToInt32(sizeMap.Height / 2d));
-                printSize = Rectangle.Round(e.PageSettings.PrintableArea);
+                // Mono reports an empty printable area; the page's bounds stand for it there.
+                printSize = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);
                 // Printed at the full printable width, with height kept in the 1408:2000 ratio.
                 printSize.Height = Convert.ToInt32(printSize.Width / (double)sizeMap.Width * sizeMap.Height);
                 bHover = false;
                 e.Graphics.DrawImage(sizeMap, printSize);
+                // Mono's printer page fails if the canvas is freed while its Graphics is still open.
+                g.Dispose();
             }
             bmp.Dispose();
         }

@@ -500,7 +500,8 @@ namespace RenveLix
             // lower half; whatever falls below the canvas is clipped.
             gx.DrawImage(Output, 0, Convert.ToInt32(Output.Height / 2.0));
 
-            drawarea = Rectangle.Round(e.PageSettings.PrintableArea);
+            // Mono reports an empty printable area; the page's bounds stand for it there.
+            drawarea = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);
             // The page image takes the printable width, and its height follows the canvas's
             // 1408:2000 ratio, so 800 wide prints about 1136 high.
             drawarea.Height = Convert.ToInt32((double)drawarea.Width / Output.Width * Output.Height);
@@ -509,6 +510,8 @@ namespace RenveLix
             highlightItems(null);
             e.Graphics.DrawImage(Output, drawarea); //Draw image
             pattern.Dispose();
+            // Mono's printer page fails if the canvas is freed while its Graphics is still open.
+            gx.Dispose();
             Output.Dispose();
         }
 
