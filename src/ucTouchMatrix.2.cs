@@ -308,6 +308,7 @@ namespace RenveLix
                         // Column 1 gets the plain text obtained by loading the RTF into a
                         // RichTextBox.
                         box = new RichTextBox() { Rtf = loadedFile.rtfList[x] };
+                        if (Type.GetType("Mono.Runtime") != null) box.Text = box.Text.TrimEnd('\n'); // Mono reads each \par back as a line end
                         dgvMessages.Rows[dgvMessages.Rows.Count - 1].Cells[1].Value = box.Text;
 
                         // settingsList gains one list when it has fewer lists than rows, and the
@@ -379,7 +380,8 @@ namespace RenveLix
                         currentTouch.lastSel.selStart = 0;
                         currentTouch.lastSel.selLength = 0;
                         currentTouch.lastSel.text = "";
-                        rtbEdit.Rtf = (string)dgvMessages.SelectedRows[0].Cells[2].Value;
+                        // A new row has no RTF yet: Windows reads null as empty, Mono throws.
+                        rtbEdit.Rtf = (string)dgvMessages.SelectedRows[0].Cells[2].Value ?? "";
                         currentTouch.bDoingShading = false;
 
                         if (currentCharacterStyle.Count > 0)
@@ -525,6 +527,8 @@ namespace RenveLix
             // "A\tab B" becomes "A·B".
             rtbEdit.Rtf = rtbEdit.Rtf.Replace(@"\tab ", "·");
             rtbEdit.Rtf = rtbEdit.Rtf.Replace(@"\tab", "·");
+            // Mono's RichTextBox writes a tab as itself, not \tab, and reads each \par back as a line end.
+            if (Type.GetType("Mono.Runtime") != null) rtbEdit.Text = rtbEdit.Text.TrimEnd('\n').Replace('\t', '·');
 
             currentTouch.frameStartArray = new List<int> { 0 };
             int lastFrameStart = 0;

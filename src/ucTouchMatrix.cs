@@ -467,6 +467,8 @@ namespace RenveLix
             // RichTextBox.
             dgvMessages.Rows[i].Cells[2].Value = currentTouch.rtfList[i];
             rtbPreview = new System.Windows.Forms.RichTextBox() { Rtf = currentTouch.rtfList[i] };
+            // Mono's RichTextBox reads each \par back as a line end, which is no character of the message.
+            if (Type.GetType("Mono.Runtime") != null) rtbPreview.Text = rtbPreview.Text.TrimEnd('\n');
             dgvMessages.Rows[i].Cells[1].Value = rtbPreview.Text;
             for (int j = 0; j < rtbPreview.Text.Length; j++)
             {
