@@ -32,8 +32,9 @@ namespace RenveLix
                 }
             }
 
+            /// <summary>A selection and its styles; a value, so lastSel2 = lastSel keeps the earlier selection.</summary>
             [Serializable]
-            public class selectionData
+            public struct selectionData
             {
                 public int selStart, selLength;
                 public string text;
