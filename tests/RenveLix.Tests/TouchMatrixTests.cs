@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RenveLix.Tests
+{
+    // The Touch message page (ucTouchMatrix) as the program opens it: toolbar Add › Touch, a message typed
+    // in its editor, the project saved and opened again.
+    public class TouchMatrixTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static T Get<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
+        private static void Call(object owner, string name, params object[] args) =>
+            owner.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
+
+        private static string[] Messages(ucTouchMatrix page) =>
+            Get<DataGridView>(page, "dgvMessages").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray();
+
+        [Fact]
+        public void TouchAddedFromTheToolbarKeepsItsMessagesThroughSaveAndOpen()
+        {
+            // The installed data frmMain_Load and Add read: pattern definitions and the new Touch template.
+            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
+            Directory.CreateDirectory(common);
+            foreach (string file in new[] { "hcdefs.c3dna", "settingsv2touch.c3dna" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", file), Path.Combine(common, file), true);
+            string project = Path.Combine(Path.GetTempPath(), "renvelix-touch-" + Guid.NewGuid().ToString("N") + ".c3dna");
+            var boxes = new List<string>();
+            string[] typed = null, reopened = null;
+            Exception error = null;
+
+            var thread = new Thread(() =>
+            {
+                var main = new frmMain();
+                bool adding = false;
+                // Add's dialog is answered with Touch, Open's question about the changes (saved to another
+                // file) with Don't Save; a message box from then on (a page that fails to open) is noted.
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (t, a) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                        if (form.GetType().Name == "frmAddNewDevice")
+                            Controls(form).OfType<Button>().First(b => (b.Tag as string) == "v2touch").PerformClick();
+                        else if (form.GetType().Name == "frmSaveDialog")
+                            Controls(form).OfType<Button>().First(b => b.DialogResult == DialogResult.No).PerformClick();
+                        else if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            if (adding) boxes.Add(form.Text);
+                            form.Close();
+                        }
+                };
+                timer.Start();
+                main.Shown += (s, e) =>
+                {
+                    try
+                    {
+                        adding = true;
+                        Get<ToolStripButton>(main, "tsbAdd").PerformClick();
+                        var page = Get<ucTouchMatrix>(main, "ucTouchMatrix");
+                        Get<Button>(page, "btInsertMessage").PerformClick();
+                        // Typed as the editor gets it: a tab starts the second frame.
+                        var editor = Get<RichTextBox>(page, "rtbEdit");
+                        foreach (char c in "HI\tYO")
+                            editor.SelectedText = c.ToString();
+                        typed = Messages(page);
+
+                        main.SaveTabsToProject(false, null, project);
+                        Call(main, "OpenNewProject", project);
+                        var tabs = Get<Telerik.WinControls.UI.RadPageView>(main, "tcLightbar");
+                        tabs.SelectedPage = tabs.Pages.Last();
+                        reopened = Messages(page);
+                    }
+                    catch (Exception ex) { error = ex; }
+                    main.Close();
+                };
+                Application.Run(main);
+                timer.Dispose();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "frmMain did not close");
+            File.Delete(project);
+            if (error != null) throw new Exception(error.Message, error);
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { "LIGHTS", "HI·YO" }, typed);
+            Assert.Equal(typed, reopened);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+    }
+}
