@@ -136,6 +136,7 @@ namespace FastColoredTextBoxNS
         internal readonly List<int> masks = new List<int>();
         internal string text = "";
         private bool rendering, showLineNumbers = true;
+        private int selStart, selLength;
 
         public char[] AutoCompleteBracketsList;
         public bool AutoIndent, AutoIndentChars, IsReplaceMode;
@@ -157,7 +158,16 @@ namespace FastColoredTextBoxNS
             Controls.Add(gutter);
             BackColor = Color.White;
             rtb.TextChanged += Rtb_TextChanged;
-            rtb.SelectionChanged += (s, e) => { if (!rendering) SelectionChanged?.Invoke(this, e); };
+            // SelectionChanged tells only of a change from the selection the box had when its handle was made
+            // (RichTextBox under Mono raises it also while the handle is made and on every caret scroll).
+            rtb.HandleCreated += (s, e) => { selStart = rtb.SelectionStart; selLength = rtb.SelectionLength; };
+            rtb.SelectionChanged += (s, e) =>
+            {
+                if (rendering || !rtb.IsHandleCreated || (rtb.SelectionStart == selStart && rtb.SelectionLength == selLength)) return;
+                selStart = rtb.SelectionStart;
+                selLength = rtb.SelectionLength;
+                SelectionChanged?.Invoke(this, e);
+            };
             rtb.KeyDown += (s, e) => OnKeyDown(e);
             rtb.LostFocus += (s, e) => OnLostFocus(e);
             rtb.VScroll += (s, e) => gutter.Invalidate();
