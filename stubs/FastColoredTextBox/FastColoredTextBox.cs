@@ -137,6 +137,7 @@ namespace FastColoredTextBoxNS
         internal string text = "";
         private bool rendering, showLineNumbers = true;
         private int selStart, selLength;
+        private static readonly bool Mono = Type.GetType("Mono.Runtime") != null;
 
         public char[] AutoCompleteBracketsList;
         public bool AutoIndent, AutoIndentChars, IsReplaceMode;
@@ -178,7 +179,12 @@ namespace FastColoredTextBoxNS
         public override string Text
         {
             get => text.Replace("\n", "\r\n");
-            set => rtb.Text = (value ?? "").Replace("\r\n", "\n");
+            set
+            {
+                rtb.Text = (value ?? "").Replace("\r\n", "\n");
+                // A new text drops every colour of the RichTextBox, also on the lines that stay as they were.
+                Render(0, text.Length);
+            }
         }
 
         public bool ReadOnly
@@ -269,7 +275,7 @@ namespace FastColoredTextBoxNS
                 if (i >= first && line.Length > 0) lines[i] = new string(' ', Math.Max(line.StartsWith("}") ? depth - 1 : depth, 0) * TabLength) + lines[i].TrimStart();
                 depth += line.Count(c => c == '{') - line.Count(c => c == '}');
             }
-            rtb.Text = string.Join("\n", lines);
+            Text = string.Join("\n", lines);
         }
 
         protected override void OnBackColorChanged(EventArgs e)
@@ -338,6 +344,8 @@ namespace FastColoredTextBoxNS
                     if (fontStyle == FontStyle.Regular) fontStyle = styles[k].FontStyle;
                     readOnly |= styles[k].ReadOnly;
                 }
+                // Mono's RichTextBox fails on a selection of line breaks alone, which have nothing to colour there.
+                if (Mono && text.Substring(i, j - i).Trim('\n').Length == 0) continue;
                 rtb.Select(i, j - i);
                 rtb.SelectionColor = fore ?? ForeColor;
                 rtb.SelectionBackColor = back ?? rtb.BackColor;
