@@ -399,8 +399,9 @@ namespace FastColoredTextBoxNS
         public void SetAutocompleteItems(IEnumerable<AutocompleteItem> items) => all = items.ToList();
     }
 
-    // Lists the items starting with the word left of the caret, below the caret; Up/Down choose,
-    // Enter (and Tab when allowed) or a double-click inserts, Escape closes.
+    // Lists the items starting with the word left of the caret, below the caret, when that word is
+    // typed or on Ctrl+Space (both from MinFragmentLength letters; Show(true) also for none); Up/Down
+    // choose, Enter (and Tab when allowed) or a double-click inserts, Escape closes.
     public class AutocompleteMenu
     {
         private readonly FastColoredTextBox tb;
@@ -443,7 +444,7 @@ namespace FastColoredTextBoxNS
             Items.SelectedIndex = 0;
         }
 
-        private string Fragment() => Regex.Match(tb.text.Substring(0, tb.rtb.SelectionStart), @"[\w\.]*$").Value;
+        private string Fragment() => Regex.Match(tb.text.Substring(0, tb.rtb.SelectionStart), @"[\w\.]*\z").Value;
 
         private void Hide()
         {
@@ -473,9 +474,12 @@ namespace FastColoredTextBoxNS
 
         private void Rtb_KeyDown(object sender, KeyEventArgs e)
         {
-            if (!Items.Visible) return;
+            if (!Items.Visible && e.KeyData != (Keys.Control | Keys.Space)) return;
             switch (e.KeyCode)
             {
+                case Keys.Space when e.Modifiers == Keys.Control:
+                    Show(false);
+                    break;
                 case Keys.Up:
                 case Keys.Down:
                     Items.SelectedIndex = Math.Max(0, Math.Min(Items.Items.Count - 1, Items.SelectedIndex + (e.KeyCode == Keys.Up ? -1 : 1)));
