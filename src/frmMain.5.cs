@@ -72,6 +72,7 @@ namespace RenveLix
                 for (int i = 0; i < tabs.Count; i++)    // do the actual device data
                 {
                     var tab = tabs[i];
+                    var notice = new InvalidLogicNotice { tab = tab, state = new LogicCheckState { owner = this } };
                     bwProgress.ReportProgress(0, "Generating data for '" + tab.Text + "' device...");
                     if (bwProgress.CancellationPending) return;
 
@@ -97,7 +98,8 @@ namespace RenveLix
 
                     List<uint> theirAddresses = new List<uint>();
                     List<AutocompleteAddress> addressList = new List<AutocompleteAddress>();
-                    addressList.AddRange(addressTableHere);
+                    // The tab's own defines are left out: its script declares them again.
+                    addressList.AddRange(addressTableHere.Where(notice.IsNotForTab));
                     switch (tag.FileType)
                     {
                         case "v2pursuit":
@@ -215,9 +217,10 @@ namespace RenveLix
                     {
                         logicErrorNumber = errorOnLineNumber;
                         byteResult = new List<byte>();
-                        // The worker cannot touch controls directly, so the failing tab is
-                        // selected on the UI thread.
-                        Invoke((Action)(() => tcLightbar.SelectedPage = tab)); //need to pass back error to main thread
+                        // The worker cannot touch controls directly, so the notice shows the line and
+                        // selects the failing tab on the UI thread.
+                        notice.state.errorOnLineNumber = errorOnLineNumber;
+                        Invoke((Action)notice.ShowInvalidLogic); //need to pass back error to main thread
                         bwProgress.CancelAsync();
                     }
                 }
