@@ -136,6 +136,8 @@ namespace FastColoredTextBoxNS
         internal readonly List<int> masks = new List<int>();
         internal string text = "";
         private bool rendering, showLineNumbers = true;
+        private int selStart, selLength;
+        private static readonly bool Mono = Type.GetType("Mono.Runtime") != null;
 
         public char[] AutoCompleteBracketsList;
         public bool AutoIndent, AutoIndentChars, IsReplaceMode;
@@ -157,7 +159,16 @@ namespace FastColoredTextBoxNS
             Controls.Add(gutter);
             BackColor = Color.White;
             rtb.TextChanged += Rtb_TextChanged;
-            rtb.SelectionChanged += (s, e) => { if (!rendering) SelectionChanged?.Invoke(this, e); };
+            // SelectionChanged tells only of a change from the selection the box had when its handle was made
+            // (RichTextBox under Mono raises it also while the handle is made and on every caret scroll).
+            rtb.HandleCreated += (s, e) => { selStart = rtb.SelectionStart; selLength = rtb.SelectionLength; };
+            rtb.SelectionChanged += (s, e) =>
+            {
+                if (rendering || !rtb.IsHandleCreated || (rtb.SelectionStart == selStart && rtb.SelectionLength == selLength)) return;
+                selStart = rtb.SelectionStart;
+                selLength = rtb.SelectionLength;
+                SelectionChanged?.Invoke(this, e);
+            };
             rtb.KeyDown += (s, e) => OnKeyDown(e);
             rtb.LostFocus += (s, e) => OnLostFocus(e);
             rtb.VScroll += (s, e) => gutter.Invalidate();
@@ -168,7 +179,12 @@ namespace FastColoredTextBoxNS
         public override string Text
         {
             get => text.Replace("\n", "\r\n");
-            set => rtb.Text = (value ?? "").Replace("\r\n", "\n");
+            set
+            {
+                rtb.Text = (value ?? "").Replace("\r\n", "\n");
+                // A new text drops every colour of the RichTextBox, also on the lines that stay as they were.
+                Render(0, text.Length);
+            }
         }
 
         public bool ReadOnly
@@ -259,7 +275,7 @@ namespace FastColoredTextBoxNS
                 if (i >= first && line.Length > 0) lines[i] = new string(' ', Math.Max(line.StartsWith("}") ? depth - 1 : depth, 0) * TabLength) + lines[i].TrimStart();
                 depth += line.Count(c => c == '{') - line.Count(c => c == '}');
             }
-            rtb.Text = string.Join("\n", lines);
+            Text = string.Join("\n", lines);
         }
 
         protected override void OnBackColorChanged(EventArgs e)
@@ -328,6 +344,8 @@ namespace FastColoredTextBoxNS
                     if (fontStyle == FontStyle.Regular) fontStyle = styles[k].FontStyle;
                     readOnly |= styles[k].ReadOnly;
                 }
+                // Mono's RichTextBox fails on a selection of line breaks alone, which have nothing to colour there.
+                if (Mono && text.Substring(i, j - i).Trim('\n').Length == 0) continue;
                 rtb.Select(i, j - i);
                 rtb.SelectionColor = fore ?? ForeColor;
                 rtb.SelectionBackColor = back ?? rtb.BackColor;
@@ -381,8 +399,9 @@ namespace FastColoredTextBoxNS
         public void SetAutocompleteItems(IEnumerable<AutocompleteItem> items) => all = items.ToList();
     }
 
-    // Lists the items starting with the word left of the caret, below the caret; Up/Down choose,
-    // Enter (and Tab when allowed) or a double-click inserts, Escape closes.
+    // Lists the items starting with the word left of the caret, below the caret, when that word is
+    // typed or on Ctrl+Space (both from MinFragmentLength letters; Show(true) also for none); Up/Down
+    // choose, Enter (and Tab when allowed) or a double-click inserts, Escape closes.
     public class AutocompleteMenu
     {
         private readonly FastColoredTextBox tb;
@@ -425,7 +444,7 @@ namespace FastColoredTextBoxNS
             Items.SelectedIndex = 0;
         }
 
-        private string Fragment() => Regex.Match(tb.text.Substring(0, tb.rtb.SelectionStart), @"[\w\.]*$").Value;
+        private string Fragment() => Regex.Match(tb.text.Substring(0, tb.rtb.SelectionStart), @"[\w\.]*\z").Value;
 
         private void Hide()
         {
@@ -455,9 +474,12 @@ namespace FastColoredTextBoxNS
 
         private void Rtb_KeyDown(object sender, KeyEventArgs e)
         {
-            if (!Items.Visible) return;
+            if (!Items.Visible && e.KeyData != (Keys.Control | Keys.Space)) return;
             switch (e.KeyCode)
             {
+                case Keys.Space when e.Modifiers == Keys.Control:
+                    Show(false);
+                    break;
                 case Keys.Up:
                 case Keys.Down:
                     Items.SelectedIndex = Math.Max(0, Math.Min(Items.Items.Count - 1, Items.SelectedIndex + (e.KeyCode == Keys.Up ? -1 : 1)));
