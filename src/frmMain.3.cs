@@ -260,8 +260,9 @@ namespace RenveLix
         {
             // The menu item's Tag holds the project path. The recent list is updated after the
             // open.
-            OpenNewProject(((dynamic)sender).Tag);
-            UpdateRecentFiles(((dynamic)sender).Tag);
+            string fileName = (string)((ToolStripMenuItem)sender).Tag;
+            OpenNewProject(fileName);
+            UpdateRecentFiles(fileName);
         }
 
         private void ReplaceLogicRenames(Serialise.BaseFileType device) =>

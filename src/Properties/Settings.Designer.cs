@@ -2,7 +2,8 @@ using System.Configuration;
 
 namespace RenveLix.Properties
 {
-    // The user settings; their defaults also stand in App.config.
+    // The user settings; their defaults stand here alone: Mono saves an empty user.config when App.config
+    // carries them too.
     internal sealed partial class Settings : ApplicationSettingsBase
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
