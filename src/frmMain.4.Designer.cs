@@ -183,24 +183,11 @@ namespace RenveLix
 
                     client.DownloadDataCompleted += (sender, e) =>
                     {
-                        // Save the returned data to local file
-                        if (e.Result == null)
-                        {
-                            // Unable to download costs file
-                            Utilities.costs = new CostsFileType(costsLocalPath);
-                            tspCounter.Text = "";
-                            tspCounter.Tag = -1;
-                            return;
-                        }
-
-                        FileStream fs = new FileStream(costsLocalPath, System.IO.FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete);
-                        BinaryWriter bw = new BinaryWriter(fs);
-                        bw.Write(e.Result);
-                        bw.Flush();
-                        bw.Close();
+                        // The downloaded costs take effect at once and a valid file is kept locally
+                        new CostsDownload { costsLocalPath = costsLocalPath }.OnDownloadCompleted(sender, e);
 
                         // Refresh the currently selected tab in case it contains devices affected by COG
-                        ICostControl iCost = tcLightbar.SelectedPage.Controls[0] as ICostControl;
+                        ICostControl iCost = tcLightbar.SelectedPage?.Controls[0] as ICostControl;
 
                         if (iCost != null)
                         {

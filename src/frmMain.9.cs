@@ -25,6 +25,7 @@ namespace RenveLix
             Utilities.COMMONDATAFOLDER = MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", Application.ProductName);
             Utilities.COMMONTEMP = MakeFolder(Path.GetTempPath(), Application.ProductName);
             MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RALROVO", Application.ProductName); // design index cache
+            MakeFolder(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ESG", Application.ProductName); // downloaded costs
             Utilities.TransferLogLocation = Utilities.DEFAULTSAVEFOLDER + "TransferLog.txt";
             Utilities.encryptionSettings.Password = Hazpass;
             Utilities.RemoteDataServer = System.Configuration.ConfigurationManager.AppSettings["DataServer"] ?? Utilities.RemoteDataServer;

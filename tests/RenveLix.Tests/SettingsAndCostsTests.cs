@@ -1,8 +1,13 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -88,6 +93,77 @@ namespace RenveLix.Tests
                     Assert.Equal(new[] { "First.c3dna", "Second.c3dna" }, recent.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
                 }
             });
+        }
+    
+        // Mono posts every WindowsFormsSynchronizationContext callback to the first thread that made a
+        // control; this one posts the download's completion to the main form, as Windows does.
+        private sealed class FormContext : SynchronizationContext
+        {
+            private readonly Control form;
+            public FormContext(Control form) { this.form = form; }
+            public override void Post(SendOrPostCallback d, object state) => form.BeginInvoke(d, state);
+        }
+
+        private static CostsFileType Costs
+        {
+            get => (CostsFileType)typeof(Utilities).GetField("costs", Any).GetValue(null);
+            set => typeof(Utilities).GetField("costs", Any).SetValue(null, value);
+        }
+
+        // stubs/DataServer/serve.sh on a free port, with the bom.index the program's own indexer writes.
+        private static Process StartDataServer(string root, out string url, [CallerFilePath] string file = "")
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string serve = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "stubs", "DataServer", "serve.sh"));
+            Process server = Process.Start(new ProcessStartInfo("bash", $"\"{serve}\" \"{Bin}\" {port} \"{root}\"") { UseShellExecute = false });
+            url = $"http://127.0.0.1:{port}/";
+            for (DateTime until = DateTime.Now.AddMinutes(2); !server.HasExited && DateTime.Now < until; Thread.Sleep(200))
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return server; }
+                catch (SocketException) { }
+            }
+            throw new Exception("serve.sh did not start");
+        }
+
+        [Fact]
+        public void DownloadedCostsArePricesAtOnceAndStayInTheLocalFile()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "renvelix-costs-" + Guid.NewGuid().ToString("N"));
+            string local = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ESG", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
+            if (Directory.Exists(local)) Directory.Delete(local, true);  // a first start
+            uint auth = frmMain.UserAuth;
+            CostsFileType costs = Costs;
+            Process server = StartDataServer(root, out string url);
+            try
+            {
+                Sta.Run(() =>
+                {
+                    using (var main = new frmMain())
+                    {
+                        Call(main, "frmMain_Load", main, EventArgs.Empty);
+                        SynchronizationContext.SetSynchronizationContext(new FormContext(main));
+                        Set(main, "DataServer", url);
+                        frmMain.UserAuth = frmMain.UA_TRP | frmMain.UA_RAU;
+                        Call(main, "DownloadCosts");
+                        for (DateTime until = DateTime.Now.AddSeconds(30); !Costs.IsValid() && DateTime.Now < until; Thread.Sleep(50))
+                            Application.DoEvents();
+                    }
+                });
+                Assert.Equal(2.40m, Costs.costs["670-0085-00"]);
+                Assert.Equal(4.90m, Costs.costs["670-0558-00"]);
+                Assert.Equal(Costs.costs, new CostsFileType(Path.Combine(local, "bom.index")).costs);
+            }
+            finally
+            {
+                frmMain.UserAuth = auth;
+                Costs = costs;
+                if (!server.HasExited) server.Kill();
+                server.WaitForExit(5000);
+                Directory.Delete(root, true);
+            }
         }
     }
 }
