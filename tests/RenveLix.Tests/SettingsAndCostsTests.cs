@@ -22,28 +22,25 @@ namespace RenveLix.Tests
         private static void Set(object owner, string name, object value) => owner.GetType().GetField(name, Any).SetValue(owner, value);
         private static object Call(object owner, string name, params object[] args) => owner.GetType().GetMethod(name, Any).Invoke(owner, args);
 
-        private static string Project(string name, params Serialise.BaseFileType[] devices)
+        // A project as the program saves it: the SYSTEM page (with the project's alert) and a switch node.
+        private static string Project(string name, string notes, string alert = "")
         {
             string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "renvelix-" + Guid.NewGuid().ToString("N"))).FullName, name);
-            SerialiseTests.Call("SaveFilesToZip", devices, true, file, "", null);
+            var node = new Serialise.SwitchNodeFileType { uri = "Node.v2switch", hcid = 0x230, notes = notes, sessionPatternData = new System.ComponentModel.BindingList<PatternData>() };
+            SerialiseTests.Call("SaveFilesToZip", new Serialise.BaseFileType[] { new Serialise.SystemFileType { AlertText = alert }, node }, true, file, "", null);
             return file;
         }
 
-        private static Serialise.SirenFileType Siren(string notes) =>
-            new Serialise.SirenFileType { uri = "Siren.v2siren", hcid = 0x240, notes = notes, customTones = "", sessionPatternData = new System.ComponentModel.BindingList<PatternData>() };
-
-        // frmMain as frmMain_Load and frmMain_Shown leave it for opening projects: the common data folder,
-        // the editors, the definitions and the recent list.
+        // frmMain as frmMain_Load and frmMain_Shown leave it: folders, recent list, definitions and editors.
         private static frmMain Main()
         {
-            Utilities.COMMONDATAFOLDER = Utilities.COMMONDATAFOLDER ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO") + "/";
             var main = new frmMain();
             IntPtr handle = main.Handle;
+            Call(main, "frmMain_Load", main, EventArgs.Empty);
             Set(main, "patterns", SerialiseTests.Definitions());
             Set(main, "ucPursuit", new ucPursuit());
             Set(main, "ucVantage", new ucVantage());
             Set(main, "ucS21", new ucS21());
-            Set(main, "MRUlist", Activator.CreateInstance(typeof(frmMain).GetField("MRUlist", Any).FieldType, true));
             return main;
         }
 
@@ -78,7 +75,7 @@ namespace RenveLix.Tests
         [Fact]
         public void RecentFileClickOpensThatProjectAndMovesItToTheTop()
         {
-            string first = Project("First.c3dna", Siren("first")), second = Project("Second.c3dna", Siren("second"));
+            string first = Project("First.c3dna", "first"), second = Project("Second.c3dna", "second");
             Sta.Run(() =>
             {
                 using (frmMain main = Main())
@@ -89,7 +86,7 @@ namespace RenveLix.Tests
                     recent.Cast<ToolStripItem>().Single(i => i.Text == "First.c3dna").PerformClick();
 
                     Assert.Equal(first, Get<Telerik.WinControls.UI.RadPageView>(main, "tcLightbar").Tag);
-                    Assert.Equal("first", Get<Telerik.WinControls.UI.RadPageView>(main, "tcLightbar").Pages.Select(p => p.Tag).OfType<Serialise.SirenFileType>().Single().notes);
+                    Assert.Equal("first", Get<Telerik.WinControls.UI.RadPageView>(main, "tcLightbar").Pages.Select(p => p.Tag).OfType<Serialise.SwitchNodeFileType>().Single().notes);
                     Assert.Equal(new[] { "First.c3dna", "Second.c3dna" }, recent.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
                 }
             });
@@ -141,9 +138,8 @@ namespace RenveLix.Tests
             {
                 Sta.Run(() =>
                 {
-                    using (var main = new frmMain())
+                    using (frmMain main = Main())
                     {
-                        Call(main, "frmMain_Load", main, EventArgs.Empty);
                         SynchronizationContext.SetSynchronizationContext(new FormContext(main));
                         Set(main, "DataServer", url);
                         frmMain.UserAuth = frmMain.UA_TRP | frmMain.UA_RAU;
