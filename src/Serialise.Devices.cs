@@ -42,7 +42,7 @@ namespace RenveLix
                 public PDFDocument(string title, byte[] data) { Title = title; Data = data; }
             }
 
-            public bool alertShown;
+            [XmlIgnore] public bool alertShown;
             public string AlertText = "";
             public List<CustomDiagramObject> CustomLEDs = new List<CustomDiagramObject>();
             public List<PDFDocument> PDFDocuments = new List<PDFDocument>();

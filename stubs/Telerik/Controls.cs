@@ -13,7 +13,6 @@ using Telerik.WinControls.UI.Data;
 
 namespace Telerik.WinControls.Enumerations { public enum ToggleState { Off, On, Indeterminate } }
 namespace Telerik.WinControls.Themes { public class Office2013LightTheme { } }
-namespace Telerik.WinControls.RadControlSpy { public class RadControlSpyForm : Form { } }
 
 namespace Telerik.WinControls.UI.Data
 {

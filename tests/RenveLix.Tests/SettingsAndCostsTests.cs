@@ -22,6 +22,9 @@ namespace RenveLix.Tests
         private static void Set(object owner, string name, object value) => owner.GetType().GetField(name, Any).SetValue(owner, value);
         private static object Call(object owner, string name, params object[] args) => owner.GetType().GetMethod(name, Any).Invoke(owner, args);
 
+        private static void Open(frmMain main, string project) =>
+            typeof(frmMain).GetMethod("OpenNewProject", Any, null, new[] { typeof(string) }, null).Invoke(main, new object[] { project });
+
         // A project as the program saves it: the SYSTEM page (with the project's alert) and a switch node.
         private static string Project(string name, string notes, string alert = "")
         {
@@ -160,6 +163,38 @@ namespace RenveLix.Tests
                 server.WaitForExit(5000);
                 Directory.Delete(root, true);
             }
+        }
+    
+        [Fact]
+        public void ProjectAlertShowsAtEachOpening()
+        {
+            string project = Project("Fleet.c3dna", "node", "Check fuse 7 first");
+            var alerts = new System.Collections.Generic.List<string>();
+            Sta.Run(() =>
+            {
+                using (frmMain main = Main())
+                {
+                    // Each message box is answered as it shows and its title and text kept.
+                    var timer = new System.Windows.Forms.Timer { Interval = 20 };
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                        {
+                            alerts.Add(box.Text + ": " + Get<string>(box, "msgbox_text"));
+                            box.Close();
+                        }
+                    };
+                    timer.Start();
+                    Open(main, project);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        main.SaveTabsToProject(false);
+                        Open(main, project);
+                    }
+                    timer.Dispose();
+                }
+            });
+            Assert.Equal(Enumerable.Repeat("Alert: Check fuse 7 first", 3), alerts);
         }
     }
 }
