@@ -13,8 +13,6 @@ namespace RenveLix
 {
     public partial class frmMain
     {
-        private readonly ToolStripLabel tspCounter = new ToolStripLabel() { Alignment = ToolStripItemAlignment.Right };
-
         private void frmMain_Load(object sender, EventArgs e)
         {
             _bLoading = true;
@@ -91,7 +89,6 @@ namespace RenveLix
             tsbOrder.Image = tsbOrder.Checked ? Resources.bt_order_321 : Resources.bt_order_123;
             tsbGuide.Checked = Settings.Default.ShowControllerGuide;
             tsbIntensity.Checked = Settings.Default.ShowIntensity;
-            tsToolbar.Items.Add(tspCounter);
 
             // Controls the designer leaves unwired
             tsbAdd.Click += FileNew;
