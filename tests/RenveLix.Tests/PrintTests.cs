@@ -49,7 +49,8 @@ namespace RenveLix.Tests
         public void SystemDocumentationWithLightbarDrawingsPrintsFromThePreviewToThePdfPrinter()
         {
             string project = "Drawings" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string pdfFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            // cups-pdf writes to PDF/ in the printing user's home as /etc/passwd gives it, whatever HOME says.
+            string pdfFolder = Path.Combine(File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
             DateTime start = DateTime.Now;
             var pursuit = Template<PursuitFileType>("v2pursuit");
             var vantage = Template<vantageFileType>("v2vantage");

@@ -63,6 +63,8 @@ namespace RenveLix.Tests
             main.Close();
         };
 
+        private static void Installed() => StartupTests.Installed();
+
         [Fact]
         public void SettingSavedByTheProgramIsReadBackAfterReload()
         {
@@ -70,6 +72,7 @@ namespace RenveLix.Tests
             // The program's own domain: RenveLix.exe is its entry assembly, RenveLix.exe.config its configuration.
             AppDomain domain = AppDomain.CreateDomain("RenveLix", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = Bin + "RenveLix.exe.config" });
             domain.SetData("path", path);
+            domain.DoCallBack(Installed);
             domain.DoCallBack(SaveAndReloadOnceShown);
             domain.ExecuteAssembly(Bin + "RenveLix.exe");
             Assert.Equal(path, domain.GetData("read"));

@@ -16,15 +16,23 @@ namespace RenveLix.Tests
         private static T Get<T>(frmMain main, string name) => (T)typeof(frmMain).GetField(name, Any | BindingFlags.Static).GetValue(main);
         private static ApplicationSettingsBase Settings => (ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("RenveLix.Properties.Settings").GetProperty("Default").GetValue(null);
 
+        // An installed copy as a returning user starts it: the pattern definitions (and the given files) in the
+        // common data folder where frmMain_Load puts it, the data server they came from (as frmMain_Load reads
+        // it from the configuration) and the release notes already shown.
+        internal static void Installed(params string[] files)
+        {
+            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
+            Directory.CreateDirectory(common);
+            foreach (string file in files.Prepend("hcdefs.c3dna"))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", file), Path.Combine(common, file), true);
+            Settings["LastUsedServer"] = ConfigurationManager.AppSettings["DataServer"] ?? Utilities.RemoteDataServer;
+            Settings["ReleaseNotesShown"] = Assembly.GetAssembly(typeof(frmMain)).GetName().Version.ToString();
+        }
+
         [Fact]
         public void MainReachesShownWithEditorsCatalogueAndFolders()
         {
-            // The installed pattern definitions, where frmMain_Load puts the common data folder.
-            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
-            Directory.CreateDirectory(common);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "hcdefs.c3dna"), Path.Combine(common, "hcdefs.c3dna"), true);
-            Settings["LastUsedServer"] = Utilities.RemoteDataServer;
-            Settings["ReleaseNotesShown"] = Assembly.GetAssembly(typeof(frmMain)).GetName().Version.ToString();
+            Installed();
             Settings["UserAuthSetting"] = 0x12345678u; // not written by the program: grants nothing
 
             Exception error = null;

@@ -25,11 +25,8 @@ namespace RenveLix.Tests
         [Fact]
         public void TouchAddedFromTheToolbarKeepsItsMessagesThroughSaveAndOpen()
         {
-            // The installed data frmMain_Load and Add read: pattern definitions and the new Touch template.
-            string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "RALROVO", typeof(frmMain).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
-            Directory.CreateDirectory(common);
-            foreach (string file in new[] { "hcdefs.c3dna", "settingsv2touch.c3dna" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", file), Path.Combine(common, file), true);
+            // The installed data frmMain_Shown and Add read: pattern definitions and the new Touch template.
+            StartupTests.Installed("settingsv2touch.c3dna");
             string project = Path.Combine(Path.GetTempPath(), "renvelix-touch-" + Guid.NewGuid().ToString("N") + ".c3dna");
             var boxes = new List<string>();
             string[] typed = null, reopened = null;
