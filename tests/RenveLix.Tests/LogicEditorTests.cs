@@ -90,16 +90,7 @@ namespace RenveLix.Tests
                     Call(main, "SaveCurrentTabFile");
 
                     byte[] project = (byte[])typeof(Utilities).GetMethod("SaveFilesToZip", Any).Invoke(null, new object[] { new BaseFileType[] { node }, true, "Fleet.c3dna", "", Get<patternParse>(main, "patterns") });
-                    string file = System.IO.Path.GetTempFileName();
-                    SwitchNodeFileType loaded;
-                    try
-                    {
-                        System.IO.File.WriteAllBytes(file, project);
-                        object unpacked = typeof(Utilities).GetMethods(Any).Single(m => m.Name == "GetFilesFromZip" && m.GetParameters().Length == 3 && m.GetParameters()[0].ParameterType == typeof(string))
-                            .Invoke(null, new object[] { file, Get<patternParse>(main, "patterns"), true });
-                        loaded = Get<List<BaseFileType>>(unpacked, "Devices").OfType<SwitchNodeFileType>().Single();
-                    }
-                    finally { System.IO.File.Delete(file); }
+                    var loaded = SerialiseTests.OpenProject(project, Get<patternParse>(main, "patterns")).OfType<SwitchNodeFileType>().Single();
 
                     FastColoredTextBox box = OpenLogicTab(main, loaded);
                     reopened = box.Text;

@@ -42,13 +42,14 @@ namespace RenveLix.Tests
         internal static object Call(string method, params object[] args) =>
             typeof(Utilities).GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length && m.GetParameters()[0].ParameterType.IsInstanceOfType(args[0])).Invoke(null, args);
 
-        private static List<BaseFileType> OpenProject(byte[] project)
+        // A saved project opened again (with the given definitions, else these tests'), its devices read without notes.
+        internal static List<BaseFileType> OpenProject(byte[] project, patternParse definitions = null)
         {
             string file = Path.GetTempFileName();
             try
             {
                 File.WriteAllBytes(file, project);
-                object unpacked = Call("GetFilesFromZip", file, patterns, true);
+                object unpacked = Call("GetFilesFromZip", file, definitions ?? patterns, true);
                 Assert.Empty((List<string>)unpacked.GetType().GetField("Notes", Any).GetValue(unpacked));
                 return (List<BaseFileType>)unpacked.GetType().GetField("Devices", Any).GetValue(unpacked);
             }

@@ -113,14 +113,8 @@ namespace RenveLix.Tests
                     offered = Pick(rows, 1, "ToneB", "Chirp");
                     Call(main, "SaveCurrentTabFile");
 
-                    string file = Path.GetTempFileName();
-                    try
-                    {
-                        File.WriteAllBytes(file, (byte[])SerialiseTests.Call("SaveFilesToZip", new BaseFileType[] { siren }, true, null, "", null));
-                        object unpacked = SerialiseTests.Call("GetFilesFromZip", file, Get<patternParse>(main, "patterns"), true);
-                        loaded = Get<List<BaseFileType>>(unpacked, "Devices").OfType<SirenFileType>().Single();
-                    }
-                    finally { File.Delete(file); }
+                    byte[] project = (byte[])SerialiseTests.Call("SaveFilesToZip", new BaseFileType[] { siren }, true, null, "", null);
+                    loaded = SerialiseTests.OpenProject(project, Get<patternParse>(main, "patterns")).OfType<SirenFileType>().Single();
                     reopened = Shown(OpenPage(main, loaded));
 
                     patternParse patterns = Get<patternParse>(main, "patterns");
