@@ -222,6 +222,9 @@ namespace RenveLix
             }
 
             public Ports Clone() => (Ports)MemberwiseClone();
+            // A stored control and the row shown for it are the same port when their function matches.
+            public override bool Equals(object obj) => obj is Ports p && p.functionVal == functionVal;
+            public override int GetHashCode() => functionVal;
 
             internal IEnumerable<byte> GetBytes()
             {

@@ -350,10 +350,10 @@ namespace RenveLix
         private touchFileType.styleFormat GetFontStyle(int iAscii)
         {
             int iCharAscii = iAscii;
-            byte iColour = Convert.ToByte(NumericHelper.Val(panFrame.Controls.OfType<RadioButton>().FirstOrDefault(pn => pn.Name.Contains("rbFrame"))?.Name.Last()));
+            byte iColour = Convert.ToByte(NumericHelper.Val(panFrame.Controls.OfType<RadioButton>().FirstOrDefault(pn => pn.Checked && pn.Name.Contains("rbFrame"))?.Name.Last()));
             decimal iSpeed = numSpeed.Value;
             decimal iScrollSpeed = numScrollSpeed.Value;
-            byte iAlign = Convert.ToByte(NumericHelper.Val(panAlign.Controls.OfType<RadioButton>().FirstOrDefault(pn => pn.Name.Contains("rbAlign"))?.Name.Last()));
+            byte iAlign = Convert.ToByte(NumericHelper.Val(panAlign.Controls.OfType<RadioButton>().FirstOrDefault(pn => pn.Checked && pn.Name.Contains("rbAlign"))?.Name.Last()));
             return new touchFileType.styleFormat(iCharAscii, iColour, iSpeed, iScrollSpeed, iAlign, chkFlip.Checked);
         }
 

@@ -136,6 +136,18 @@ namespace RenveLix
 			InitializeComponent();
 
 			//Add any initialization after the InitializeComponent() call
+			// Mono's flow panels give only their first child the width to wrap in, and its group box
+			// measures a filling child by its bounds, so that box grows at each layout. It also moves
+			// a child anchored to neither top nor bottom up by half the box's caption at each layout,
+			// so the move buttons keep their distance from the box's middle here themselves.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				flpTouchMatrixOptions.MaximumSize = new System.Drawing.Size(flpTouchMatrixOptions.Width, 0);
+				flpTouchAdvancedOptions.Dock = DockStyle.Top;
+				int up = btMoveUp.Top - gbTouchMessageList.Height / 2, down = btMoveDown.Top - gbTouchMessageList.Height / 2;
+				btMoveUp.Anchor = btMoveDown.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+				gbTouchMessageList.Resize += (s, e) => { btMoveUp.Top = gbTouchMessageList.Height / 2 + up; btMoveDown.Top = gbTouchMessageList.Height / 2 + down; };
+			}
 			btLoadPic.Click += BtLoadPic_Click;
 
 			rbMatrixModeMatrix.CheckedChanged += MatrixMode_Changed;

@@ -30,6 +30,8 @@ namespace RenveLix.Tests
             string project = Path.Combine(Path.GetTempPath(), "renvelix-touch-" + Guid.NewGuid().ToString("N") + ".c3dna");
             var boxes = new List<string>();
             string[] typed = null, reopened = null;
+            Serialise.touchFileType.styleFormat style = default;
+            int ports = 0, reopenedPorts = -1;
             Exception error = null;
 
             var thread = new Thread(() =>
@@ -66,12 +68,20 @@ namespace RenveLix.Tests
                         foreach (char c in "HI\tYO")
                             editor.SelectedText = c.ToString();
                         typed = Messages(page);
+                        // Typed with the page's defaults: frame "Off" (type 0) and the first alignment.
+                        style = Get<Serialise.touchFileType>(page, "currentTouch").settingsList[1][0];
+                        ports = Get<BrightIdeasSoftware.ObjectListView>(page, "olvTouchAdvanced").Items.Count;
 
-                        main.SaveTabsToProject(false, null, project);
-                        Call(main, "OpenNewProject", project);
                         var tabs = Get<Telerik.WinControls.UI.RadPageView>(main, "tcLightbar");
-                        tabs.SelectedPage = tabs.Pages.Last();
+                        // Saved and opened twice: the port grid keeps its rows through both.
+                        for (int round = 0; round < 2; round++)
+                        {
+                            main.SaveTabsToProject(false, null, project);
+                            Call(main, "OpenNewProject", project);
+                            tabs.SelectedPage = tabs.Pages.Last();
+                        }
                         reopened = Messages(page);
+                        reopenedPorts = Get<BrightIdeasSoftware.ObjectListView>(page, "olvTouchAdvanced").Items.Count;
                     }
                     catch (Exception ex) { error = ex; }
                     main.Close();
@@ -88,6 +98,8 @@ namespace RenveLix.Tests
             Assert.Empty(boxes);
             Assert.Equal(new[] { "LIGHTS", "HI·YO" }, typed);
             Assert.Equal(typed, reopened);
+            Assert.Equal(new[] { 'H', 0, 0 }, new[] { style.CharAscii, style.FrameType, style.FrameAlign });
+            Assert.Equal(ports, reopenedPorts);
         }
 
         private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
