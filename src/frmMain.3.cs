@@ -245,7 +245,7 @@ namespace RenveLix
 
         internal void InitiatePrintBoxLabel()
         {
-            // Only Pursuit and Vantage tabs print box labels. Other types do nothing.
+            // Only Pursuit, Vantage and S21 tabs print box labels. Other types do nothing.
             if (tcLightbar.SelectedPage.Tag.GetType() == typeof(Serialise.PursuitFileType))
             {
                 ucPursuit.initiatePrintBoxLabel();
@@ -253,6 +253,10 @@ namespace RenveLix
             else if (tcLightbar.SelectedPage.Tag.GetType() == typeof(Serialise.vantageFileType))
             {
                 ucVantage.initiatePrintBoxLabel();
+            }
+            else if (tcLightbar.SelectedPage.Tag.GetType() == typeof(Serialise.S21FileType))
+            {
+                ucS21.initiatePrintBoxLabel();
             }
         }
 

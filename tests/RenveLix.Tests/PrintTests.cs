@@ -45,51 +45,45 @@ namespace RenveLix.Tests
                     .SelectMany(stream => Regex.Matches(stream, @"\(((?:\\.|[^\\)])*)\)").Cast<Match>().Select(m => m.Groups[1].Value)));
         }
 
-        [Fact]
-        public void SystemDocumentationWithLightbarDrawingsPrintsFromThePreviewToThePdfPrinter()
+        // The PDF cups-pdf writes a moment after the job, in PDF/ of the printing user's home as /etc/passwd gives it
+        // (whatever HOME says): the first written since start that isIt picks out, taken out of the folder.
+        private static void Printed(DateTime start, Func<string, bool> isIt)
         {
-            string project = "Drawings" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            // cups-pdf writes to PDF/ in the printing user's home as /etc/passwd gives it, whatever HOME says.
-            string pdfFolder = Path.Combine(File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
-            DateTime start = DateTime.Now;
-            var pursuit = Template<PursuitFileType>("v2pursuit");
-            var vantage = Template<vantageFileType>("v2vantage");
-            pursuit.HCID = 0x310;
-            vantage.hcid = 0x320;
-            // A saved project holds the thumbnail the Vantage editor draws; the connections list shows it.
-            vantage.systemThumbnailBitmap = new System.Drawing.Bitmap(300, 60);
-            typeof(frmMain).GetField("Keypads", Any).SetValue(null, new DeviceConfigArray.Device[0]);
-            typeof(frmMain).GetField("defaultPursuitSettings", Any).SetValue(null, Template<PursuitFileType>("v2pursuit"));
-            typeof(frmMain).GetField("defaultVantageSettings", Any).SetValue(null, Template<vantageFileType>("v2vantage"));
+            string folder = Path.Combine(File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
+            for (DateTime until = DateTime.Now.AddSeconds(60); DateTime.Now < until; Thread.Sleep(500))
+                foreach (string pdf in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0])
+                {
+                    if (File.GetLastWriteTime(pdf) < start.AddSeconds(-1)) continue;
+                    try { if (!isIt(pdf)) continue; } catch (Exception) { continue; }
+                    File.Delete(pdf);
+                    return;
+                }
+            throw new TimeoutException("nothing printed");
+        }
+
+        // Runs print on an STA thread with the common data folder frmMain_Load sets (where the Vantage editor looks for
+        // its shell artwork), answering what it opens: the Print window, as options set it, by its Print; the print
+        // dialog by OK; a preview by its Print, then closed. Message boxes are closed; their texts are returned.
+        private static List<string> Answering(Action<FrmPrint> options, Action print)
+        {
             var boxes = new List<string>();
-            // The common data folder frmMain_Load sets, where the Vantage editor looks for its shell artwork.
             string common = Utilities.COMMONDATAFOLDER;
             Utilities.COMMONDATAFOLDER = Bin + "Data/";
-
             try
             {
                 Sta.Run(() =>
                 {
-                    using (var system = new ucSystem())
+                    bool printed = false;
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
-                        var view = new RadPageView { Tag = project + ".c3dna" };
-                        view.Pages.Add(new RadPageViewPage { Text = "SYSTEM", Tag = new SystemFileType() });
-                        view.Pages.Add(new RadPageViewPage { Text = "310 Pursuit", Tag = pursuit });
-                        view.Pages.Add(new RadPageViewPage { Text = "320 Vantage", Tag = vantage });
-                        typeof(ucSystem).GetField("Pages", Any).SetValue(system, view.Pages.ToList());
-
-                        // Print with Lightbar Drawings ticked, as it opens, and without the vehicle (no diagram here);
-                        // then the preview's Print and the print dialog's OK; then the preview closes.
-                        bool printed = false;
-                        var timer = new System.Windows.Forms.Timer { Interval = 100 };
                         timer.Tick += (s, e) =>
                         {
                             var forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
                             var preview = forms.OfType<RadPrintPreviewDialog>().FirstOrDefault();
-                            if (forms.OfType<FrmPrint>().FirstOrDefault() is FrmPrint print)
+                            if (forms.OfType<FrmPrint>().FirstOrDefault() is FrmPrint window)
                             {
-                                ((CheckBox)typeof(FrmPrint).GetField("cbVehicle", Any).GetValue(print)).Checked = false;
-                                ((Button)typeof(FrmPrint).GetField("btPrint", Any).GetValue(print)).PerformClick();
+                                options(window);
+                                ((Button)typeof(FrmPrint).GetField("btPrint", Any).GetValue(window)).PerformClick();
                             }
                             else if (forms.FirstOrDefault(f => f.Text == "Print" && f != preview) is Form dialog)
                                 All(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
@@ -107,27 +101,94 @@ namespace RenveLix.Tests
                             }
                         };
                         timer.Start();
-                        typeof(ucSystem).GetMethod("Print", Any).Invoke(system, new object[] { "SYSTEM", view });
-                        timer.Dispose();
+                        print();
                     }
                 });
             }
             finally { Utilities.COMMONDATAFOLDER = common; }
+            return boxes;
+        }
+
+        private static void Check(FrmPrint window, string box, bool value) => ((CheckBox)typeof(FrmPrint).GetField(box, Any).GetValue(window)).Checked = value;
+
+        [Fact]
+        public void SystemDocumentationWithLightbarDrawingsPrintsFromThePreviewToThePdfPrinter()
+        {
+            string project = "Drawings" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DateTime start = DateTime.Now;
+            var pursuit = Template<PursuitFileType>("v2pursuit");
+            var vantage = Template<vantageFileType>("v2vantage");
+            pursuit.HCID = 0x310;
+            vantage.hcid = 0x320;
+            // A saved project holds the thumbnail the Vantage editor draws; the connections list shows it.
+            vantage.systemThumbnailBitmap = new System.Drawing.Bitmap(300, 60);
+            typeof(frmMain).GetField("Keypads", Any).SetValue(null, new DeviceConfigArray.Device[0]);
+            typeof(frmMain).GetField("defaultPursuitSettings", Any).SetValue(null, Template<PursuitFileType>("v2pursuit"));
+            typeof(frmMain).GetField("defaultVantageSettings", Any).SetValue(null, Template<vantageFileType>("v2vantage"));
+
+            // Print with Lightbar Drawings ticked, as it opens, and without the vehicle (no diagram here).
+            List<string> boxes = Answering(window => Check(window, "cbVehicle", false), () =>
+            {
+                using (var system = new ucSystem())
+                {
+                    var view = new RadPageView { Tag = project + ".c3dna" };
+                    view.Pages.Add(new RadPageViewPage { Text = "SYSTEM", Tag = new SystemFileType() });
+                    view.Pages.Add(new RadPageViewPage { Text = "310 Pursuit", Tag = pursuit });
+                    view.Pages.Add(new RadPageViewPage { Text = "320 Vantage", Tag = vantage });
+                    typeof(ucSystem).GetField("Pages", Any).SetValue(system, view.Pages.ToList());
+                    typeof(ucSystem).GetMethod("Print", Any).Invoke(system, new object[] { "SYSTEM", view });
+                }
+            });
             Assert.True(boxes.Count == 0, string.Join("\n", boxes));
 
-            // cups-pdf writes the job a moment later; other PDFs in the folder are told apart by the project's name.
-            string file = null, text = null;
-            for (DateTime until = DateTime.Now.AddSeconds(60); file == null && DateTime.Now < until; Thread.Sleep(500))
-                foreach (string pdf in Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0])
-                {
-                    if (File.GetLastWriteTime(pdf) < start.AddSeconds(-1)) continue;
-                    try { text = PdfText(pdf); } catch (Exception) { continue; }
-                    if (text.Contains(project)) { file = pdf; break; }
-                }
-            Assert.NotNull(file);
-            File.Delete(file);
+            // Other PDFs in the folder are told apart by the project's name.
+            string text = null;
+            Printed(start, pdf => (text = PdfText(pdf)).Contains(project));
             Assert.Contains(project + " -- 310 Pursuit", text);
             Assert.Contains(project + " -- 320 Vantage", text);
+        }
+
+        // Print (toolbar) with Box Labels ticked on a lightbar's page: the PDF holds the label's 1408x2000 canvas, the box
+        // (its left edge at x 729, y 50 to 302) and the lightbar drawing below it (y 327 to 975).
+        [Theory]
+        [InlineData("v2pursuit", "defaultPursuitSettings")]
+        [InlineData("v2vantage", "defaultVantageSettings")]
+        [InlineData("v2s21", "defaultS21Settings")]
+        public void BoxLabelPrintsToThePdfPrinter(string fileType, string defaults)
+        {
+            DateTime start = DateTime.Now;
+            var device = Template<BaseFileType>(fileType);
+            device.uri = "Label." + fileType;
+            typeof(frmMain).GetField(defaults, Any).SetValue(null, Template<BaseFileType>(fileType));
+
+            List<string> boxes = Answering(window => Check(window, "cbBoxLabels", true), () =>
+            {
+                using (var main = new frmMain())
+                {
+                    IntPtr handle = main.Handle;
+                    typeof(frmMain).GetField("patterns", Any).SetValue(main, SerialiseTests.Definitions());
+                    foreach (Control editor in new Control[] { new ucPursuit(), new ucVantage(), new ucS21() })
+                        typeof(frmMain).GetField(editor.GetType().Name, Any).SetValue(main, editor);
+                    var tabs = (RadPageView)typeof(frmMain).GetField("tcLightbar", Any).GetValue(main);
+                    tabs.Pages.Add(new RadPageViewPage { Text = device.getTabTitle(), Tag = device });
+                    typeof(frmMain).GetMethod("OpenCurrentTabFile", Any).Invoke(main, null);
+                    ((ToolStripButton)typeof(frmMain).GetField("tsbPrint", Any).GetValue(main)).PerformClick();
+                }
+            });
+            Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+
+            byte[] label = null;
+            Printed(start, pdf =>
+            {
+                using (PdfDocument document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
+                    label = document.Pages[0].Resources.Elements.GetDictionary("/XObject").Elements.Values.OfType<PdfSharp.Pdf.Advanced.PdfReference>()
+                        .Select(r => (PdfDictionary)r.Value).Single(i => i.Elements.GetInteger("/Width") == 1408 && i.Elements.GetInteger("/Height") == 2000).Stream.UnfilteredValue;
+                return true;
+            });
+            int size = label.Length / (1408 * 2000);
+            Func<int, int, bool> dark = (x, y) => label[(y * 1408 + x) * size] < 128;
+            Assert.True(Enumerable.Range(60, 230).All(y => dark(729, y)), "no box");
+            Assert.Contains(Enumerable.Range(327, 648).SelectMany(y => Enumerable.Range(50, 1308).Select(x => (x, y))), p => dark(p.x, p.y));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace RenveLix.Tests
         private static void Set(object owner, string name, object value) => owner.GetType().GetField(name, Any).SetValue(owner, value);
         private static object Call(object owner, string name, params object[] args) => owner.GetType().GetMethod(name, Any).Invoke(owner, args);
 
-        private static void Open(frmMain main, string project) =>
+        internal static void Open(frmMain main, string project) =>
             typeof(frmMain).GetMethod("OpenNewProject", Any, null, new[] { typeof(string) }, null).Invoke(main, new object[] { project });
 
         // A project as the program saves it: the SYSTEM page (with the project's alert) and a switch node.
@@ -35,7 +35,7 @@ namespace RenveLix.Tests
         }
 
         // frmMain as frmMain_Load and frmMain_Shown leave it: folders, recent list, definitions and editors.
-        private static frmMain Main()
+        internal static frmMain Main()
         {
             var main = new frmMain();
             IntPtr handle = main.Handle;
@@ -100,7 +100,7 @@ namespace RenveLix.Tests
     
         // Mono posts every WindowsFormsSynchronizationContext callback to the first thread that made a
         // control; this one posts the download's completion to the main form, as Windows does.
-        private sealed class FormContext : SynchronizationContext
+        internal sealed class FormContext : SynchronizationContext
         {
             private readonly Control form;
             public FormContext(Control form) { this.form = form; }

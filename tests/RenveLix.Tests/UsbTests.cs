@@ -42,10 +42,12 @@ namespace RenveLix.Tests
             }
         }
 
+        private static Serialise.PursuitFileType Device(ushort hid, string name) => new Serialise.PursuitFileType { uri = name + ".v2pursuit", HCID = hid, lensConfiguration = new lensConfig[0] };
+
         // A configuration as a push builds it for one device: the device's image holding its project zip.
         private static byte[] Part(ushort hid, string name)
         {
-            var device = new Serialise.PursuitFileType { uri = name + ".v2pursuit", HCID = hid, lensConfiguration = new lensConfig[0] };
+            var device = Device(hid, name);
             byte[] zipped = (byte[])SerialiseTests.Call("SaveFilesToZip", new Serialise.BaseFileType[] { device }, false, null, "", null);
             return device.getBin(hid, SerialiseTests.Definitions(), 0, zipped, new List<byte>(), new List<byte>(), new List<uint>(), new List<uint>(), new List<AutocompleteAddress>()).ToArray();
         }
@@ -140,10 +142,49 @@ namespace RenveLix.Tests
             Assert.Contains("Patrol.v2pursuit", Projects(Pull()));
         }
 
+        // Push All on an opened project of two devices with the project's update password: the program builds the
+        // buffer, checks and splits it and opens the upload.
         [Fact]
         public void PushAllGivesEachDeviceItsPart()
         {
-            Push(Buffer(Part(0x123, "Front"), Part(0x124, "Rear")), Utilities.getPWcrc("secret"));
+            string common = Utilities.COMMONDATAFOLDER, project = Path.Combine(common, "Fleet.c3dna");
+            SerialiseTests.Call("SaveFilesToZip", new Serialise.BaseFileType[] { new Serialise.SystemFileType(), Device(0x123, "Front"), Device(0x124, "Rear") }, true, project, "", null);
+            Sta.Run(() =>
+            {
+                using (frmMain main = SettingsAndCostsTests.Main())
+                using (var close = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    Set(Get<patternParse>(main, "patterns"), "<Addresses>k__BackingField", new List<AutocompleteAddress>());
+                    SettingsAndCostsTests.Open(main, project);
+                    // This class's data folder again (frmMain_Load set the installed one), and the update password.
+                    Utilities.COMMONDATAFOLDER = common;
+                    Set(main, "ShortPw", Utilities.getPWcrc("secret"));
+                    // The dongle connection frmMain_Shown makes.
+                    object[] usb = { null, main };
+                    object checker = Activator.CreateInstance(typeof(frmMain).Assembly.GetType("RenveLix.uc_frmMain_usb_Interface"), Any, null, usb, null);
+                    Set(main, "ucUSB", checker);
+                    Set(main, "shared_USB", usb[0]);
+                    bool updating = false;
+                    // Message boxes are closed; the upload window once its update has run, as the user closes it.
+                    close.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => f.Close());
+                    close.Tick += (s, e) => Application.OpenForms.OfType<FrmUploadHazCANdata>().ToList().ForEach(form =>
+                    {
+                        bool now = Get<Button>(form, "btUpdate").Text == "&Cancel";
+                        if (updating && !now) form.Close();
+                        updating = now;
+                    });
+                    close.Start();
+                    ToolStripButton pushAll = Get<ToolStripButton>(main, "tsbPushAll");
+                    // Set last, as Mono puts its own back when controls are made.
+                    SynchronizationContext.SetSynchronizationContext(new SettingsAndCostsTests.FormContext(main));
+                    pushAll.PerformClick();
+                    WaitFor(() => pushAll.Enabled);
+                    // As frmMain_FormClosing closes the dongle.
+                    checker.GetType().GetMethod("stopUSBchecker", Any).Invoke(checker, null);
+                    object open = Get<object>(main, "shared_USB");
+                    open.GetType().GetMethod("closeUSB", Any).Invoke(open, null);
+                }
+            });
 
             List<string> pulled = Projects(Pull());
             Assert.Contains("Front.v2pursuit", pulled);
