@@ -85,7 +85,12 @@ namespace RenveLix
 
         #region start animation
         /// <summary> Begins rendering the animation. </summary>
-        public void RestartAnimation(PatternData newPatternData = null) => startAnimThread.RunWorkerAsync(newPatternData == null ? null : new[] { newPatternData });
+        public void RestartAnimation(PatternData newPatternData = null)
+        {
+            if (startAnimThread.IsBusy)
+                return;
+            startAnimThread.RunWorkerAsync(newPatternData == null ? null : new[] { newPatternData });
+        }
 
         /// <summary>
         /// Repaints the lightbar through the hosting control and returns the rendered image.
@@ -241,7 +246,9 @@ namespace RenveLix
                 }
                 catch (Exception ex)
                 {
+                    isRendering = false;
                     CleanUpAfterAnimationStart();
+                    MessageBox.Show("An error occurred while preparing animation.\r\n" + ex.ToString(), "Animation On Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
@@ -401,13 +408,12 @@ namespace RenveLix
                 catch (NullReferenceException)
                 {
                     CleanUpAfterAnimationStart();
-                    AnimationOff(true);
+                    parentRef.BeginInvoke(new Action(() => AnimationOff(true)));
                     return;
                 }
                 catch (Exception ex)
                 {
-                    animationSets = null!;
-                    AnimationOff(true);
+                    parentRef.BeginInvoke(new Action(() => AnimationOff(true)));
                     CleanUpAfterAnimationStart();
                     MessageBox.Show("A memory error occurred while rendering animations. You may need to reduce the size of the window." + Environment.NewLine + ex.ToString(), "Error Rendering", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

@@ -195,6 +195,21 @@ namespace RenveLix.Tests
             Assert.Equal("Do you want to save the changes to Fleet?", message);
         }
 
+        // The pattern editor's Preview restarts the bar's animation; asked again while the first start runs, it is ignored.
+        [Fact]
+        public void PreviewAskedAgainWhileTheAnimationStartsIsIgnored()
+        {
+            Sta.Run(() =>
+            {
+                using (var bar = new ucPursuit())
+                {
+                    var animation = new Animation(null, bar, null);
+                    animation.RestartAnimation();
+                    Assert.Null(Record.Exception(() => animation.RestartAnimation()));
+                }
+            });
+        }
+
         // Opens the siren on its own page the way selecting its tab does (OpenCurrentTabFile) and returns
         // the script box of the tone editor shown there.
         private static Control OpenPage(frmMain main, BaseFileType device)
