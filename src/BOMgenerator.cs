@@ -730,14 +730,14 @@ namespace RenveLix
                             if (lb[k].sType == "L")
                             {
                                 if (Math.Abs(head.index) == 1)
-                                    AddUnique(ref FoundWires, GetWireID((short)(omega + EDGE_TO_INDEX1)),
+                                    AddUnique(ref FoundWires, GetWireID((short)(alpha + EDGE_TO_INDEX1)),
                                         unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 else
                                 {
                                     if (head.bSignOn)
-                                        AddUnique(ref FoundWires, GetWireID((short)(omega + 290)), bLoPowerCount);
+                                        AddUnique(ref FoundWires, GetWireID((short)(alpha + 290)), bLoPowerCount);
                                     else
-                                        AddUnique(ref FoundWires, GetWireID((short)(omega + 290)),
+                                        AddUnique(ref FoundWires, GetWireID((short)(alpha + 290)),
                                             unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 }
                             }
@@ -1110,8 +1110,7 @@ namespace RenveLix
                 string[] keyVal = line.Split(new char[] { }, 3, StringSplitOptions.RemoveEmptyEntries);
                 // The quantity token must be a sign followed by one or two characters, such as
                 // "+1" or "-12", and the part ID must be at least three characters long. Lines
-                // that do not fit are ignored. A token that is not a number makes
-                // Convert.ToDecimal throw.
+                // that do not fit are ignored. A token that is not a number is ignored too.
                 if (keyVal.Length >= 2 && keyVal[0].Length > 1 && keyVal[0].Length < 4 && keyVal[1].Length > 2 &&
                     (keyVal[0][0] == '+' || keyVal[0][0] == '-'))
                 {
@@ -1123,7 +1122,8 @@ namespace RenveLix
                     {
                         keyVal[0] = keyVal[0].Substring(1);
                     }
-                    AddData(ref bom, Convert.ToDecimal(keyVal[0]), keyVal[1], (keyVal.Length > 2) ? keyVal[2] : "", 0);
+                    if (decimal.TryParse(keyVal[0], out decimal adjQty))
+                        AddData(ref bom, adjQty, keyVal[1], (keyVal.Length > 2) ? keyVal[2] : "", 0);
                 }
             }
 
@@ -1666,7 +1666,7 @@ namespace RenveLix
                     {
                         // Each lens passed adds its section length to the distance, 460 for long
                         // and 150 for short, before the next lens further out is priced.
-                        startOffset += (short) (lb[leftIndex].sType == "L" ? MID_LONG_LENGTH : MID_SHORT_LENGTH);
+                        startOffset += (short) (lb[rightIndex].sType == "L" ? MID_LONG_LENGTH : MID_SHORT_LENGTH);
                     }
                 }
 
@@ -1720,7 +1720,8 @@ namespace RenveLix
                     {
                         keyVal[0] = keyVal[0].Substring(1);
                     }
-                    AddData(ref bom, Convert.ToDecimal(keyVal[0]), keyVal[1], (keyVal.Length > 2) ? keyVal[2] : "", 0);
+                    if (decimal.TryParse(keyVal[0], out decimal adjQty))
+                        AddData(ref bom, adjQty, keyVal[1], (keyVal.Length > 2) ? keyVal[2] : "", 0);
                 }
             }
 

@@ -24,7 +24,7 @@ namespace RenveLix.Tests
         private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         // A new-device template as frmMain_Load reads it.
-        private static T Template<T>(string fileType) where T : BaseFileType
+        internal static T Template<T>(string fileType) where T : BaseFileType
         {
             string password = Utilities.encryptionSettings.Password;
             Utilities.encryptionSettings.Password = (string)typeof(frmMain).GetField("Hazpass", Any).GetValue(null);

@@ -168,6 +168,60 @@ namespace RenveLix.Tests
             }
         }
     
+        // Manufacturing › BOM after a refresh: the wire lines (670-…) as "qty part", and the quantity of part 999-0001-00.
+        private static string[] Wires(DataGridView grid) =>
+            grid.Rows.Cast<DataGridViewRow>().Where(r => $"{r.Cells[2].Value}".StartsWith("670-")).Select(r => $"{r.Cells[1].Value} {r.Cells[2].Value}").ToArray();
+        private static object Extra(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => $"{r.Cells[2].Value}" == "999-0001-00")?.Cells[1].Value;
+        private static readonly string Adjustments = "+x 323-0066-00" + Environment.NewLine + "+2 999-0001-00 TEST PART";
+
+        // A Pursuit bar End, L, L, L, End: the long lens left of the pivot takes the wires of its mirror on the right;
+        // an adjustment whose quantity is no number is left out and the others still count.
+        [Fact]
+        public void PursuitBomWiresTheLeftLensAsItsMirrorAndSkipsAWordQuantity()
+        {
+            Sta.Run(() =>
+            {
+                var editor = new ucPursuit();
+                Func<int, lensConfig> lens = i => PrintTests.Template<Serialise.PursuitFileType>("v2pursuit").lensConfiguration[i];
+                lensConfig[] bar = { lens(0), lens(2), lens(2), lens(2), lens(4) };
+                Set(editor, "currentPursuit", new Serialise.PursuitFileType { lensConfiguration = bar });
+                Get<TextBox>(editor, "tbBOMadjust").Text = Adjustments;
+                var grid = Get<DataGridView>(editor, "dgvBOM");
+                Func<int, string[]> wires = lit =>
+                {
+                    for (int i = 1; i < 4; i++) bar[i].heads.ForEach(h => h.colour = i == lit ? ucPursuit.pursuitUpperHeadColours.red : ucPursuit.pursuitUpperHeadColours.off);
+                    Call(new BOMgenerator(editor), "RefreshPursuitBOM", bar, grid);
+                    return Wires(grid);
+                };
+                Assert.Equal(wires(3), wires(1));
+                Assert.Equal(2m, Extra(grid));
+            });
+        }
+
+        // A Vantage bar whose controller is its third lens: the last lens on the right is wired by the lens between,
+        // whatever lies on the left.
+        [Fact]
+        public void VantageBomWiresTheRightSideByItsOwnLenses()
+        {
+            Sta.Run(() =>
+            {
+                var editor = new ucVantage();
+                Func<string, vantageLensConfig> lens = type => { var l = PrintTests.Template<Serialise.vantageFileType>("v2vantage").lensConfig[0]; l.sType = type; return l; };
+                Get<TextBox>(editor, "tbBOMadjust").Text = Adjustments;
+                var grid = Get<DataGridView>(editor, "dgvBOM");
+                Func<string, string[]> wires = left =>
+                {
+                    vantageLensConfig[] bar = { lens("L"), lens(left), lens("L"), lens("S"), lens("S") };
+                    bar[4].heads.ForEach(h => h.colour = Utilities.LightbarColours.red);
+                    Set(editor, "currentVantage", new Serialise.vantageFileType { lensConfig = bar });
+                    Call(new BOMgenerator(editor), "RefreshVantageBOM", bar, grid);
+                    return Wires(grid);
+                };
+                Assert.Equal(wires("S"), wires("L"));
+                Assert.Equal(2m, Extra(grid));
+            });
+        }
+
         [Fact]
         public void ProjectAlertShowsAtEachOpening()
         {
