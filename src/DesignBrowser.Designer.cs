@@ -1754,7 +1754,7 @@ namespace RenveLix
                         }
                     }
                 }
-                if (!bMatch)
+                if (!bMatch && flpLEDboxes.Controls.OfType<crossCheckBox>().Any(c => c.CheckState != CheckState.Unchecked))
                 {
                     return false;
                 }

@@ -193,6 +193,25 @@ namespace RenveLix.Tests
             Assert.Equal("Patrol", Get<string>(browser, "tabName"));
         }
 
+        // Search for Existing Designs with OR picked for LED colours and no colour ticked: a Pursuit as the indexer
+        // writes it matches.
+        [Theory]
+        [InlineData("1200 - SLS")]
+        public void DesignBrowserMatchesAnIndexedPursuitWithOrAndNoLedColour(string length)
+        {
+            var pursuit = PrintTests.Template<Serialise.PursuitFileType>("v2pursuit");
+            pursuit.lensLength = length;
+            var details = (XmlFunctions.FileDetails)typeof(FrmIndexFolder).GetMethod("GetFileDetails", Any).Invoke(null, new object[] { pursuit });
+            var browser = new DesignBrowser();
+            foreach (string box in new[] { "cbLengthMin", "cbLengthMax" })
+            {
+                Get<ComboBox>(browser, box).Items.AddRange(new object[] { "600", "2100" });
+                Get<ComboBox>(browser, box).SelectedIndex = box == "cbLengthMin" ? 0 : 1;
+            }
+            Get<RadioButton>(browser, "rbLor").Checked = true;
+            Assert.True((bool)typeof(DesignBrowser).GetMethod("MatchesCriteria", Any).Invoke(browser, new object[] { details.Metadata }));
+        }
+
         // pyftpdlib's server with explicit TLS required on both channels.
         private const string FtpsServer = @"import sys
 from pyftpdlib.authorizers import DummyAuthorizer
