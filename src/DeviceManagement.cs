@@ -20,7 +20,7 @@ namespace RenveLix
             catch (Exception ex)
             {
 
-                DisplayException(ModuleName, ex);
+                System.Diagnostics.Debug.Write(ex.Message);
                 throw;
             }
         }
