@@ -36,7 +36,7 @@ namespace RenveLix
             };
 
             // Update existing item.
-            var existingIndex = Find(path);
+            var existingIndex = FileIndex.Find(item => item.Path == path);
             if (existingIndex != null)
                 FileIndex.Remove(existingIndex);
 

@@ -143,6 +143,18 @@ namespace RenveLix.Tests
             Assert.Equal("Input Port 1", patterns.getBitDefs("JBOX")[0]);
         }
 
+        // The indexer's cache keeps one entry for a project that changed and was indexed again.
+        [Fact]
+        public void IndexCacheHoldsAReindexedProjectOnce()
+        {
+            var cache = new FileIndexCache();
+            File.WriteAllText(temp + "a.c3dna", "1");
+            cache.Add(temp + "a.c3dna", new List<XmlFunctions.FileDetails>());
+            File.WriteAllText(temp + "a.c3dna", "12");
+            cache.Add(temp + "a.c3dna", new List<XmlFunctions.FileDetails>());
+            Assert.Single(cache.FileIndex);
+        }
+
         [Fact]
         public void DesignIndexWrittenByTheIndexerIsReadByTheDesignBrowser()
         {
