@@ -38,6 +38,8 @@ namespace RenveLix
         private bool formClosingRequested = false;
         private bool IsReplaceType;
         private Regex searchRegex;
+        private string runSearchText;
+        private string runReplaceText;
         private Button closeButton;
         private Label label1;
         private RadioButton rbCurrentProject;
@@ -115,6 +117,8 @@ namespace RenveLix
                 btReplace.Text = SEARCH_BUTTON_CANCEL;
                 // Set before the worker starts, because the worker reads it from another thread.
                 IsReplaceType = sender.Equals(btReplace);
+                runSearchText = tbSearchText.Text;
+                runReplaceText = tbReplaceText.Text;
                 rpbProgress.Text = @"0%";
                 rpbProgress.Minimum = 0;
                 rpbProgress.Maximum = 100;
@@ -271,8 +275,8 @@ namespace RenveLix
                                     // The typed search text is shown, not the text as matched, so
                                     // its case can differ from the source line. In a find run the
                                     // replace box may still be non-empty and is shown as well.
-                                    fctbResults.AppendText(tbSearchText.Text, ReplaceRedStyle);
-                                    fctbResults.AppendText(tbReplaceText.Text, ReplaceGreenStyle);
+                                    fctbResults.AppendText(runSearchText, ReplaceRedStyle);
+                                    fctbResults.AppendText(runReplaceText, ReplaceGreenStyle);
                                 }
                                 else
                                 {
@@ -321,7 +325,7 @@ namespace RenveLix
                     // changed.
                     if (backgroundWorker.CancellationPending) return;
                     DeviceSearchResults results = new DeviceSearchResults(devicesToSearch[i],
-                                                tbSearchText.Text, tbReplaceText.Text, IsReplaceType);
+                                                runSearchText, runReplaceText, IsReplaceType);
                     if (results.matches.Length > 0)
                     {
                         // This counts matching lines, not occurrences. A line with two hits counts
