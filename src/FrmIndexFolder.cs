@@ -261,9 +261,12 @@ public partial class FrmIndexFolder : Form
 	private void BwIndex_DoWork(object sender, DoWorkEventArgs e)
 	{
 		sbLog = new();
-		rpbProgress.Minimum = 0;
-		rpbProgress.Value1 = 0;
-		rpbProgress.Maximum = listOfFileNames.Count;
+		Invoke(new Action(() =>
+		{
+			rpbProgress.Minimum = 0;
+			rpbProgress.Value1 = 0;
+			rpbProgress.Maximum = listOfFileNames.Count;
+		}));
 		string tempDir = Path.Combine(Path.GetTempPath(), "HazCAN" + Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
 		if (!Directory.Exists(tempDir))
 		{
@@ -361,7 +364,7 @@ public partial class FrmIndexFolder : Form
 
 	private void BwIndex_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)  //asynchronous indexing complete
 	{
-		if (e.Result == null || e.Error != null)
+		if (e.Error != null || e.Result == null)
 		{
 			if (e.Error != null)
 				UpdateLog(sbLog, e.Error.ToString(), false);
@@ -1021,7 +1024,7 @@ public partial class FrmIndexFolder : Form
 				searchText = "";
 				//get Title
 				StringBuilder titleBuilder1 = new();
-				titleBuilder1.Append((NumericHelper.Val(PursuitFile.lensLength) / 150.0).ToString().PadLeft(2, '0'));
+				titleBuilder1.Append(Math.Round(NumericHelper.Val(PursuitFile.lensLength) / 150.0).ToString().PadLeft(2, '0'));
 				titleBuilder1.Append((PursuitFile.MatrixBack == "false" || PursuitFile.MatrixBack.Contains("None") ? 0 : 1)
 									+ (PursuitFile.MatrixFront == "false" || PursuitFile.MatrixFront.Contains("None") ? 0 : 2)
 									+ (PursuitFile.HasGsync() ? 8 : 0));

@@ -206,9 +206,10 @@ namespace RenveLix.Tests
         }
 
         // Search for Existing Designs with OR picked for LED colours and no colour ticked: a Pursuit as the indexer
-        // writes it matches.
+        // writes it matches, also one whose length is no multiple of 150.
         [Theory]
         [InlineData("1200 - SLS")]
+        [InlineData("1275")]
         public void DesignBrowserMatchesAnIndexedPursuitWithOrAndNoLedColour(string length)
         {
             var pursuit = PrintTests.Template<Serialise.PursuitFileType>("v2pursuit");
