@@ -143,7 +143,7 @@ namespace RenveLix
 			if (File.Exists(WatchFilePath))
 			{
 				List<BaseFileType> files = Utilities.GetFilesFromZip(WatchFilePath, null, false).DevicesWithoutSystem;
-				BaseFileType loadedFile = files?.Where(f => f.FileType == "c3dnw").First();
+				BaseFileType loadedFile = files?.Where(f => f.FileType == "c3dnw").FirstOrDefault();
 				if (loadedFile != null)
 				{
 					return (loadedFile as BusMonitorFileType)?.ButtonSet;
@@ -494,6 +494,7 @@ namespace RenveLix
 					if (variableSets[i].ButtonSet.Length > j) VariableButtons[i].Add(variableSets[i].ButtonSet[j]);
 					else VariableButtons[i].Add(new VariableButton());
 				}
+				if (variableSets[i].ButtonSet.Length < monitorRows) variableSets[i].ButtonSet = VariableButtons[i].ToArray();
 			}
 			mainGrid.InvalidateVisual();
 		}
