@@ -254,7 +254,7 @@ namespace RenveLix
         }
         public override int GetHashCode()
         {
-            return Title.GetHashCode() ^ FunctionDef.GetHashCode() ^ isDefault.GetHashCode();
+            return Title.GetHashCode() ^ FunctionDef.GetHashCode();
         }
         public override sealed bool Equals(object obj)
         {
