@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -302,7 +303,7 @@ namespace RenveLix
                             if(matchingPinConfig.isOutputMode()) { 
                             // Picks the first read-only pattern whose Heads1 equals the pin's
                             // output bit. The result can be -1.
-                            pdataindex = patternTableRef.FindIndex(delegate (PatternData pt)
+                            pdataindex = patternTableRef == null ? -1 : patternTableRef.FindIndex(delegate (PatternData pt)
                             {
                                 // Auto Select PDEF where multiple tone definitions for a specific PIN. This is based on the initial discovery sequence.
                                 return pt.Readonly && pt.Heads1 == matchingPinConfig.OutRefBit;
@@ -767,9 +768,9 @@ namespace RenveLix
                     {
                         // support "also" by fixing up the previous line
                         string nextLine;
+                        int k = i + 1;
                         if (i + 1 < lines.Length)
                         {
-                            int k = i + 1;
                             do
                             {
                                 nextLine = lines[k];
@@ -788,7 +789,7 @@ namespace RenveLix
                         if (nextLine != null && nextLineSegment.Logic == "also")
                         {
                             nextLineSegment.Logic = lineSegment.Logic;
-                            lines[i + 1] = new Regex(@"\balso\b").Replace(lines[i + 1], lineSegment.Logic, 1);
+                            lines[k - 1] = new Regex(@"\balso\b").Replace(lines[k - 1], lineSegment.Logic, 1);
                         }
 
                         // A condition takes the connector of the line after it, so in "if a / and
@@ -846,7 +847,7 @@ namespace RenveLix
 
             if (valueString.StartsWith("0x"))
             {
-                return uint.TryParse(valueString, out uint val) ? val : 0;
+                return uint.TryParse(valueString.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint val) ? val : 0;
             }
 
             var addressInfo = new AddressInfo(Value.ToString(), 0);

@@ -171,6 +171,16 @@ namespace RenveLix.Tests
                 settings.Where(s => s.Key == (uint)Utilities.v2BlockConfig.SET_INPUT_CONFIG).Select(s => s.Value));
         }
 
+        // An "also" action below a line of spaces takes the connector of the else before it, as it does with no such line.
+        [Fact]
+        public void AlsoAfterASpacesLineCompilesAsWithoutIt()
+        {
+            string Compile(string gap) => BitConverter.ToString(new FunctionLogic("#define HORN 23x:0:1\r\n#function \"Horn\"\r\n{\r\nif HORN != 0\r\nthen v:horn := 1\r\nelse v:horn := 0\r\n"
+                + gap + "also v:lamp := 0\r\n}", null, null, 0x230, new List<AutocompleteAddress>(), false, 50, true).GetFunctionData());
+
+            Assert.Equal(Compile(""), Compile("    \r\n"));
+        }
+
         [Fact]
         public void LegacyKeypadFileLoadsAsKeypadFileType()
         {
