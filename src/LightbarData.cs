@@ -47,7 +47,7 @@ namespace RenveLix
             // A shallow copy, with only the pattern list deep-cloned. Reading Children inserts the
             // MASK row into the source first if it lacks one.
             LightbarData clone = (LightbarData)MemberwiseClone();
-            clone.Children = Children.Select(x => x.Clone()).ToList();
+            clone.Children = Children?.Select(x => x.Clone()).ToList();
             return clone;
         }
 
@@ -61,7 +61,7 @@ namespace RenveLix
                     this.Night == other.Night &&
                     this.SummaryChannels == other.SummaryChannels &&
                     this.SummaryTime == other.SummaryTime &&
-                    this.Children.Equals(other.Children);
+                    Equals(this.Children, other.Children);
             }
             return false;
         }
@@ -157,7 +157,7 @@ namespace RenveLix
             get
             {
                 int num = 0;
-                foreach (LightbarPattern lightbarPattern in Children)
+                foreach (LightbarPattern lightbarPattern in Children ?? new List<LightbarPattern>())
                 {
                     
                     // Sums the times of every row except MASK, skipping empty, "-", and values
