@@ -652,6 +652,7 @@ namespace RenveLix
                 {
                     foreach (PhaseChannelData thisPcd in Heads)
                     {
+                        if (thisPcd.isMask()) continue;
                         // Unphased: a head is switched on in Heads1 only where the step's Heads2
                         // has it. In every other case it is removed.
                         if (thisPcd.HeadContains(2, headNumber) & TurnOn)

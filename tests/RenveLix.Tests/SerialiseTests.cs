@@ -171,6 +171,20 @@ namespace RenveLix.Tests
                 settings.Where(s => s.Key == (uint)Utilities.v2BlockConfig.SET_INPUT_CONFIG).Select(s => s.Value));
         }
 
+        // A head switched on in the steps of an unphased pattern (the bar's head menu) stays in its mask.
+        [Fact]
+        public void HeadSwitchedOnInTheStepsStaysInTheMask()
+        {
+            var pattern = new PatternData("#PATTERN \"Flash\" day:100");
+            typeof(PatternData).GetMethod("addPatternRow", Any).Invoke(pattern, new object[] { "{mask, 0x1F}" });
+            typeof(PatternData).GetMethod("addPatternRow", Any).Invoke(pattern, new object[] { "{250, 0x0F}" });
+            pattern.CopyHeads1toHeads2();
+
+            typeof(PatternData).GetMethod("setHead", Any).Invoke(pattern, new object[] { (ushort)3, (sbyte)1, true });
+
+            Assert.Equal("1-5", pattern.Mask);
+        }
+
         // An "also" action below a line of spaces takes the connector of the else before it, as it does with no such line.
         [Fact]
         public void AlsoAfterASpacesLineCompilesAsWithoutIt()
