@@ -148,7 +148,7 @@ namespace RenveLix
                         //starting a block out;  // or /*
                         if (definitionLine.Contains("/*"))
                         {
-                            doubleSlashStarBlockStarted = true;
+                            doubleSlashStarBlockStarted = !definitionLine.Substring(definitionLine.IndexOf("/*") + 2).Contains("*/");
                             definitionLine = Convert.ToString(Microsoft.VisualBasic.Strings.Split(definitionLine, "/*")[0]).Trim(' ');
                         }
 
@@ -558,15 +558,15 @@ namespace RenveLix
         public string ReplaceRenames(string haystack)
         {
             var updatedHaystack = haystack;
-            // Every whole-word occurrence of a key is replaced. The search restarts from the
-            // beginning after each change. Keys follow dictionary order, so a later key can rename
+            // Every whole-word occurrence of a key is replaced. The search continues after the
+            // inserted replacement. Keys follow dictionary order, so a later key can rename
             // text that an earlier replacement put in.
             renameList.Keys.ForEach(key => {
                 var index = IndexOfElement(updatedHaystack, key);
                 while (index >= 0)
                 {
                     updatedHaystack = updatedHaystack.Substring(0, index) + renameList[key] + updatedHaystack.Substring(index + key.Length);
-                    index = IndexOfElement(updatedHaystack, key);
+                    index = IndexOfElement(updatedHaystack, key, index + renameList[key].Length);
                 }
             });
 
@@ -574,10 +574,10 @@ namespace RenveLix
         }
         public bool ContainsRenameElement(string haystack) => renameList.Keys.Any(Keys => IndexOfElement(haystack, Keys) >= 0);
 
-        private static int IndexOfElement(string haystack, string searchTerm)
+        private static int IndexOfElement(string haystack, string searchTerm, int start = 0)
         {
 
-            for (int index = 0; index < haystack.Length && (index = haystack.IndexOf(searchTerm, index, StringComparison.Ordinal)) >= 0; index++)
+            for (int index = start; index < haystack.Length && (index = haystack.IndexOf(searchTerm, index, StringComparison.Ordinal)) >= 0; index++)
             {
                 // Boundaries are any character that is neither a letter, a digit nor '.'.
                 // Underscore counts as a boundary, so "FOO" matches in "X_FOO" and "(FOO)" but not

@@ -143,6 +143,23 @@ namespace RenveLix.Tests
             Assert.Equal("Input Port 1", patterns.getBitDefs("JBOX")[0]);
         }
 
+        // Definitions after a block comment closed on the line it opens, and a rename whose new name holds the old one.
+        [Fact]
+        public void DefinitionsAfterAOneLineBlockCommentAreReadAndRenamesEnd()
+        {
+            Utilities.COMMONDATAFOLDER = temp;
+            using (var archive = new Telerik.WinControls.Zip.ZipArchive(File.Create(temp + "hcdefs.c3dna"), Telerik.WinControls.Zip.ZipArchiveMode.Create, false, null, null, Utilities.encryptionSettings))
+            using (var writer = new StreamWriter(archive.CreateEntry("hcdefs.c").Open()))
+                writer.Write("/* built-in patterns */\r\n#PATTERN \"Steady\" day:100\r\n{mask, 0xFF},\r\n{1000, 0xFF},\r\n#rename HORN HORN_2\r\n");
+
+            var patterns = new patternParse();
+            var renamed = System.Threading.Tasks.Task.Run(() => patterns.ReplaceRenames("if HORN != 0"));
+
+            Assert.Contains(patterns.patternData, p => p.PatternTitle == "Steady");
+            Assert.True(renamed.Wait(5000), "renaming did not end");
+            Assert.Equal("if HORN_2 != 0", renamed.Result);
+        }
+
         // The indexer's cache keeps one entry for a project that changed and was indexed again.
         [Fact]
         public void IndexCacheHoldsAReindexedProjectOnce()
