@@ -131,7 +131,7 @@ namespace RenveLix.XMLFunc
             /// Every set decodes the Base64 text into a new bitmap, and null or empty clears it.
             /// Text that is not valid Base64 throws.
             /// </summary>
-            public string Thumb { get { return _Thumb; } set { _Thumb = value; if (_Thumb != null && !string.IsNullOrEmpty(_Thumb)) { using (var ms = new MemoryStream(Convert.FromBase64String(_Thumb))) { _ThumbBitmap = (Bitmap)Image.FromStream(ms); } } else { _ThumbBitmap = null; } } }
+            public string Thumb { get { return _Thumb; } set { _Thumb = value; if (_Thumb != null && !string.IsNullOrEmpty(_Thumb)) { using (var ms = new MemoryStream(Convert.FromBase64String(_Thumb))) using (var img = Image.FromStream(ms)) { _ThumbBitmap = new Bitmap(img); } } else { _ThumbBitmap = null; } } }
 
             [XmlIgnore]
             public Bitmap ThumbnailBitmap { get { return _ThumbBitmap; } }
