@@ -25,7 +25,7 @@ namespace RenveLix
                 hl.AddRange(p.Heads2List);
             foreach (PatternData.PhaseChannelData.HeadIntensity h in mask)
             {
-                hl.Remove(h);
+                hl.RemoveAll(x => EqualityComparer<PatternData.PhaseChannelData.HeadIntensity>.Default.Equals(x, h));
             }
             onChannels = new List<PatternData.PhaseChannelData.HeadIntensity>(hl.Distinct());
         }
