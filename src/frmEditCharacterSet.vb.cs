@@ -586,8 +586,8 @@ namespace RenveLix
             p.Size = lvCharacters.LargeImageList.ImageSize;
             parentTouchMatrix.paintFrame(bm, 0, 0, p, Color.WhiteSmoke);
             lvCharacters.LargeImageList.Images[n] = p.Image;
-            // Pasted widths reach here too. A width outside 1..MAXGRAPHICWIDTH makes this
-            // assignment throw.
+            // A width outside 1..MAXGRAPHICWIDTH makes this assignment throw, so doPaste refuses
+            // wider images.
             numFrameWidth.Value = newBM.Width;
             if (!bDragging)
                 lvCharacters.Refresh();
@@ -687,11 +687,16 @@ namespace RenveLix
             if (Clipboard.ContainsImage() && lvCharacters.SelectedItems.Count > 0)
             {
                 // Wrapping the clipboard Image gives a Bitmap that SetPixel and the character list
-                // can use. Only the height is checked here.
+                // can use. The height and the maximum width are checked here.
                 var newBM = new Bitmap(Clipboard.GetImage());
                 if (newBM.Height != 8)
                 {
                     MessageBox.Show("The image in the clipboard is not the correct height. Must be " + 8 + " pixels tall.", "Incorrect image size", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                if (newBM.Width > MAXGRAPHICWIDTH)
+                {
+                    MessageBox.Show("The image in the clipboard is too wide. Must be at most " + MAXGRAPHICWIDTH + " pixels wide.", "Incorrect image size", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
 
