@@ -363,7 +363,7 @@ namespace RenveLix
                 else
                 {
                     // This is not a DataCell
-                    copyToolStripMenuItem.Enabled = MoveUpToolStripMenuItem.Enabled = MoveDownToolStripMenuItem.Enabled = DeleteToolStripMenuItem.Enabled = false;
+                    copyToolStripMenuItem.Enabled = MoveUpToolStripMenuItem.Enabled = MoveDownToolStripMenuItem.Enabled = DeleteToolStripMenuItem.Enabled = reverseOrderToolStripMenuItem.Enabled = false;
                 }
 
                 // && binds tighter than ||, so paste is offered for copied rows, or for text
