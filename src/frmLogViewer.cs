@@ -262,6 +262,7 @@ namespace RenveLix
 
             // Reset flag
             bFinishedReading = false;
+            tickCount = 0;
 
             // Clear
             rtbStatus.Clear();
@@ -277,6 +278,7 @@ namespace RenveLix
             // Make sure it's a response to us
             if (theMsg.ID != Convert.ToUInt32("1B" + CANID2 + CANID1, 16))
                 return;
+            tickCount = 0;
 
             // Look for ERASE message response
             if (theMsg.DATA[0] == 0x02 && theMsg.DATA[1] == HCMD_LOG_ERASE)
@@ -307,7 +309,7 @@ namespace RenveLix
                     // A first frame has a hex string starting with "1". The rest of its first two
                     // bytes gives the total log length, e.g. 0x10 0x40 gives "1040", then "040",
                     // then 64 bytes. Its first three bytes are not payload.
-                    readMax = (int)Convert.ToUInt32((Convert.ToString(theMsg.DATA[0], 16).ToUpper() + Convert.ToString(theMsg.DATA[1], 16).ToUpper()).Substring(1), 16);
+                    readMax = (int)Convert.ToUInt32((Convert.ToString(theMsg.DATA[0], 16).ToUpper() + Convert.ToString(theMsg.DATA[1], 16).ToUpper().PadLeft(2, '0')).Substring(1), 16);
                     readBytes = new List<byte>();
                     // Add rest of payload
                     readBytes.AddRange(theMsg.DATA.Skip(3).ToArray());
@@ -334,7 +336,7 @@ namespace RenveLix
                     formatBytes(true);
                     btSave.Enabled = true;
                     rtbStatus.Focus();
-                    rtbStatus.SelectionStart = rtbStatus.TextLength - 1;
+                    rtbStatus.SelectionStart = Math.Max(0, rtbStatus.TextLength - 1);
                     rtbStatus.ScrollToCaret();
                     rtbStatus.Refresh();
                     Interaction.Beep();
@@ -374,7 +376,7 @@ namespace RenveLix
         private void tmrRead_Tick(object sender, EventArgs e)
         {
             tickCount += 1;
-            // Ten ticks at the 50 ms interval is about half a second of polling.
+            // Ten ticks at the 50 ms interval is about half a second of polling with no reply.
             if (tickCount >= 10)
             {
                 doError("Read timeout error");
