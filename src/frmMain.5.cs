@@ -152,11 +152,11 @@ namespace RenveLix
                             errorOnLineNumber = jb2.errorOnLineNumber;
                             break;
                         case "v2jbox":
-                            Utilities.updateRxAddrList(currentFile.functionString, hcid);
+                            Utilities.updateRxAddrList(tag.functionString, hcid);
                             binaryStream = (tab.Tag as jboxFileType).getBIN(ref patterns, ShortPw);
                             break;
                         case "v2touch":
-                            Utilities.updateRxAddrList(currentFile.functionString, hcid);
+                            Utilities.updateRxAddrList(tag.functionString, hcid);
                             binaryStream = (tab.Tag as touchFileType).getBIN(ref patterns, true);
                             // The message stream is captured here, between the two builds, because
                             // the check after the switch only sees the state after getConfigBin.
@@ -185,7 +185,7 @@ namespace RenveLix
                             errorOnLineNumber = (tab.Tag as knobFileType).errorOnLineNumber;
                             break;
                         case "v2matrix":
-                            Utilities.updateRxAddrList(currentFile.functionString, hcid);
+                            Utilities.updateRxAddrList(tag.functionString, hcid);
                             var ms = (touchFileType)tab.Tag;
                             // Modes 0 and 2 send only the switcher config; other modes send
                             // messages first, then config.
@@ -227,6 +227,7 @@ namespace RenveLix
             }
             catch (Exception ex)
             {
+                ErrorFound = true;
                 Invoke((Action)(() => MessageBox.Show(this, ex.Message, "Error Sending to Unit", MessageBoxButtons.OK, MessageBoxIcon.Error)));
             }
             finally
