@@ -167,7 +167,7 @@ namespace RenveLix
                 }
             }
 
-            if (!(this.ucPursuit is null) && this.ucVantage.Visible)
+            if (!(this.ucVantage is null) && this.ucVantage.Visible)
             {
                 using (this.ucVantage.repaintLightbar(false))
                 {
