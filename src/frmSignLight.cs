@@ -127,9 +127,9 @@ namespace RenveLix
                 }
             }
             cbMirror.Checked = bMirror;
-            // Runs after the Vantage branch, so bInvert alone decides the final invert state for
-            // both models.
-            cbInvert.Checked = bInvert;
+            // Runs after the Vantage branch, so Vantage keeps the forced invert and bInvert decides
+            // the invert state for other models.
+            cbInvert.Checked = isVantage || bInvert;
             tbText.Focus();
         }
 

@@ -138,6 +138,25 @@ namespace RenveLix.Tests
         }
 
         [Fact]
+        public void VantageSignKeepsItsInvert()
+        {
+            bool invert = false;
+            Sta.Run(() =>
+            {
+                // As ucVantage opens it: invert is not passed, as Vantage signs always carry it.
+                using (var f = new frmSignLight { SignText = "POLICE", isVantage = true })
+                {
+                    Answer("frmSignLight", dialog => Get<Button>(dialog, "OK_Button").PerformClick());
+                    f.ShowDialog();
+                    Check();
+                    invert = f.bInvert;
+                }
+            });
+
+            Assert.True(invert);
+        }
+
+        [Fact]
         public void PasswordDialogRefusesEveryPassword()
         {
             bool refused = false, stillOpen = false;
