@@ -54,28 +54,39 @@ namespace RenveLix
                 // Save the existing VehicleImage properties in case they have been changed but not saved:
                 BaseFileType data = PageView.Tag as BaseFileType;
                 // This writes the target project's placement onto the page's own data object
-                // before serialising, so after an update run that object holds the placement of
-                // the last project written.
+                // before serialising; the page's own placement is put back afterwards.
+                Point savedPosn = data.VehicleImagePosn;
+                Size savedSize = data.VehicleImageSize;
+                double savedRotation = data.VehicleImageRotation;
                 data.VehicleImagePosn = VehicleImagePosn;
                 data.VehicleImageSize = VehicleImageSize;
                 data.VehicleImageRotation = VehicleImageRotation;
-                using (MemoryStream stream = Utilities.GetFileStream(data))
+                try
                 {
-                    // The stream may be left at its end after writing, and reading from there
-                    // would return nothing.
-                    stream.Position = 0;    // Just in case
-                                            // Read the update data:
-                    using (StreamReader sr = new StreamReader(stream, Encoding.UTF8))
+                    using (MemoryStream stream = Utilities.GetFileStream(data))
                     {
-                        txt = sr.ReadToEnd();
+                        // The stream may be left at its end after writing, and reading from there
+                        // would return nothing.
+                        stream.Position = 0;    // Just in case
+                                                // Read the update data:
+                        using (StreamReader sr = new StreamReader(stream, Encoding.UTF8))
+                        {
+                            txt = sr.ReadToEnd();
+                        }
                     }
+                }
+                finally
+                {
+                    data.VehicleImagePosn = savedPosn;
+                    data.VehicleImageSize = savedSize;
+                    data.VehicleImageRotation = savedRotation;
                 }
             }
             catch (Exception e)
             {
-                // On any failure this returns an empty string, and the caller writes that string
-                // as the entry's content.
+                // On any failure the exception is passed on to the caller.
                 Console.WriteLine(e);
+                throw;
             }
             return txt;
         }
@@ -260,6 +271,7 @@ namespace RenveLix
                                         vehicleImageRotation = baseFile.VehicleImageRotation;
                                     }
                                 }
+                                string pageData = GetUpdatedPageData(vehicleImagePosn, vehicleImageSize, vehicleImageRotation);
                                 // Delete the existing file data:
                                 updtEntry?.Delete();
                                 // The following is useful because it allows the file's time to be changed, which makes ControlStation notice
@@ -267,7 +279,7 @@ namespace RenveLix
                                 using (ZipArchiveEntry entry = archive.CreateEntry(file.File))
                                 {
                                     StreamWriter writer = new StreamWriter(entry.Open());
-                                    writer.Write(GetUpdatedPageData(vehicleImagePosn, vehicleImageSize, vehicleImageRotation));
+                                    writer.Write(pageData);
                                     // The writer is never disposed, so this flush is what pushes
                                     // the text into the entry before the entry is disposed.
                                     writer.Flush();

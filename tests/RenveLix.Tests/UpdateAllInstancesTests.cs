@@ -134,5 +134,18 @@ namespace RenveLix.Tests
             }
             Directory.Delete(folder, true);
         }
+
+        // Writing the page for a project placed elsewhere leaves the open page's own placement as it was.
+        [Fact]
+        public void OpenPageKeepsItsPlacementAfterBeingWrittenForAProject()
+        {
+            var page = new RadPageViewPage { Text = "230 Node", Tag = Node("new wiring", new Point(500, 500)) };
+            Sta.Run(() =>
+            {
+                using (var form = new frmUpdateAllInstances(page, null))
+                    typeof(frmUpdateAllInstances).GetMethod("GetUpdatedPageData", Any).Invoke(form, new object[] { new Point(10, 20), new Size(), 0.0 });
+            });
+            Assert.Equal(new Point(500, 500), ((SwitchNodeFileType)page.Tag).VehicleImagePosn);
+        }
     }
 }
