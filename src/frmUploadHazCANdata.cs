@@ -620,7 +620,7 @@ namespace RenveLix
                 CRCpass = Utilities.crc32calc(bufferArrayWithoutCRC, (uint)bufferArrayWithoutCRC.Length, 0x04C11DB7) == BitConverter.ToUInt32(fileList.ToArray(), fileList.Count - 4);
                 Name = Path.GetFileNameWithoutExtension(URI);
                 byte[] bufferArray = null;
-                for (int i = 0; i < bufferArrayWithoutCRC.Length; i += 64)
+                for (int i = 0; i + 8 <= bufferArrayWithoutCRC.Length; i += 64)
                 {
                     // The header is sought at every 64-byte boundary. The last match wins, and
                     // bufferArray runs from it to just before the CRC.
@@ -628,6 +628,12 @@ namespace RenveLix
                     {
                         bufferArray = fileList.GetRange(i, fileList.Count - 4 - i).ToArray();
                     }
+                }
+
+                if (bufferArray is null)
+                {
+                    CRCpass = false;
+                    return;
                 }
 
                 // Offsets are relative to the header. Target holds the HID family, so 0x443 gives
@@ -1826,6 +1832,7 @@ namespace RenveLix
                                 if (MessageBox.Show("A sequencing error has occurred. Would you like to try again?",
                                     $"Expected {bExpected:X2}, Received {bReceived:X2}", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                                     rlvIdentify.CheckedItems[0].CheckState = Telerik.WinControls.Enumerations.ToggleState.Off;
+                                bErrored = false;
                                 PullNextDevice();
                             }));
                             return;
@@ -1989,8 +1996,8 @@ namespace RenveLix
                             else if (receivedFrame.DATA[1] == HACK_UpdateOK)
                             {
                                 // The last frame is zero-padded, so iPosition may pass the end;
-                                // hence the >= test against the upper bound.
-                                if (iPosition >= thisUpdate.BufferArray.GetUpperBound(0))
+                                // hence the >= test against the length.
+                                if (iPosition >= thisUpdate.BufferArray.Length)
                                 {
                                     iSequence = SEQ_UPDATE.ACK_HCMD_UpdateEnd;
                                     bPacketInProgress = false;
@@ -2747,7 +2754,7 @@ namespace RenveLix
                 iSequence = SEQ_UPDATE.ACK_HCMD_UpdateData;
                 newFrame = new List<byte>();
                 framePayload = new byte[5];
-                Array.Copy(thisUpdate.BufferArray, iPosition, framePayload, 0, 5);
+                Array.Copy(thisUpdate.BufferArray, iPosition, framePayload, 0, Math.Min(5, thisUpdate.BufferArray.Length - iPosition));
                 {
                     // The bytes 0x12, 0x01 open a multi-frame packet. The high nibble 1 marks a
                     // first frame, and the other 12 bits give its length: 0x201 = 513, which is

@@ -206,6 +206,24 @@ namespace RenveLix.Tests
             Assert.Contains("Saved.v2pursuit", Projects(Pull()));
         }
 
+        // A file in the firmware folder that is not firmware (66 bytes before its last four, no header) is passed over.
+        [Fact]
+        public void PushOpensWithAStrayFileInTheFirmwareFolder()
+        {
+            string stray = Path.Combine(Utilities.COMMONDATAFOLDER + Utilities.FolderFirmware, "notes.txt");
+            File.WriteAllText(stray, "The firmware images for the fleet are kept in this folder, one a file.");
+            try
+            {
+                Push(Buffer(Part(0x123, "Beside")), 0);
+            }
+            finally
+            {
+                File.Delete(stray);
+            }
+
+            Assert.Contains("Beside.v2pursuit", Projects(Pull()));
+        }
+
         [Fact]
         public void LockedDeviceTakesAPushWithItsPasswordAndRefusesOneWithout()
         {
