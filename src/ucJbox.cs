@@ -113,7 +113,7 @@ namespace RenveLix
             nudJBdoorSwitchTimeout.Value = defaultJboxSettings.doorSwitchTimeout;
             // Notes are kept. The changed values raise somethingChanged, which marks the file as
             // edited.
-            olvJBoxPortInfo.SetObjects(defaultJboxSettings.portInfo);
+            olvJBoxPortInfo.SetObjects(defaultJboxSettings.portInfo.ConvertAll(p => p.Clone()));
         }
 
         void ValidatingNUD(object sender, CancelEventArgs e)

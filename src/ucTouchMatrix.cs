@@ -271,7 +271,7 @@ namespace RenveLix
          currentTouch.bootscreen_bitmap = defaultTouchSettings.bootscreen_bitmap;
          nudTouchVoltageBitOffset.Value = defaultTouchSettings.VoltageBitOffset;
          nudTouchVoltageSourceAddr.Value = defaultTouchSettings.VoltageSourceAddress;
-         olvTouchAdvanced.SetObjects(defaultTouchSettings.RemoteControls);
+         olvTouchAdvanced.SetObjects(defaultTouchSettings.RemoteControls.ConvertAll(p => p.Clone()));
       }
 
 		/// <summary>
