@@ -389,7 +389,9 @@ namespace RenveLix
                 writeValues(currentPursuit);
                 using Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false));
                 var newImage = currentBOM.GenerateExportBMP(currentPursuit, bmp);
+                var oldImage = pbPursuitDrawing.Image;
                 pbPursuitDrawing.Image = newImage;
+                if (oldImage != null && !ReferenceEquals(oldImage, newImage)) oldImage.Dispose();
                 bHover = false;
                 highlightItems();
             }
@@ -545,7 +547,10 @@ namespace RenveLix
                 thisArea.X = Convert.ToInt32((newImage.Width - thisArea.Width) / 2d);
             }
             gfx.DrawImage(leftBit, thisArea);
-            gfx.DrawImage(newImage, 0, Convert.ToInt32(newImage.Height / 2d));
+            using (Bitmap upperCopy = new Bitmap(newImage))
+            {
+                gfx.DrawImage(upperCopy, 0, Convert.ToInt32(newImage.Height / 2d));
+            }
             // Scaled to the printable width with the canvas ratio kept: a width of 800 prints 1136
             // high.
             // Mono reports an empty printable area; the page's bounds stand for it there.

@@ -1049,7 +1049,8 @@ namespace RenveLix
 
                 // Copies the top half of the canvas into the bottom half, so each page carries two
                 // identical labels.
-                g.DrawImage(sizeMap, 0, Convert.ToInt32(sizeMap.Height / 2d));
+                using (var upperCopy = new Bitmap(sizeMap))
+                    g.DrawImage(upperCopy, 0, Convert.ToInt32(sizeMap.Height / 2d));
                 // Mono reports an empty printable area; the page's bounds stand for it there.
                 printSize = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);
                 // Printed at the full printable width, with height kept in the 1408:2000 ratio.

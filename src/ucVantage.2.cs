@@ -496,9 +496,10 @@ namespace RenveLix
                 drawarea.X = Convert.ToInt32((Output.Width-drawarea.Width) / 2.0);
             }
             gx.DrawImage(pattern, drawarea);
-            // Draws the canvas onto itself half a height lower, repeating the upper label in the
+            // Draws a copy of the canvas half a height lower, repeating the upper label in the
             // lower half; whatever falls below the canvas is clipped.
-            gx.DrawImage(Output, 0, Convert.ToInt32(Output.Height / 2.0));
+            using (Bitmap upperCopy = new Bitmap(Output))
+                gx.DrawImage(upperCopy, 0, Convert.ToInt32(Output.Height / 2.0));
 
             // Mono reports an empty printable area; the page's bounds stand for it there.
             drawarea = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);
