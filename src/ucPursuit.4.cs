@@ -305,8 +305,8 @@ namespace RenveLix
                         if (NeedsSecondController)
                         {
                             cPoint.X += YOffset;
-                            a2.drawChannel(g2, channelNum.ToString(), cPoint, currentPursuit.lensConfiguration[0].highlightList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum, 100, "")), currentPursuit.lensConfiguration[0].maskList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum, 100, "")), LocalAnimations.IsAnimating && CheckChannel(channelNum, currentPursuit.lensConfiguration[0].onList), false, currentPursuit.lensConfiguration[0].phaseList, true);
-                            a2.drawChannel(g2, (channelNum + 16).ToString(), new Point(cPoint.X, cPoint.Y - 35), currentPursuit.lensConfiguration[0].highlightList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum + 16, 100, "")), currentPursuit.lensConfiguration[0].maskList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum + 16, 100, "")), LocalAnimations.IsAnimating && CheckChannel(channelNum + 16, currentPursuit.lensConfiguration[0].onList), false, currentPursuit.lensConfiguration[0].phaseList, true);
+                            a2.drawChannel(g2, channelNum.ToString(), cPoint, currentPursuit.lensConfiguration[0].highlightList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum, 100, "")), currentPursuit.lensConfiguration[0].maskList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum, 100, "")), (LocalAnimations?.IsAnimating ?? false) && CheckChannel(channelNum, currentPursuit.lensConfiguration[0].onList), false, currentPursuit.lensConfiguration[0].phaseList, true);
+                            a2.drawChannel(g2, (channelNum + 16).ToString(), new Point(cPoint.X, cPoint.Y - 35), currentPursuit.lensConfiguration[0].highlightList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum + 16, 100, "")), currentPursuit.lensConfiguration[0].maskList.Contains(new PatternData.PhaseChannelData.HeadIntensity(channelNum + 16, 100, "")), (LocalAnimations?.IsAnimating ?? false) && CheckChannel(channelNum + 16, currentPursuit.lensConfiguration[0].onList), false, currentPursuit.lensConfiguration[0].phaseList, true);
                         }
                     }
 
@@ -384,7 +384,9 @@ namespace RenveLix
             }
             else
             {
+                Image oldImage = pbLightbar.Image;
                 pbLightbar.Image = Utilities.createNewThumbImage(paintedBitmap, new Size(pbLightbar.Width, pbLightbar.Height));
+                oldImage?.Dispose();
                 pbLightbar.Left = Convert.ToInt32(Math.Max((scLightbar.SplitPanels[0].Width - pbLightbar.Width) / 2d, 0d));
                 // Centres the lightbar selector over the picture, vertically at the cable label's
                 // height scaled to display size.

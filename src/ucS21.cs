@@ -1807,7 +1807,9 @@ namespace RenveLix
                 return lightbarImg;
             }
 
+            var oldImage = pbLightbar.Image;
             pbLightbar.Image = Utilities.createNewThumbImage(lightbarImg, new Size(pbLightbar.Width, pbLightbar.Height));
+            oldImage?.Dispose();
             pbLightbar.Left = Convert.ToInt32(Math.Max((rpvpTabDesign.Width - pbLightbar.Width) / 2d, 0));
 
             // Centres the length drop-down over the label, which is drawn at image y padding.Y +

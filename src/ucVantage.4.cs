@@ -240,7 +240,9 @@ namespace RenveLix
 			// animating, export also refreshes the screen.
 			if (bExport == true && animating == false) return bTargetBitmap;
 
+			var oldImage = pbLightbar.Image;
 			pbLightbar.Image = Utilities.createNewThumbImage(bTargetBitmap, new Size(pbLightbar.Width, pbLightbar.Height));
+			oldImage?.Dispose();
 
 			// The image is centred in the panel, but never placed left of 0.
 			pbLightbar.Left = Convert.ToInt32(Math.Max((scLightbar.SplitPanels[0].Width - pbLightbar.Width) / 2.0, 0.0));
