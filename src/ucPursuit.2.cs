@@ -387,7 +387,7 @@ namespace RenveLix
                 ClearHighlightList(false);
                 bHover = true;
                 writeValues(currentPursuit);
-                using Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false));
+                using Bitmap bmp = repaintLightbar(true, false, false, false);
                 var newImage = currentBOM.GenerateExportBMP(currentPursuit, bmp);
                 var oldImage = pbPursuitDrawing.Image;
                 pbPursuitDrawing.Image = newImage;

@@ -875,13 +875,17 @@ namespace RenveLix
             bHover = true;
             Bitmap oldBMP;
             // A copy of the export image, disposed once GenerateExportBMP returns.
-            using (var newBMP = new Bitmap(repaintLightbar(true, false)))
+            using (var exportBMP = repaintLightbar(true, false))
+            using (var newBMP = new Bitmap(exportBMP))
             {
                 writeValues(currentS21);
                 oldBMP = currentBOM.GenerateExportBMP(currentS21, newBMP, "");
             }
             //now show new image
+            var previousImage = pbS21Drawing.Image;
             pbS21Drawing.Image = oldBMP;
+            if (previousImage != null && !ReferenceEquals(previousImage, oldBMP))
+                previousImage.Dispose();
             bHover = false;
         }
 

@@ -353,7 +353,7 @@ namespace RenveLix
             {
                 ClearHighlightList(false);
                 bHover = true;
-                using (Bitmap source = new Bitmap(repaintLightbar(true, false, false, false)))  //refresh the new Bitmap from the lightbar we're currently repainting on a loop
+                using (Bitmap source = repaintLightbar(true, false, false, false))  //refresh the new Bitmap from the lightbar we're currently repainting on a loop
                 {
                     writeValues(currentVantage); //  saves the current vantageFileType
                     Bitmap newImage = currentBOM.GenerateExportBMP(currentVantage, source, "");
