@@ -15,6 +15,7 @@ using System.Globalization;
 using System.Collections;
 using static RenveLix.Serialise;
 using Telerik.Windows.Diagrams.Core;
+using Point = System.Drawing.Point;
 using FastColoredTextBoxNS;
 using System.ComponentModel;
 

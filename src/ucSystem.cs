@@ -1391,7 +1391,8 @@ namespace RenveLix
                 // to 1542.
                 Rectangle Vehicle = new Rectangle((int)-_Background.Bounds.Width / 2, (int)-_Background.Bounds.Width / 2, (int)_Background.Bounds.Width * 2, (int)(_Background.Bounds.Height + _Background.Bounds.Width));
                 RadDiagramShape Thumbnail = (RadDiagramShape)sender;
-                if ((Thumbnail.X < Vehicle.X) || (Thumbnail.Y < Vehicle.Y) || (Thumbnail.X + Thumbnail.Width > Vehicle.Right) || (Thumbnail.Y + Thumbnail.Height > Vehicle.Bottom))
+                Telerik.Windows.Diagrams.Core.Point newPosition = (Telerik.Windows.Diagrams.Core.Point)e.NewValue;
+                if ((newPosition.X < Vehicle.X) || (newPosition.Y < Vehicle.Y) || (newPosition.X + Thumbnail.Width > Vehicle.Right) || (newPosition.Y + Thumbnail.Height > Vehicle.Bottom))
                     e.Cancel = true;
             }
         }

@@ -11,6 +11,7 @@ using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
 using Telerik.Windows.Diagrams.Core;
+using Point = System.Drawing.Point;
 
 
 

@@ -13,6 +13,7 @@ using Telerik.WinControls.Paint;
 using Telerik.WinControls.UI.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 using SelectionMode = Telerik.Windows.Diagrams.Core.SelectionMode;
+using Point = System.Drawing.Point;
 
 namespace Telerik.WinControls
 {
@@ -25,6 +26,7 @@ namespace Telerik.WinControls
     {
         public RadPropertyChangingEventArgs(RadProperty property) { Property = property; }
         public RadProperty Property { get; }
+        public object NewValue { get; set; }
     }
 }
 
@@ -42,6 +44,7 @@ namespace Telerik.Windows.Diagrams.Core
 {
     public enum MouseTool { PanTool }
     public enum SelectionMode { None, Extended }
+    public record struct Point(double X, double Y);
 
     public static class DiagramConstants
     {
@@ -67,15 +70,15 @@ namespace Telerik.Windows.Diagrams.Core
 
     public class PointerArgs
     {
-        public PointerArgs(Point point) { Point = point; }
-        public Point Point { get; }
+        public PointerArgs(System.Drawing.Point point) { Point = point; }
+        public System.Drawing.Point Point { get; }
     }
 
     // Pans the view while the pointer is dragged from a place with no item under it.
     public class PanningTool
     {
         internal Telerik.WinControls.UI.RadDiagram Diagram;
-        internal Point Last;
+        internal System.Drawing.Point Last;
         public bool IsActive { get; internal set; }
         public Telerik.WinControls.UI.RadDiagramShape HitItem { get; set; }
 
@@ -155,7 +158,7 @@ namespace Telerik.WinControls.UI
             get => new Point((int)x, (int)y);
             set
             {
-                var e = new RadPropertyChangingEventArgs(PositionProperty);
+                var e = new RadPropertyChangingEventArgs(PositionProperty) { NewValue = new Telerik.Windows.Diagrams.Core.Point(value.X, value.Y) };
                 RadPropertyChanging?.Invoke(this, e);
                 if (e.Cancel) return;
                 x = value.X;

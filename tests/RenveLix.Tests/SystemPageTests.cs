@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -54,6 +55,37 @@ namespace RenveLix.Tests
             Assert.Equal("Roof, front edge", system.notes);
             // The diagram keeps its panel's width from the page's layout.
             Assert.Equal(319, diagramWidth);
+        }
+
+        // A device shape moved past the allowed area stays put, and can still be moved within it afterwards.
+        [Fact]
+        public void DeviceShapeMovedOutOfBoundsStaysMovable()
+        {
+            Point before = Point.Empty, outside = Point.Empty, inside = Point.Empty;
+            Sta.Run(() =>
+            {
+                using (var main = new frmMain())
+                {
+                    Call(main, "frmMain_Load", main, EventArgs.Empty);
+                    Set(main, "ucPursuit", new ucPursuit());
+                    Set(main, "ucVantage", new ucVantage());
+                    Set(main, "ucS21", new ucS21());
+                    Call(main, "AddSystemPageIfMissing");
+                    var tabs = Get<RadPageView>(main, "tcLightbar");
+                    tabs.SelectedPage = tabs.Pages[0];
+                    var page = Get<ucSystem>(main, "containerSystem");
+                    Call(page, "CreateNewImageObject", new SirenFileType(), "Siren");
+                    var shape = Get<RadDiagram>(page, "rdVehicle").Shapes.Single(s => s.Name != "BackgroundImage");
+                    before = shape.Position;
+                    shape.Position = new Point(5000, 100);
+                    outside = shape.Position;
+                    shape.Position = new Point(100, 100);
+                    inside = shape.Position;
+                }
+            });
+
+            Assert.Equal(before, outside);
+            Assert.Equal(new Point(100, 100), inside);
         }
     }
 }
