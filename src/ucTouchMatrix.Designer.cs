@@ -211,7 +211,7 @@ public partial class ucTouchMatrix : UserControl
 		int num2 = rtbEdit.SelectionStart;
 		while (num2 < num)
 		{
-			Serialise.touchFileType.styleFormat fontStyle = GetFontStyle(currentCharacterStyle[num2].CharAscii);
+			Serialise.touchFileType.styleFormat fontStyle = GetFontStyle((currentCharacterStyle.Count > num2) ? currentCharacterStyle[num2].CharAscii : rtbEdit.Text[num2]);
 			if (currentCharacterStyle.Count > num2)
 			{
 				currentCharacterStyle[num2] = fontStyle;
