@@ -155,25 +155,25 @@ namespace RenveLix
 			rbMatrixModeSlave.CheckedChanged += MatrixMode_Changed;
 
 			nudTargetDisplay.Validating += NudTargetDisplay_Validating;
-			nudTargetDisplay.ValueChanged += SomethingChanged;
+			nudTargetDisplay.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
 			btTouchDefaults.Click += BtTouchDefaults_Click;
-			nudTouchVoltageSourceAddr.ValueChanged += SomethingChanged;
-			nudTouchVoltageBitOffset.ValueChanged += SomethingChanged;
+			nudTouchVoltageSourceAddr.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudTouchVoltageBitOffset.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
 
-			tbVersion.TextChanged += SomethingChanged;
-			nudBeep.ValueChanged += SomethingChanged;
-			nudBright.ValueChanged += SomethingChanged;
-			nudDayBright.ValueChanged += SomethingChanged;
-			nudNightBright.ValueChanged += SomethingChanged;
-			nudBootHold.ValueChanged += SomethingChanged;
-			nudTouchVoltageBitOffset.ValueChanged += SomethingChanged;
-			nudTouchVoltageSourceAddr.ValueChanged += SomethingChanged;
+			tbVersion.TextChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudBeep.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudBright.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudDayBright.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudNightBright.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudBootHold.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudTouchVoltageBitOffset.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudTouchVoltageSourceAddr.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
 
-			nudCode.ValueChanged += SomethingChanged;
+			nudCode.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
 
-			nudDataLossTimeoutTouch.ValueChanged += SomethingChanged;
-			nudStatusMsgPeriodTouch.ValueChanged += SomethingChanged;
-			nudStatusMsgHoldoffTouch.ValueChanged += SomethingChanged;
+			nudDataLossTimeoutTouch.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudStatusMsgPeriodTouch.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
+			nudStatusMsgHoldoffTouch.ValueChanged += (s, e) => SomethingChanged?.Invoke(s, e);
 
 			numSpeed.ValueChanged += HandleTouchStyleChange;
 			chkFlip.CheckedChanged += HandleTouchStyleChange;
