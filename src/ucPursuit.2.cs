@@ -158,9 +158,13 @@ namespace RenveLix
                 drawSize.Width = Convert.ToInt32((100 / (double)pbLightbar.Image.Height) * pbLightbar.Image.Width);
                 drawPos = new Point(Convert.ToInt32((200 - drawSize.Width) / 2d), 0);
             }
-            gfx.DrawImage(Utilities.createNewThumbImage(PursuitFileToWriteTo.systemThumbnailBitmap, drawSize), drawPos.X, drawPos.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(PursuitFileToWriteTo.systemThumbnailBitmap, drawSize))
+                gfx.DrawImage(thumbImage, drawPos.X, drawPos.Y);
+            gfx.Dispose();
+            var oldThumbnail = PursuitFileToWriteTo.thumbnailBitmap;
             PursuitFileToWriteTo.thumbnailBitmap = thisThumb;
             parentForm.UpdateSelectedTabImage(PursuitFileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
             bHover = bh;
             SimpleRepaintLightbar();
         }

@@ -708,11 +708,15 @@ namespace RenveLix
 
             // The full-size export image is kept unscaled as the system thumbnail.
             S21FileToWriteTo.systemThumbnailBitmap = repaintLightbar(true, true);
-            imgG.DrawImage(Utilities.createNewThumbImage(S21FileToWriteTo.systemThumbnailBitmap, tnSize), tnPosition.X, tnPosition.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(S21FileToWriteTo.systemThumbnailBitmap, tnSize))
+                imgG.DrawImage(thumbImage, tnPosition.X, tnPosition.Y);
+            imgG.Dispose();
 
+            var oldThumbnail = S21FileToWriteTo.thumbnailBitmap;
             S21FileToWriteTo.thumbnailBitmap = img;
 
             parentForm?.UpdateSelectedTabImage(S21FileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
 
             bHover = holdHover;
             SimpleRepaintLightbar();

@@ -155,10 +155,14 @@ namespace RenveLix
             // The pattern selection is cleared before the thumbnail render and is not restored.
             parentForm.ucPatternTable.rlvPatternData.SelectedIndex = -1;
             VantageFileToWriteTo.systemThumbnailBitmap = repaintLightbar(true, false, true, true);
-            g.DrawImage(Utilities.createNewThumbImage(VantageFileToWriteTo.systemThumbnailBitmap, newThumbSize), newThumbLoc.X, newThumbLoc.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(VantageFileToWriteTo.systemThumbnailBitmap, newThumbSize))
+                g.DrawImage(thumbImage, newThumbLoc.X, newThumbLoc.Y);
+            g.Dispose();
 
+            var oldThumbnail = VantageFileToWriteTo.thumbnailBitmap;
             VantageFileToWriteTo.thumbnailBitmap = newThumbnail;
             parentForm.UpdateSelectedTabImage(VantageFileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
             bHover = bWasHover;
             SimpleRepaintLightbar();
         }
@@ -357,7 +361,9 @@ namespace RenveLix
                 {
                     writeValues(currentVantage); //  saves the current vantageFileType
                     Bitmap newImage = currentBOM.GenerateExportBMP(currentVantage, source, "");
+                    Image oldImage = pbVantageDrawing.Image;
                     pbVantageDrawing.Image = newImage;
+                    oldImage?.Dispose();
                 }
                 bHover = false;
                 highlightItems(null);
