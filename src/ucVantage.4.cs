@@ -121,7 +121,13 @@ namespace RenveLix
 						bController2Overlap = true;
 						gfxTarget.FillRectangle(Brushes.LightPink, ChannelGuideRect);
 						// This return skips the scaling and picture box update below.
-						if (parentForm.EnsureControllerGuideVisible()) return bTargetBitmap;
+						if (parentForm.EnsureControllerGuideVisible())
+						{
+							ClsHeads.Dispose();
+							gfxTarget.Dispose();
+							bRepainting = false;
+							return bTargetBitmap;
+						}
 					}
 					else gfxTarget.FillRectangle(Brushes.GhostWhite, ChannelGuideRect);
 				}

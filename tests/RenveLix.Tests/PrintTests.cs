@@ -190,5 +190,58 @@ namespace RenveLix.Tests
             Assert.True(Enumerable.Range(60, 230).All(y => dark(729, y)), "no box");
             Assert.Contains(Enumerable.Range(327, 648).SelectMany(y => Enumerable.Range(50, 1308).Select(x => (x, y))), p => dark(p.x, p.y));
         }
+
+        // Opens a Vantage on its page the way selecting its tab does, with the common data folder frmMain_Load sets,
+        // and hands the editor to check.
+        private static void OpenVantage(vantageFileType device, Action<ucVantage> check)
+        {
+            typeof(frmMain).GetField("defaultVantageSettings", Any).SetValue(null, Template<vantageFileType>("v2vantage"));
+            string common = Utilities.COMMONDATAFOLDER;
+            Utilities.COMMONDATAFOLDER = Bin + "Data/";
+            try
+            {
+                Sta.Run(() =>
+                {
+                    using (var main = new frmMain())
+                    {
+                        IntPtr handle = main.Handle;
+                        typeof(frmMain).GetField("patterns", Any).SetValue(main, SerialiseTests.Definitions());
+                        foreach (Control editor in new Control[] { new ucPursuit(), new ucVantage(), new ucS21() })
+                            typeof(frmMain).GetField(editor.GetType().Name, Any).SetValue(main, editor);
+                        var tabs = (RadPageView)typeof(frmMain).GetField("tcLightbar", Any).GetValue(main);
+                        tabs.Pages.Add(new RadPageViewPage { Text = device.getTabTitle(), Tag = device });
+                        typeof(frmMain).GetMethod("OpenCurrentTabFile", Any).Invoke(main, null);
+                        check((ucVantage)typeof(frmMain).GetField("ucVantage", Any).GetValue(main));
+                    }
+                });
+            }
+            finally { Utilities.COMMONDATAFOLDER = common; }
+        }
+
+        private static System.Drawing.Bitmap Drawing(ucVantage vantage) => (System.Drawing.Bitmap)typeof(ucVantage).GetMethod("getPrintDrawing", Any).Invoke(vantage, null);
+
+        // A short Vantage needing a second controller: the first drawing, with the guide off, turns the guide on
+        // (the two guides overlap); the drawings after it are still made.
+        [Fact]
+        public void ShortVantageNeedingTwoControllersGivesItsDrawingAgain()
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("RenveLix.Properties.Settings").GetProperty("Default").GetValue(null);
+            object guide = settings["ShowControllerGuide"];
+            var device = Template<vantageFileType>("v2vantage");
+            device.lensLength = "1070 - SLS";
+            device.lensConfig = new vantageLensConfig[0];
+            try
+            {
+                OpenVantage(device, vantage =>
+                {
+                    device.lensConfig[1].heads[0].channelUpper[0] = 101;
+                    typeof(ucVantage).GetMethod("SetChannel101", Any).Invoke(vantage, null);
+                    settings["ShowControllerGuide"] = false;
+                    Drawing(vantage).Dispose();
+                    Drawing(vantage).Dispose();
+                });
+            }
+            finally { settings["ShowControllerGuide"] = guide; }
+        }
     }
 }
