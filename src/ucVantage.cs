@@ -457,7 +457,8 @@ namespace RenveLix
                 // Marking one legacy hides it from new choices but still lets older files that use
                 // it load.
                 this.cmbLength.Items.AddRange(this.vantageLengths.Where(vl => !vl.Legacy).ToArray()); // Only add lengths that are not legacy (retired).
-                VantageLength loadedVantageLength = this.vantageLengths.Find(vl => vl.LengthDefn == lightbarConf);
+                // A layout missing from the table is read from the stored text, so the file still loads.
+                VantageLength loadedVantageLength = this.vantageLengths.Find(vl => vl.LengthDefn == lightbarConf) ?? new VantageLength(this.currentVantage.lensLength);
                 if (!this.cmbLength.Items.Contains(loadedVantageLength))
                     this.cmbLength.Items.Add(loadedVantageLength); // Add retired current length if it's not in the list.
                 this.cmbLength.SelectedItem = loadedVantageLength;

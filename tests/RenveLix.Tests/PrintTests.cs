@@ -220,6 +220,17 @@ namespace RenveLix.Tests
 
         private static System.Drawing.Bitmap Drawing(ucVantage vantage) => (System.Drawing.Bitmap)typeof(ucVantage).GetMethod("getPrintDrawing", Any).Invoke(vantage, null);
 
+        // A Vantage saved with a layout the length table no longer lists opens, keeps its length and gives its drawing.
+        [Fact]
+        public void VantageWithLayoutMissingFromTheTableGivesItsDrawing()
+        {
+            var device = Template<vantageFileType>("v2vantage");
+            device.lensLength = "1675 - LSSSL";
+            device.lensConfig = new vantageLensConfig[0];
+            OpenVantage(device, vantage => Drawing(vantage).Dispose());
+            Assert.Equal("1675 - LSSSL", device.lensLength);
+        }
+
         // A short Vantage needing a second controller: the first drawing, with the guide off, turns the guide on
         // (the two guides overlap); the drawings after it are still made.
         [Fact]
