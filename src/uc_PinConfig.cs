@@ -38,7 +38,7 @@ namespace RenveLix {
             parentForm = ParentForm as frmMain;
             // The control is read-only if either the form or customer mode says so.
             _IsReadOnlyMode = parentForm.IsReadOnlyMode || Utilities.CustomerModeReadOnly();
-            PinConfigRef = parentForm.currentFile.PinConfiguration;
+            PinConfigRef = parentForm.currentFile.PinConfiguration ??= new BindingList<PinConfig>();
             contextMenu = ContextMenu;
             this.LogicTab = LogicTab;
             rlvPinConfig.DataSource = null; // disconnecting dataset before messing with levels improves performance
@@ -365,7 +365,11 @@ namespace RenveLix {
                 RefreshMatchingPatternTableRow(thisPinConfig, !thisPinConfig.isOutputMode() || string.IsNullOrEmpty(thisPinConfig.FunctionString));
                 
                 // if this pin has a function associated with it - and this function has a matching parameter which describes a pin reference - update it to match the change in IO mode
-                if (thisPinConfig.HasParameters) UpdateCurrentFunctionString(thisPinConfig.matchingFunction, thisPinConfig);
+                if (thisPinConfig.HasParameters) {
+                    UpdateCurrentFunctionString(thisPinConfig.matchingFunction, thisPinConfig);
+                    // functionString has changed, so matchingFunction is recomputed
+                    UpdateWhetherRowHasParams();
+                }
             } else if (rlvPinConfig.CurrentColumn.FieldName == "ModeM2Text") {
                 if (thisPinConfig.isOutputMode()) {
                     // apply min/max bounds

@@ -137,6 +137,72 @@ namespace RenveLix.Tests
             Assert.Single(file.functionString.Split(new[] { "#function \"Alley.002\"" }, StringSplitOptions.None).Skip(1));
         }
 
+        // The pin page of a device editor, set up on frmMain as the editor sets it up, with one pin that offers input and output.
+        private static PinConfig Pin() => new PinConfig("I:5", "O:5", "", "5", "Out 5", M2PinModes.Null, M2PinModes.Null, PinModes.InputH | PinModes.OutputH, PinModes.InputH, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+        private static uc_PinConfig PinPage(frmMain main)
+        {
+            RadPageViewPage page = new RadPageViewPage(), logic = new RadPageViewPage();
+            main.Controls.Add(new RadPageView { Controls = { page, logic } });
+            Set(Get<patternParse>(main, "patterns"), "<patternData>k__BackingField", new List<PatternData>());
+            var pins = Get<uc_PinConfig>(main, "ucPinConfig");
+            var menu = new ContextMenuStrip();
+            pins.InitialiseConfig(ref page, new BindingList<PinConfig> { Pin() }, ref menu, 9f, ref logic);
+            return pins;
+        }
+
+        [Fact]
+        public void DeviceWithoutPinTableTakesTheDefaultOne()
+        {
+            var file = new SwitchNodeFileType { hcid = 0x230, functionString = "", sessionPatternData = new BindingList<PatternData>() };
+            Sta.Run(() =>
+            {
+                using (frmMain main = MainWithPatternTable(file, new PatternFunction("Left Alley", "", new List<short>())))
+                {
+                    // Asked whether to replace the old table, the user answers Yes.
+                    Answer("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+                    PinPage(main);
+                    Check();
+                }
+            });
+
+            Assert.Equal("Out 5", Assert.Single(file.PinConfiguration).UserName);
+        }
+
+        [Fact]
+        public void PinParameterChangedAfterModeChangeIsInTheFunction()
+        {
+            var pin = Pin();
+            pin.FunctionTitle = "Alley.002";
+            var file = new SwitchNodeFileType
+            {
+                hcid = 0x230,
+                PinConfiguration = new BindingList<PinConfig> { pin },
+                sessionPatternData = new BindingList<PatternData>(),
+                functionString = "#function \"Alley.002\"\r\n{\r\n    #parameter O:1(\"Light\", 3)\r\n    #parameter C:1(\"Rate\", 5, 0)\r\nif TRUE\r\nthen O:1 := C:1\r\n}\r\n\r\n"
+            };
+            Sta.Run(() =>
+            {
+                using (frmMain main = MainWithPatternTable(file, new PatternFunction("Left Alley", "", new List<short>())))
+                {
+                    uc_PinConfig pins = PinPage(main);
+                    // The pin's mode is changed from input to output in its grid cell, then its Rate edited.
+                    var list = Get<TextSizableRadListView>(pins, "rlvPinConfig");
+                    list.CurrentColumn = list.Columns["ModeText"];
+                    Call(pins, "RlvPinConfig_ItemValueChanging", list, new ListViewItemValueChangingEventArgs(list.Items[0], "OutputH", "InputH"));
+                    Answer("frmFunctionParamEditor", f =>
+                    {
+                        All(f).OfType<TextBox>().Last().Text = "8";
+                        f.AcceptButton.PerformClick();
+                    });
+                    Call(pins, "EditFunctionParameters", pin);
+                    Check();
+                }
+            });
+
+            Assert.Contains("#parameter O:1(\"Light\", O:5, 3)", file.functionString);
+            Assert.Contains("#parameter C:1(\"Rate\", 8, 0)", file.functionString);
+        }
+
         [Fact]
         public void VantageSignKeepsItsInvert()
         {
