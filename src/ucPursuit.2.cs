@@ -158,9 +158,13 @@ namespace RenveLix
                 drawSize.Width = Convert.ToInt32((100 / (double)pbLightbar.Image.Height) * pbLightbar.Image.Width);
                 drawPos = new Point(Convert.ToInt32((200 - drawSize.Width) / 2d), 0);
             }
-            gfx.DrawImage(Utilities.createNewThumbImage(PursuitFileToWriteTo.systemThumbnailBitmap, drawSize), drawPos.X, drawPos.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(PursuitFileToWriteTo.systemThumbnailBitmap, drawSize))
+                gfx.DrawImage(thumbImage, drawPos.X, drawPos.Y);
+            gfx.Dispose();
+            var oldThumbnail = PursuitFileToWriteTo.thumbnailBitmap;
             PursuitFileToWriteTo.thumbnailBitmap = thisThumb;
             parentForm.UpdateSelectedTabImage(PursuitFileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
             bHover = bh;
             SimpleRepaintLightbar();
         }
@@ -387,9 +391,11 @@ namespace RenveLix
                 ClearHighlightList(false);
                 bHover = true;
                 writeValues(currentPursuit);
-                using Bitmap bmp = new Bitmap(repaintLightbar(true, false, false, false));
+                using Bitmap bmp = repaintLightbar(true, false, false, false);
                 var newImage = currentBOM.GenerateExportBMP(currentPursuit, bmp);
+                var oldImage = pbPursuitDrawing.Image;
                 pbPursuitDrawing.Image = newImage;
+                if (oldImage != null && !ReferenceEquals(oldImage, newImage)) oldImage.Dispose();
                 bHover = false;
                 highlightItems();
             }
@@ -545,7 +551,10 @@ namespace RenveLix
                 thisArea.X = Convert.ToInt32((newImage.Width - thisArea.Width) / 2d);
             }
             gfx.DrawImage(leftBit, thisArea);
-            gfx.DrawImage(newImage, 0, Convert.ToInt32(newImage.Height / 2d));
+            using (Bitmap upperCopy = new Bitmap(newImage))
+            {
+                gfx.DrawImage(upperCopy, 0, Convert.ToInt32(newImage.Height / 2d));
+            }
             // Scaled to the printable width with the canvas ratio kept: a width of 800 prints 1136
             // high.
             // Mono reports an empty printable area; the page's bounds stand for it there.

@@ -708,11 +708,15 @@ namespace RenveLix
 
             // The full-size export image is kept unscaled as the system thumbnail.
             S21FileToWriteTo.systemThumbnailBitmap = repaintLightbar(true, true);
-            imgG.DrawImage(Utilities.createNewThumbImage(S21FileToWriteTo.systemThumbnailBitmap, tnSize), tnPosition.X, tnPosition.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(S21FileToWriteTo.systemThumbnailBitmap, tnSize))
+                imgG.DrawImage(thumbImage, tnPosition.X, tnPosition.Y);
+            imgG.Dispose();
 
+            var oldThumbnail = S21FileToWriteTo.thumbnailBitmap;
             S21FileToWriteTo.thumbnailBitmap = img;
 
             parentForm?.UpdateSelectedTabImage(S21FileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
 
             bHover = holdHover;
             SimpleRepaintLightbar();
@@ -875,13 +879,17 @@ namespace RenveLix
             bHover = true;
             Bitmap oldBMP;
             // A copy of the export image, disposed once GenerateExportBMP returns.
-            using (var newBMP = new Bitmap(repaintLightbar(true, false)))
+            using (var exportBMP = repaintLightbar(true, false))
+            using (var newBMP = new Bitmap(exportBMP))
             {
                 writeValues(currentS21);
                 oldBMP = currentBOM.GenerateExportBMP(currentS21, newBMP, "");
             }
             //now show new image
+            var previousImage = pbS21Drawing.Image;
             pbS21Drawing.Image = oldBMP;
+            if (previousImage != null && !ReferenceEquals(previousImage, oldBMP))
+                previousImage.Dispose();
             bHover = false;
         }
 
@@ -1049,7 +1057,8 @@ namespace RenveLix
 
                 // Copies the top half of the canvas into the bottom half, so each page carries two
                 // identical labels.
-                g.DrawImage(sizeMap, 0, Convert.ToInt32(sizeMap.Height / 2d));
+                using (var upperCopy = new Bitmap(sizeMap))
+                    g.DrawImage(upperCopy, 0, Convert.ToInt32(sizeMap.Height / 2d));
                 // Mono reports an empty printable area; the page's bounds stand for it there.
                 printSize = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);
                 // Printed at the full printable width, with height kept in the 1408:2000 ratio.
@@ -1806,7 +1815,9 @@ namespace RenveLix
                 return lightbarImg;
             }
 
+            var oldImage = pbLightbar.Image;
             pbLightbar.Image = Utilities.createNewThumbImage(lightbarImg, new Size(pbLightbar.Width, pbLightbar.Height));
+            oldImage?.Dispose();
             pbLightbar.Left = Convert.ToInt32(Math.Max((rpvpTabDesign.Width - pbLightbar.Width) / 2d, 0));
 
             // Centres the length drop-down over the label, which is drawn at image y padding.Y +

@@ -155,10 +155,14 @@ namespace RenveLix
             // The pattern selection is cleared before the thumbnail render and is not restored.
             parentForm.ucPatternTable.rlvPatternData.SelectedIndex = -1;
             VantageFileToWriteTo.systemThumbnailBitmap = repaintLightbar(true, false, true, true);
-            g.DrawImage(Utilities.createNewThumbImage(VantageFileToWriteTo.systemThumbnailBitmap, newThumbSize), newThumbLoc.X, newThumbLoc.Y);
+            using (var thumbImage = Utilities.createNewThumbImage(VantageFileToWriteTo.systemThumbnailBitmap, newThumbSize))
+                g.DrawImage(thumbImage, newThumbLoc.X, newThumbLoc.Y);
+            g.Dispose();
 
+            var oldThumbnail = VantageFileToWriteTo.thumbnailBitmap;
             VantageFileToWriteTo.thumbnailBitmap = newThumbnail;
             parentForm.UpdateSelectedTabImage(VantageFileToWriteTo.thumbnailBitmap);
+            oldThumbnail?.Dispose();
             bHover = bWasHover;
             SimpleRepaintLightbar();
         }
@@ -353,11 +357,13 @@ namespace RenveLix
             {
                 ClearHighlightList(false);
                 bHover = true;
-                using (Bitmap source = new Bitmap(repaintLightbar(true, false, false, false)))  //refresh the new Bitmap from the lightbar we're currently repainting on a loop
+                using (Bitmap source = repaintLightbar(true, false, false, false))  //refresh the new Bitmap from the lightbar we're currently repainting on a loop
                 {
                     writeValues(currentVantage); //  saves the current vantageFileType
                     Bitmap newImage = currentBOM.GenerateExportBMP(currentVantage, source, "");
+                    Image oldImage = pbVantageDrawing.Image;
                     pbVantageDrawing.Image = newImage;
+                    oldImage?.Dispose();
                 }
                 bHover = false;
                 highlightItems(null);
@@ -496,9 +502,10 @@ namespace RenveLix
                 drawarea.X = Convert.ToInt32((Output.Width-drawarea.Width) / 2.0);
             }
             gx.DrawImage(pattern, drawarea);
-            // Draws the canvas onto itself half a height lower, repeating the upper label in the
+            // Draws a copy of the canvas half a height lower, repeating the upper label in the
             // lower half; whatever falls below the canvas is clipped.
-            gx.DrawImage(Output, 0, Convert.ToInt32(Output.Height / 2.0));
+            using (Bitmap upperCopy = new Bitmap(Output))
+                gx.DrawImage(upperCopy, 0, Convert.ToInt32(Output.Height / 2.0));
 
             // Mono reports an empty printable area; the page's bounds stand for it there.
             drawarea = Rectangle.Round(e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea);

@@ -121,7 +121,13 @@ namespace RenveLix
 						bController2Overlap = true;
 						gfxTarget.FillRectangle(Brushes.LightPink, ChannelGuideRect);
 						// This return skips the scaling and picture box update below.
-						if (parentForm.EnsureControllerGuideVisible()) return bTargetBitmap;
+						if (parentForm.EnsureControllerGuideVisible())
+						{
+							ClsHeads.Dispose();
+							gfxTarget.Dispose();
+							bRepainting = false;
+							return bTargetBitmap;
+						}
 					}
 					else gfxTarget.FillRectangle(Brushes.GhostWhite, ChannelGuideRect);
 				}
@@ -240,7 +246,9 @@ namespace RenveLix
 			// animating, export also refreshes the screen.
 			if (bExport == true && animating == false) return bTargetBitmap;
 
+			var oldImage = pbLightbar.Image;
 			pbLightbar.Image = Utilities.createNewThumbImage(bTargetBitmap, new Size(pbLightbar.Width, pbLightbar.Height));
+			oldImage?.Dispose();
 
 			// The image is centred in the panel, but never placed left of 0.
 			pbLightbar.Left = Convert.ToInt32(Math.Max((scLightbar.SplitPanels[0].Width - pbLightbar.Width) / 2.0, 0.0));

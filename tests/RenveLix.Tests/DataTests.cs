@@ -143,6 +143,35 @@ namespace RenveLix.Tests
             Assert.Equal("Input Port 1", patterns.getBitDefs("JBOX")[0]);
         }
 
+        // Definitions after a block comment closed on the line it opens, and a rename whose new name holds the old one.
+        [Fact]
+        public void DefinitionsAfterAOneLineBlockCommentAreReadAndRenamesEnd()
+        {
+            Utilities.COMMONDATAFOLDER = temp;
+            using (var archive = new Telerik.WinControls.Zip.ZipArchive(File.Create(temp + "hcdefs.c3dna"), Telerik.WinControls.Zip.ZipArchiveMode.Create, false, null, null, Utilities.encryptionSettings))
+            using (var writer = new StreamWriter(archive.CreateEntry("hcdefs.c").Open()))
+                writer.Write("/* built-in patterns */\r\n#PATTERN \"Steady\" day:100\r\n{mask, 0xFF},\r\n{1000, 0xFF},\r\n#rename HORN HORN_2\r\n");
+
+            var patterns = new patternParse();
+            var renamed = System.Threading.Tasks.Task.Run(() => patterns.ReplaceRenames("if HORN != 0"));
+
+            Assert.Contains(patterns.patternData, p => p.PatternTitle == "Steady");
+            Assert.True(renamed.Wait(5000), "renaming did not end");
+            Assert.Equal("if HORN_2 != 0", renamed.Result);
+        }
+
+        // The indexer's cache keeps one entry for a project that changed and was indexed again.
+        [Fact]
+        public void IndexCacheHoldsAReindexedProjectOnce()
+        {
+            var cache = new FileIndexCache();
+            File.WriteAllText(temp + "a.c3dna", "1");
+            cache.Add(temp + "a.c3dna", new List<XmlFunctions.FileDetails>());
+            File.WriteAllText(temp + "a.c3dna", "12");
+            cache.Add(temp + "a.c3dna", new List<XmlFunctions.FileDetails>());
+            Assert.Single(cache.FileIndex);
+        }
+
         [Fact]
         public void DesignIndexWrittenByTheIndexerIsReadByTheDesignBrowser()
         {
@@ -191,6 +220,26 @@ namespace RenveLix.Tests
             object unpacked = Get<object>(browser, "fileUnpacked");
             Assert.Contains(Get<List<Serialise.BaseFileType>>(unpacked, "Devices"), d => d.FileType == "v2pursuit");
             Assert.Equal("Patrol", Get<string>(browser, "tabName"));
+        }
+
+        // Search for Existing Designs with OR picked for LED colours and no colour ticked: a Pursuit as the indexer
+        // writes it matches, also one whose length is no multiple of 150.
+        [Theory]
+        [InlineData("1200 - SLS")]
+        [InlineData("1275")]
+        public void DesignBrowserMatchesAnIndexedPursuitWithOrAndNoLedColour(string length)
+        {
+            var pursuit = PrintTests.Template<Serialise.PursuitFileType>("v2pursuit");
+            pursuit.lensLength = length;
+            var details = (XmlFunctions.FileDetails)typeof(FrmIndexFolder).GetMethod("GetFileDetails", Any).Invoke(null, new object[] { pursuit });
+            var browser = new DesignBrowser();
+            foreach (string box in new[] { "cbLengthMin", "cbLengthMax" })
+            {
+                Get<ComboBox>(browser, box).Items.AddRange(new object[] { "600", "2100" });
+                Get<ComboBox>(browser, box).SelectedIndex = box == "cbLengthMin" ? 0 : 1;
+            }
+            Get<RadioButton>(browser, "rbLor").Checked = true;
+            Assert.True((bool)typeof(DesignBrowser).GetMethod("MatchesCriteria", Any).Invoke(browser, new object[] { details.Metadata }));
         }
 
         // pyftpdlib's server with explicit TLS required on both channels.
