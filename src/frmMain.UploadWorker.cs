@@ -60,12 +60,12 @@ namespace RenveLix
                     if (t != "SYSTEM")
                     {
                         var hcid = GetCurrentHCID(tab);
-                        var pdforReal = new List<PatternData>();
+                        var functionTitles = new List<PatternData>();
                         // These types build no function titles, so their logic is parsed with an
                         // empty list.
-                        if (t != "v2matrix" && t != "v2touch" && t != "v2jbox" && t != "v2s21") pdforReal = Utilities.getFunctionTitles(((BaseFileType)tab.Tag).sessionPatternData);
+                        if (t != "v2matrix" && t != "v2touch" && t != "v2jbox" && t != "v2s21") functionTitles = Utilities.getFunctionTitles(((BaseFileType)tab.Tag).sessionPatternData);
                         var addressList = addressTableHere.ConvertAll(a => a.Clone());
-                        FunctionLogic rxlogicList = new FunctionLogic(((BaseFileType)tab.Tag).functionString, pdforReal, ucPinConfig.PinConfigRef?.ToList(), hcid, addressList, false, patterns.getVarbase(hcid), true);
+                        FunctionLogic rxlogicList = new FunctionLogic(((BaseFileType)tab.Tag).functionString, functionTitles, ucPinConfig.PinConfigRef?.ToList(), hcid, addressList, false, patterns.getVarbase(hcid), true);
                         remoteData.Add(new remoteDataType(tab, Utilities.rxAddrList, rxlogicList.ParsedInputString));
                     }
                 }
@@ -82,11 +82,11 @@ namespace RenveLix
                         ((BaseFileType)tab.Tag).ProjectName = Path.GetFileName(tcLightbar.Tag.ToString());
                     }
                     var tag = tab.Tag as BaseFileType;
-                    string oldtn = "", oldstn = "";
+                    string oldThumbnail = "", oldSystemThumbnail = "";
                     if (tag.IsLightbar())
                     {
-                        oldtn = tag.thumbnail;
-                        oldstn = tag.systemThumbnail;
+                        oldThumbnail = tag.thumbnail;
+                        oldSystemThumbnail = tag.systemThumbnail;
                         // The thumbnails are blanked only while the zip is made and are put back
                         // after the switch. A lightbar's saved data never carries them.
                         tag.thumbnail = "";         //prevent ~25K of base64 from appearing in data files
@@ -104,18 +104,18 @@ namespace RenveLix
                     {
                         case "v2pursuit":
                             List<uint> ourTeleAddresses = new List<uint>();
-                            var p = (PursuitFileType)(object)tag;
+                            var p = (PursuitFileType)tag;
                             ushort shcid = (ushort)(p.HCID + 1);
                             // Each FunctionLogic build is followed at once by a read of
                             // Utilities.rxAddrList, so the list read reflects that build. Swapping
                             // these pairs swaps which list ends up as ours and which as theirs.
                             // The first build uses HCID + 1 with the last flag false, for example
                             // HCID 5 gives 6; the ushort cast turns 65535 + 1 into 0.
-                            FunctionLogic flibble = new FunctionLogic(p.functionString, Utilities.getFunctionTitles(p.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), shcid, addressList, false, patterns.getVarbase(shcid), false); //want to know what 2,3,4 pages total addresses are
+                            new FunctionLogic(p.functionString, Utilities.getFunctionTitles(p.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), shcid, addressList, false, patterns.getVarbase(shcid), false); //want to know what 2,3,4 pages total addresses are
                             ourTeleAddresses = Utilities.rxAddrList;
                             // The second build uses the device's own HCID with the last flag true,
                             // and the list it leaves is taken as the other devices' addresses.
-                            flibble = new FunctionLogic(p.functionString, Utilities.getFunctionTitles(p.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), p.HCID, addressList, false, patterns.getVarbase(p.HCID), true);  //flip use of p and td to get their addresses
+                            new FunctionLogic(p.functionString, Utilities.getFunctionTitles(p.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), p.HCID, addressList, false, patterns.getVarbase(p.HCID), true);  //flip use of p and td to get their addresses
                             theirAddresses = Utilities.rxAddrList;
                             binaryStream = (tab.Tag as PursuitFileType).getBin(hcid, patterns, ShortPw, Zipped, GetSimpleRemoteList(remoteData, ref tab, hcid, true), GetSimpleRemoteList(remoteData, ref tab, hcid, false), theirAddresses, ourTeleAddresses, addressList);
                             errorOnLineNumber = (tab.Tag as PursuitFileType).errorOnLineNumber;
@@ -124,21 +124,20 @@ namespace RenveLix
                             List<uint> ourTeleAddresses1 = new List<uint>();
                             var p2 = (vantageFileType)tab.Tag;
                             ushort shcid1 = (ushort)(p2.hcid + 1);
-                            FunctionLogic flibble1 = new FunctionLogic(p2.functionString, Utilities.getFunctionTitles(p2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), shcid1, addressList, false, patterns.getVarbase(shcid1), false); //want to know what 2,3,4 pages total addresses are
+                            new FunctionLogic(p2.functionString, Utilities.getFunctionTitles(p2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), shcid1, addressList, false, patterns.getVarbase(shcid1), false); //want to know what 2,3,4 pages total addresses are
                             ourTeleAddresses1 = Utilities.rxAddrList;
-                            flibble1 = new FunctionLogic(p2.functionString, Utilities.getFunctionTitles(p2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), p2.hcid, addressList, false, patterns.getVarbase(p2.hcid), true);  //flip use of p and td to get their addresses
+                            new FunctionLogic(p2.functionString, Utilities.getFunctionTitles(p2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), p2.hcid, addressList, false, patterns.getVarbase(p2.hcid), true);  //flip use of p and td to get their addresses
                             theirAddresses = Utilities.rxAddrList;
                             binaryStream = (tab.Tag as vantageFileType).getBin(hcid, patterns, ShortPw, Zipped, GetSimpleRemoteList(remoteData, ref tab, hcid, true), GetSimpleRemoteList(remoteData, ref tab, hcid, false), theirAddresses, ourTeleAddresses1, addressList);
                             errorOnLineNumber = (tab.Tag as vantageFileType).errorOnLineNumber;
                             break;
                         case "v2s21":
-                            var st = (S21FileType)tab.Tag;
                             // This type adds no bytes to the result.
                             binaryStream = new List<byte>();
                             break;
                         case "v2switch":
                             var us = (SwitchNodeFileType)tab.Tag;
-                            FunctionLogic filgle = new FunctionLogic(us.functionString, Utilities.getFunctionTitles(us.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), us.hcid, addressList, false, patterns.getVarbase(us.hcid), false);
+                            new FunctionLogic(us.functionString, Utilities.getFunctionTitles(us.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), us.hcid, addressList, false, patterns.getVarbase(us.hcid), false);
                             // If no address list is available, theirAddresses stays an empty list.
                             if (Utilities.rxAddrList != null) theirAddresses = Utilities.rxAddrList;
                             binaryStream = us.getBin(hcid, patterns, ShortPw, Zipped, GetSimpleRemoteList(remoteData, ref tab, hcid, true), theirAddresses, addressList);
@@ -146,7 +145,7 @@ namespace RenveLix
                             break;
                         case "v2jbox2":
                             var jb2 = (JBox2FileType)tab.Tag;
-                            FunctionLogic filgle1 = new FunctionLogic(jb2.functionString, Utilities.getFunctionTitles(jb2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), jb2.hcid, addressList, false, patterns.getVarbase(jb2.hcid), false);
+                            new FunctionLogic(jb2.functionString, Utilities.getFunctionTitles(jb2.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), jb2.hcid, addressList, false, patterns.getVarbase(jb2.hcid), false);
                             if (Utilities.rxAddrList != null) theirAddresses = Utilities.rxAddrList;
                             binaryStream = jb2.getBin(hcid, patterns, ShortPw, Zipped, GetSimpleRemoteList(remoteData, ref tab, hcid, true), theirAddresses, addressList);
                             errorOnLineNumber = jb2.errorOnLineNumber;
@@ -165,21 +164,21 @@ namespace RenveLix
                             break;
                         case "v2keypad":
                             var ob = (KeypadFileType)tab.Tag;
-                            FunctionLogic filgle2 = new FunctionLogic(ob.functionString, Utilities.getFunctionTitles(ob.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), ob.hcid, addressList, false, patterns.getVarbase(ob.hcid), false);
+                            new FunctionLogic(ob.functionString, Utilities.getFunctionTitles(ob.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), ob.hcid, addressList, false, patterns.getVarbase(ob.hcid), false);
                             theirAddresses = Utilities.rxAddrList;
                             binaryStream = (tab.Tag as KeypadFileType).getBIN(ref patterns, ShortPw, GetSimpleRemoteList(remoteData, ref tab, hcid, true), Zipped, theirAddresses, addressList);
                             errorOnLineNumber = (tab.Tag as KeypadFileType).errorOnLineNumber;
                             break;
                         case "v2siren":
                             var si = (SirenFileType)tab.Tag;
-                            FunctionLogic filgle3 = new FunctionLogic(si.functionString, Utilities.getFunctionTitles(si.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), si.hcid, addressList, false, patterns.getVarbase(si.hcid), false);
+                            new FunctionLogic(si.functionString, Utilities.getFunctionTitles(si.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), si.hcid, addressList, false, patterns.getVarbase(si.hcid), false);
                             theirAddresses = Utilities.rxAddrList;
                             binaryStream = si.getBIN(ref patterns, ShortPw, GetSimpleRemoteList(remoteData, ref tab, hcid, true), Zipped, theirAddresses, addressList);
                             errorOnLineNumber = si.errorOnLineNumber;
                             break;
                         case "v2knob":
                             var kb = (knobFileType)tab.Tag;
-                            FunctionLogic filgle4 = new FunctionLogic(kb.functionString, Utilities.getFunctionTitles(kb.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), kb.hcid, addressList, false, patterns.getVarbase(kb.hcid), false);
+                            new FunctionLogic(kb.functionString, Utilities.getFunctionTitles(kb.sessionPatternData), ucPinConfig.PinConfigRef?.ToList(), kb.hcid, addressList, false, patterns.getVarbase(kb.hcid), false);
                             theirAddresses = Utilities.rxAddrList;
                             binaryStream = (tab.Tag as knobFileType).getBIN(ref patterns, ShortPw, GetSimpleRemoteList(remoteData, ref tab, hcid, true), Zipped, theirAddresses, addressList);
                             errorOnLineNumber = (tab.Tag as knobFileType).errorOnLineNumber;
@@ -203,8 +202,8 @@ namespace RenveLix
                     }
                     if (tag.IsLightbar())
                     {
-                        ((BaseFileType)tab.Tag).thumbnail = oldtn;
-                        ((BaseFileType)tab.Tag).systemThumbnail = oldstn;
+                        ((BaseFileType)tab.Tag).thumbnail = oldThumbnail;
+                        ((BaseFileType)tab.Tag).systemThumbnail = oldSystemThumbnail;
                     }
                     // This captures the last unencrypted stream from the build, so the backup
                     // holds every device's raw data in build order.
@@ -430,7 +429,7 @@ namespace RenveLix
         private void FileNew(object sender, EventArgs e)
         {
             SaveCurrentTabFile();
-            string sup = "";
+            string fileType = "";
             string name = "";
             using (frmAddNewDevice af = new frmAddNewDevice
             {
@@ -441,12 +440,12 @@ namespace RenveLix
                 Utilities.CentreFormAtCursor(af);
                 af.ShowDialog(this);
                 if (af.DialogResult == DialogResult.Cancel) return;
-                sup = af.SelectedFileType;
+                fileType = af.SelectedFileType;
                 name = af.SelectedKeypadName;
             }
             // The template is chosen by keypad name when one was picked, and otherwise by file
             // type.
-            ImportTabsFromFile(Utilities.COMMONDATAFOLDER + DefaultSettings + (String.IsNullOrEmpty(name) ? sup : name) + ".c3dna", name);
+            ImportTabsFromFile(Utilities.COMMONDATAFOLDER + DefaultSettings + (String.IsNullOrEmpty(name) ? fileType : name) + ".c3dna", name);
             tsmOptionsIncludeXML.Checked = Settings.Default.IncludeXMLinData = true;
         }
 
