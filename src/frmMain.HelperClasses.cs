@@ -40,7 +40,7 @@ namespace RenveLix
             internal void ShowInvalidLogic()
             {
                 this.state.owner.frmProgressBar.Hide();
-                int num = (int)MessageBox.Show(this.state.owner, string.Format("{0} contains invalid logic on line {1}.", this.tab.Text, this.state.errorOnLineNumber), "Invalid Logic Found", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this.state.owner, string.Format("{0} contains invalid logic on line {1}.", this.tab.Text, this.state.errorOnLineNumber), "Invalid Logic Found", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Only users with the UA_LOG bit in UserAuth are taken to the failing tab's logic
                 // editor. Everyone else sees only the message.
                 if ((frmMain.UserAuth & frmMain.UA_LOG) != 0)
@@ -48,16 +48,16 @@ namespace RenveLix
                     this.state.owner.tcLightbar.SelectedPage = this.tab;
                     // The device type decides which control opens its logic tab. For any other
                     // type, only the page is selected.
-                    string text = this.state.owner.currentType(this.tab);
-                    if (text == "v2keypad")
+                    string type = this.state.owner.currentType(this.tab);
+                    if (type == "v2keypad")
                         this.state.owner.ucKeypad.activateLogicTab();
-                    else if (text == "v2pursuit")
+                    else if (type == "v2pursuit")
                         this.state.owner.ucPursuit.activateLogicTab();
-                    else if (text == "v2vantage")
+                    else if (type == "v2vantage")
                         this.state.owner.ucVantage.activateLogicTab();
-                    else if (text == "v2switch")
+                    else if (type == "v2switch")
                         this.state.owner.ucSwitchNode.activateLogicTab();
-                    else if (text == "v2jbox2")
+                    else if (type == "v2jbox2")
                         this.state.owner.ucJBox2.activateLogicTab();
                 }
             }
@@ -71,7 +71,7 @@ namespace RenveLix
             internal void ShowError()
             {
                 this.state.owner.frmProgressBar.Hide();
-                int num = (int)MessageBox.Show(string.Format("An error occurred: {0}", ex));
+                MessageBox.Show(string.Format("An error occurred: {0}", ex));
                 // Set after the message is shown, so the caller can see that the upload failed.
                 this.state.ErrorFound = true;
             }
@@ -151,8 +151,8 @@ namespace RenveLix
             /// </summary>
             internal int Compare(FrmUploadHazCANdata.FirmwareInfo f1, FrmUploadHazCANdata.FirmwareInfo f2)
             {
-                int num = f2.isBoot.CompareTo(f1.isBoot);
-                return num == 0 ? this.typeOrder.IndexOf(f1.HCDType).CompareTo(this.typeOrder.IndexOf(f2.HCDType)) : num;
+                int bootOrder = f2.isBoot.CompareTo(f1.isBoot);
+                return bootOrder == 0 ? this.typeOrder.IndexOf(f1.HCDType).CompareTo(this.typeOrder.IndexOf(f2.HCDType)) : bootOrder;
             }
         }
 
@@ -173,7 +173,7 @@ namespace RenveLix
                     if (!Utilities.CheckCRC(buff))
                     {
                         Utilities.WriteTransferLog("Upload failed with CRC error.");
-                        int num = (int)MessageBox.Show("A CRC error was found. The file may be corrupt.", "CRC Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("A CRC error was found. The file may be corrupt.", "CRC Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         break;
                     }
 
