@@ -29,20 +29,20 @@ public partial class ucTouchMatrix : UserControl
 			return;
 		}
 		bLoading = true;
-		int num = dgvMessages.SelectedRows[0].Index;
+		int firstSelectedIndex = dgvMessages.SelectedRows[0].Index;
 		foreach (DataGridViewRow selectedRow in dgvMessages.SelectedRows)
 		{
 			currentTouch.settingsList.RemoveAt(selectedRow.Index);
 			dgvMessages.Rows.Remove(selectedRow);
 		}
 		dgvMessages.ClearSelection();
-		if (num >= dgvMessages.Rows.Count)
+		if (firstSelectedIndex >= dgvMessages.Rows.Count)
 		{
-			num = dgvMessages.Rows.Count - 1;
+			firstSelectedIndex = dgvMessages.Rows.Count - 1;
 		}
-		if (num >= 0)
+		if (firstSelectedIndex >= 0)
 		{
-			dgvMessages.Rows[num].Selected = true;
+			dgvMessages.Rows[firstSelectedIndex].Selected = true;
 		}
 		bLoading = false;
 		SetCaption();
@@ -71,12 +71,12 @@ public partial class ucTouchMatrix : UserControl
 		if (index + iDir >= 0 && index + iDir <= dgvMessages.Rows.Count - 1)
 		{
 			bLoading = true;
-			DataGridViewRow value = dgvMessages.SelectedRows[0];
-			List<Serialise.touchFileType.styleFormat> list = currentTouch.settingsList[index];
+			DataGridViewRow row = dgvMessages.SelectedRows[0];
+			List<Serialise.touchFileType.styleFormat> rowStyles = currentTouch.settingsList[index];
 			currentTouch.settingsList[index] = currentTouch.settingsList[index + iDir];
-			currentTouch.settingsList[index + iDir] = list;
+			currentTouch.settingsList[index + iDir] = rowStyles;
 			dgvMessages.Rows.RemoveAt(index);
-			dgvMessages.Rows.Insert(index + iDir, value);
+			dgvMessages.Rows.Insert(index + iDir, row);
 			bLoading = false;
 			dgvMessages.Rows[index + iDir].Selected = true;
 			dgvMessages.CurrentCell = dgvMessages.Rows[index + iDir].Cells[0];
@@ -97,29 +97,29 @@ public partial class ucTouchMatrix : UserControl
 	internal void btEditChars_Click(object sender, EventArgs e)
 	{
 		StopSimulation();
-		int num;
-		frmEditCharacterSet frmEditCharacterSet;
+		int selectedIndex;
+		frmEditCharacterSet editor;
 		if (lvCharacters.SelectedItems.Count > 0)
 		{
-			num = lvCharacters.SelectedItems[0].Index;
-			frmEditCharacterSet = new frmEditCharacterSet();
-			frmEditCharacterSet.initSelect = num;
-			frmEditCharacterSet.characterSet = currentTouch.charSet;
-			frmEditCharacterSet.parentTouchMatrix = this;
+			selectedIndex = lvCharacters.SelectedItems[0].Index;
+			editor = new frmEditCharacterSet();
+			editor.initSelect = selectedIndex;
+			editor.characterSet = currentTouch.charSet;
+			editor.parentTouchMatrix = this;
 		}
 		else
 		{
-			num = 0;
-			frmEditCharacterSet = new frmEditCharacterSet();
-			frmEditCharacterSet.characterSet = currentTouch.charSet;
+			selectedIndex = 0;
+			editor = new frmEditCharacterSet();
+			editor.characterSet = currentTouch.charSet;
 		}
-		frmEditCharacterSet.ShowDialog(this);
-		currentTouch.charSet = frmEditCharacterSet.characterSet;
-		frmEditCharacterSet.Dispose();
+		editor.ShowDialog(this);
+		currentTouch.charSet = editor.characterSet;
+		editor.Dispose();
 		populateListbox(ref lvCharacters);
 		DoShading();
 		RedrawText();
-		lvCharacters.Items[num].Selected = true;
+		lvCharacters.Items[selectedIndex].Selected = true;
 		SetCaption();
 	}
 
@@ -207,35 +207,35 @@ public partial class ucTouchMatrix : UserControl
 		}
 		SetCaption();
 		StopSimulation();
-		int num = rtbEdit.SelectionStart + rtbEdit.SelectionLength;
-		int num2 = rtbEdit.SelectionStart;
-		while (num2 < num)
+		int selectionEnd = rtbEdit.SelectionStart + rtbEdit.SelectionLength;
+		int position = rtbEdit.SelectionStart;
+		while (position < selectionEnd)
 		{
-			Serialise.touchFileType.styleFormat fontStyle = GetFontStyle((currentCharacterStyle.Count > num2) ? currentCharacterStyle[num2].CharAscii : rtbEdit.Text[num2]);
-			if (currentCharacterStyle.Count > num2)
+			Serialise.touchFileType.styleFormat fontStyle = GetFontStyle((currentCharacterStyle.Count > position) ? currentCharacterStyle[position].CharAscii : rtbEdit.Text[position]);
+			if (currentCharacterStyle.Count > position)
 			{
-				currentCharacterStyle[num2] = fontStyle;
+				currentCharacterStyle[position] = fontStyle;
 			}
 			else
 			{
 				currentCharacterStyle.Add(fontStyle);
 			}
-			num2++;
+			position++;
 		}
-		int num3 = currentTouch.iSelectedFrameStart + currentTouch.iSelectedFrameLength;
-		int num4 = Math.Max(0, currentTouch.iSelectedFrameStart - 1);
-		while (num4 < num3)
+		int frameEnd = currentTouch.iSelectedFrameStart + currentTouch.iSelectedFrameLength;
+		int framePosition = Math.Max(0, currentTouch.iSelectedFrameStart - 1);
+		while (framePosition < frameEnd)
 		{
-			if (num4 < currentCharacterStyle.Count)
+			if (framePosition < currentCharacterStyle.Count)
 			{
-				Serialise.touchFileType.styleFormat styleFormat = currentCharacterStyle[num4];
+				Serialise.touchFileType.styleFormat styleFormat = currentCharacterStyle[framePosition];
 				styleFormat.speed = numSpeed.Value;
 				styleFormat.scrollSpeed = numScrollSpeed.Value;
 				styleFormat.FrameType = currentTouch.rbChecked;
 				styleFormat.FrameAlign = currentTouch.rbAlign;
 				styleFormat.FrameMirror = chkFlip.Checked;
-				currentCharacterStyle[num4] = styleFormat;
-				num4++;
+				currentCharacterStyle[framePosition] = styleFormat;
+				framePosition++;
 				continue;
 			}
 			break;
@@ -262,20 +262,20 @@ public partial class ucTouchMatrix : UserControl
 
 	private void AddNewCharacter(int iAscii)
 	{
-		string text = "";
+		string capsLockPrefix = "";
 		if (Control.IsKeyLocked(Keys.CapsLock))
 		{
-			text = "{CAPSLOCK}";
+			capsLockPrefix = "{CAPSLOCK}";
 		}
 		rtbEdit.Focus();
 		char c = Convert.ToChar(iAscii);
-		if (Array.IndexOf(new char[10] { '~', '+', '^', '(', ')', '{', '}', '%', ']', '[' }, c) >= 0)
+		if (Array.IndexOf(new char[] { '~', '+', '^', '(', ')', '{', '}', '%', ']', '[' }, c) >= 0)
 		{
-			SendKeys.Send($"{text}{{{c}}}");
+			SendKeys.Send($"{capsLockPrefix}{{{c}}}");
 		}
 		else if (IsVisibleChar(iAscii))
 		{
-			SendKeys.Send(text + c);
+			SendKeys.Send(capsLockPrefix + c);
 		}
 		else
 		{
