@@ -273,8 +273,8 @@ namespace RenveLix
             // a blank line comes before the next #function.
             string text = new Regex("#function \"Header\"[\\s\\S]+?(?=#function)").Replace(txt, m =>
             {
-                string[] array = Regex.Split(m.Value, Environment.NewLine);
-                return (array.Length >= 2 && (!string.IsNullOrEmpty(array.Last().Trim()) || !string.IsNullOrEmpty(array[array.Length - 2].Trim()))) ? (m.Value + Environment.NewLine) : m.Value;
+                string[] lines = Regex.Split(m.Value, Environment.NewLine);
+                return (lines.Length >= 2 && (!string.IsNullOrEmpty(lines.Last().Trim()) || !string.IsNullOrEmpty(lines[lines.Length - 2].Trim()))) ? (m.Value + Environment.NewLine) : m.Value;
             });
             // This adds a blank line before the Footer when the line above it has text.
             text = new Regex("(?<=\\S) *\\r\\n#function \"Footer\"").Replace(text, m => "\r\n" + m.Value);
@@ -302,22 +302,22 @@ namespace RenveLix
         {
             string formattedScript = "";
             bool function = false;
-            string[] strArray = Regex.Split(stringToFormat, Environment.NewLine);
+            string[] lines = Regex.Split(stringToFormat, Environment.NewLine);
             int[] maxWidths = new int[] { 4, 8, 4, 8 };
-            foreach (string text in strArray)
+            foreach (string line in lines)
             {
-                string text2 = text.Trim();
-                if (text2.Contains("//"))
+                string stripped = line.Trim();
+                if (stripped.Contains("//"))
                 {
-                    text2 = text2.Substring(0, text2.IndexOf("//")).Trim();
+                    stripped = stripped.Substring(0, stripped.IndexOf("//")).Trim();
                 }
                 // Lines inside #config, #setting and #tone blocks are skipped when measuring, and
                 // they are not laid out in columns.
-                if (text2.StartsWith("#config") || text2.StartsWith("#setting") || text2.StartsWith("#tone")) function = true;
-                if (text2.StartsWith("}")) function = false;
-                if (!string.IsNullOrEmpty(text2) && !function && !text2.StartsWith("#function") && !text2.StartsWith("{") && !text2.StartsWith("}"))
+                if (stripped.StartsWith("#config") || stripped.StartsWith("#setting") || stripped.StartsWith("#tone")) function = true;
+                if (stripped.StartsWith("}")) function = false;
+                if (!string.IsNullOrEmpty(stripped) && !function && !stripped.StartsWith("#function") && !stripped.StartsWith("{") && !stripped.StartsWith("}"))
                 {
-                    string[] parts = text2.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                    string[] parts = stripped.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
                     if (parts.Length > 1)
                     {
                         // Only plain statements set all four widths. A #define only widens column
@@ -347,7 +347,7 @@ namespace RenveLix
                 totalWidth += maxWidths[y];
             }
             bool active = false;
-            foreach (string text in strArray)
+            foreach (string text in lines)
             {
                 string stripped = text.Trim();
                 string comment = "";
