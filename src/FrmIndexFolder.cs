@@ -810,8 +810,8 @@ public partial class FrmIndexFolder : Form
 			{
 				// Example: "<folder>\public\a.c3dna" becomes "public/a.c3dna", matched against
 				// FullName "/lib/public/a.c3dna".
-				string relaltiveFilePath = singleFile.Replace(tbLocalFolder.Text, "").Replace("\\", "/").TrimStart('/');
-				string searchFilePath = remoteFolderString + "/" + relaltiveFilePath;
+				string relativeFilePath = singleFile.Replace(tbLocalFolder.Text, "").Replace("\\", "/").TrimStart('/');
+				string searchFilePath = remoteFolderString + "/" + relativeFilePath;
 				FtpListItem ftpFile = remoteFiles.Find(remoteFile => remoteFile.FullName == searchFilePath);
 
 				if (ftpFile == null) // it didn't exist on the server
@@ -1069,10 +1069,10 @@ public partial class FrmIndexFolder : Form
 				titleBuilder1.Append(currentPattern1.ToString().PadLeft(2, '0')).Append(currentColour1.ToString().PadLeft(2, '0'));
 				titleBuilder1.Append(PursuitFile.Solar == "No PV Cells" ? '0' : '1');
 				titleBuilder1.Append(matrixBits1.ToString().PadLeft(2, '0'));
-				DateTime vantageSaveTime1 = PursuitFile.saveTime;
+				DateTime pursuitSaveTime = PursuitFile.saveTime;
 				PursuitFile.saveTime = default;
 				uint pursuitFileHash = GetHash(PursuitFile);
-				PursuitFile.saveTime = vantageSaveTime1;
+				PursuitFile.saveTime = pursuitSaveTime;
 				fileDetails = new XmlFunctions.FileDetails(pursuitFileHash, PursuitFile.uri, PursuitFile.thumbnail, titleBuilder1.ToString(), PursuitFile.saveTime, PursuitFile.sNotes, "v2pursuit", PursuitFile.HCID);
 				break;
 			case Serialise.jboxFileType:

@@ -140,7 +140,7 @@ namespace RenveLix
         {
             // bHover is saved before the repaint and restored afterwards, so the thumbnail pass
             // leaves the hover state as it found it.
-            bool bh = bHover;
+            bool bWasHover = bHover;
             PursuitFileToWriteTo.systemThumbnailBitmap = repaintLightbar(true, false, true, true);
 
             Bitmap thisThumb = new Bitmap(200, 100, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -165,7 +165,7 @@ namespace RenveLix
             PursuitFileToWriteTo.thumbnailBitmap = thisThumb;
             parentForm.UpdateSelectedTabImage(PursuitFileToWriteTo.thumbnailBitmap);
             oldThumbnail?.Dispose();
-            bHover = bh;
+            bHover = bWasHover;
             SimpleRepaintLightbar();
         }
 
