@@ -203,20 +203,20 @@ namespace RenveLix
 
             #region Calculate LED graphic points
             // now calculate the new LEDPoint array based on rotate and the size of LED
-            double d1 = Convert.ToDouble(rotation);
-            int i1 = sizeLED.Width / 2;
-            int j1 = sizeLED.Height / 2;
-            double d2 = Math.Cos(d1);
-            double d3 = Math.Sin(d1);
+            double angle = Convert.ToDouble(rotation);
+            int halfWidth = sizeLED.Width / 2;
+            int halfHeight = sizeLED.Height / 2;
+            double cos = Math.Cos(angle);
+            double sin = Math.Sin(angle);
 
             // Rotates the half-width and half-height corner offsets about startPoint. Corners 2
             // and 3 are the negations of 0 and 1, so the four points run round the rectangle.
-            // Example: lit XTP4 at rotation 0 gives i1=58, j1=10 and corners at (-58,+10),
+            // Example: lit XTP4 at rotation 0 gives halfWidth=58, halfHeight=10 and corners at (-58,+10),
             // (+58,+10), (+58,-10), (-58,-10) from startPoint.
-            int lx1 = (int)Math.Round(-i1 * d2 - j1 * d3);
-            int ly1 = (int)Math.Round(-i1 * d3 + j1 * d2);
-            int lx2 = (int)Math.Round(i1 * d2 - j1 * d3);
-            int ly2 = (int)Math.Round(i1 * d3 + j1 * d2);
+            int lx1 = (int)Math.Round(-halfWidth * cos - halfHeight * sin);
+            int ly1 = (int)Math.Round(-halfWidth * sin + halfHeight * cos);
+            int lx2 = (int)Math.Round(halfWidth * cos - halfHeight * sin);
+            int ly2 = (int)Math.Round(halfWidth * sin + halfHeight * cos);
 
             LEDPoints[0] = new Point((startPoint.X + lx1), (startPoint.Y + ly1));
             LEDPoints[1] = new Point((startPoint.X + lx2), (startPoint.Y + ly2));
@@ -224,11 +224,11 @@ namespace RenveLix
             LEDPoints[3] = new Point((startPoint.X - lx2), (startPoint.Y - ly2));
 
             // halfpoints is used for left/right drag
-            halfPoints[0] = new Point((int)(LEDPoints[0].X + (i1 * d2)), (int)(LEDPoints[0].Y + (i1 * d3)));
+            halfPoints[0] = new Point((int)(LEDPoints[0].X + (halfWidth * cos)), (int)(LEDPoints[0].Y + (halfWidth * sin)));
             // Together with the line above, these are the midpoints of edges 0-1 and 3-2. At
             // rotation 0 they are (sx,sy+10) and (sx,sy-10). Within uses LEDPoints[0],
             // halfPoints[0], halfPoints[1], LEDPoints[3] as the left half.
-            halfPoints[1] = new Point((int)(LEDPoints[3].X + (i1 * d2)), (int)(LEDPoints[3].Y + (i1 * d3)));
+            halfPoints[1] = new Point((int)(LEDPoints[3].X + (halfWidth * cos)), (int)(LEDPoints[3].Y + (halfWidth * sin)));
 
             // now add an addition pair of points to represent alley lens or diagonal lens
             LEDAlleyPoints = LEDPoints.ToArray();
@@ -257,8 +257,8 @@ namespace RenveLix
             // Labels sit on the perpendicular from halfPoints[1], 40 and 64 out (twice the LED
             // height, then 1.6 times that). At rotation 0 the pattern label centres at (sx,sy+30)
             // and the wire colour at (sx,sy+54).
-            patternNoGroupPoints = new Point((int)(halfPoints[1].X + offset * Math.Sin(-d1)), (int)(halfPoints[1].Y + offset * Math.Cos(-d1)));
-            wireColourPoints = new Point((int)(halfPoints[1].X + offset * 1.6 * Math.Sin(-d1)), (int)(halfPoints[1].Y + offset * 1.6 * Math.Cos(-d1)));
+            patternNoGroupPoints = new Point((int)(halfPoints[1].X + offset * Math.Sin(-angle)), (int)(halfPoints[1].Y + offset * Math.Cos(-angle)));
+            wireColourPoints = new Point((int)(halfPoints[1].X + offset * 1.6 * Math.Sin(-angle)), (int)(halfPoints[1].Y + offset * 1.6 * Math.Cos(-angle)));
 
             // at this juncture, I need to adjust the pos of LED as the widths have changed (hopefully without effecting normal LEDs!) - Y coordinate only at this stage
             if (AlleyPosition)
