@@ -350,7 +350,7 @@ namespace RenveLix
                 {
                     // A 'p' address is accepted only if it begins with "30" and its second field
                     // is "2".
-                    if (!(((object)Address).ToString().Substring(0, 2) == "30" && addressBits.Count() > 1 && addressBits[1] == "2")) return false;
+                    if (!(Address.Substring(0, 2) == "30" && addressBits.Count() > 1 && addressBits[1] == "2")) return false;
                 }
                 // Operation is a recognised format
                 if (!Regex.IsMatch(Op, @"^[+-:!<=>]+$") && Op != "") return false;
@@ -502,7 +502,7 @@ namespace RenveLix
                         // address as three hex digits, then the single-digit index padded to
                         // three. Address 0x120 with index 2 gives "14120002", i.e. 0x14120002. No
                         // match leaves gk at 0.
-                        if (passedRxAddrList[i] == Convert.ToUInt32("14" + Convert.ToString(Convert.ToInt64(ainfo.Address), 16).ToUpper().PadLeft(Convert.ToInt32("3"), '0') + Convert.ToString(ainfo.Index).PadLeft(Convert.ToInt32("3"), '0'), 16))
+                        if (passedRxAddrList[i] == Convert.ToUInt32("14" + Convert.ToString(Convert.ToInt64(ainfo.Address), 16).ToUpper().PadLeft(3, '0') + Convert.ToString(ainfo.Index).PadLeft(3, '0'), 16))
                         {
                             gk = (int)(((uint)i << 8) | ainfo.BitField[0]);
                             break;
@@ -600,23 +600,23 @@ namespace RenveLix
                 {
                     string[] rangeArray = bits[2].Split(new char[] { '-' });
 
-                    byte i3;
+                    byte start;
                     // A range end that is not a byte stops parsing with BitField empty, so the
                     // address counts as zero bits.
-                    if (!byte.TryParse(rangeArray[0], out i3)) return;
+                    if (!byte.TryParse(rangeArray[0], out start)) return;
                     byte end;
                     if (!byte.TryParse(rangeArray[1], out end)) return;
 
                     // Range from least to greatest ("8-5" becomes 5-8)
-                    if (i3 > end)
+                    if (start > end)
                     {
-                        i3 = end;
+                        start = end;
                         byte.TryParse(rangeArray[0], out end);
                     }
 
                     // The range is inclusive: "0-3" gives bits 0, 1, 2 and 3, so BitField.Count is
                     // 4.
-                    for (byte j = i3; j <= end; j++)
+                    for (byte j = start; j <= end; j++)
                     {
                         BitField.Add(j);
                     }
