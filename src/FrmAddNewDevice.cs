@@ -177,7 +177,7 @@ namespace RenveLix
             SelectedFileType = "v2keypad";
             // Tag holds the keypad Name set when the button was built. The file type here is
             // always "v2keypad".
-            SelectedKeypadName = ((Telerik.WinControls.UI.RadButton)sender).Tag.ToString().ToString();
+            SelectedKeypadName = ((Telerik.WinControls.UI.RadButton)sender).Tag.ToString();
 
             DialogResult = DialogResult.OK;
             Hide();

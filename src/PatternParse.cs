@@ -149,7 +149,7 @@ namespace RenveLix
                         if (definitionLine.Contains("/*"))
                         {
                             doubleSlashStarBlockStarted = !definitionLine.Substring(definitionLine.IndexOf("/*") + 2).Contains("*/");
-                            definitionLine = Convert.ToString(Microsoft.VisualBasic.Strings.Split(definitionLine, "/*")[0]).Trim(' ');
+                            definitionLine = Microsoft.VisualBasic.Strings.Split(definitionLine, "/*")[0].Trim(' ');
                         }
 
                     }

@@ -405,7 +405,7 @@ namespace RenveLix
                 uint iPart = 512;
                 while (iPart <= buffer.Length)
                 {
-                    if (Encoding.ASCII.GetString(buffer, (int)iPart - 64, 8).ToString() == "HCDKEY::") //Identifies each part from it's name, as a part may fit in the same 512 block
+                    if (Encoding.ASCII.GetString(buffer, (int)iPart - 64, 8) == "HCDKEY::") //Identifies each part from it's name, as a part may fit in the same 512 block
                     {
                         byte[] temp = new byte[iPart - int32Counter];
                         Array.Copy(buffer, int32Counter, temp, 0, iPart - int32Counter);

@@ -506,7 +506,7 @@ namespace RenveLix
                     {
                         // draw the upper head
                         chanBOn = checkChannel(channelUpper[1], onList);
-                        sharedPen.Color = Color.FromArgb(Convert.ToInt32(headColours[(int)colour][0]));
+                        sharedPen.Color = Color.FromArgb(headColours[(int)colour][0]);
                         sharedBrush.Color = sharedPen.Color;
                         // Outside animation a part is always drawn. While animating it is drawn
                         // only when its channel is in onList. Forced-off always draws, but faded.
@@ -533,7 +533,7 @@ namespace RenveLix
                         }
                         if ((((isAnimated & chanBOn) | !isAnimated) | bForceOff) == true)
                         {
-                            sharedPen.Color = Color.FromArgb(Convert.ToInt32(headColours[(int)(byte)colour][1]));
+                            sharedPen.Color = Color.FromArgb(headColours[(int)(byte)colour][1]);
                             sharedBrush.Color = sharedPen.Color;
                             if ((isAnimated && !bOn) | bForceOff)
                             {
@@ -559,7 +559,7 @@ namespace RenveLix
                         if (bSignOn && (index == -1 || index == 2))
                         {
                             p = adjustPoints(ref signPoints, startPosition);
-                            var c = Color.FromArgb(Convert.ToInt32(headColours[(int)colour][0]));
+                            var c = Color.FromArgb(headColours[(int)colour][0]);
                             if (colour == ucPursuit.pursuitUpperHeadColours.white)
                                 c = Color.Black;
                             if (bInvert)
@@ -625,7 +625,7 @@ namespace RenveLix
                             {
                                 if ((((isAnimated & chanAOn) | !isAnimated) | bForceOff) == true)
                                 {
-                                    sharedBrush.Color = isAnimated && (byte)colour == 0 ? Color.White : Color.FromArgb(Convert.ToInt32(headColours[(int)colour][0]));
+                                    sharedBrush.Color = isAnimated && (byte)colour == 0 ? Color.White : Color.FromArgb(headColours[(int)colour][0]);
                                     sharedPen.Color = (byte)colour == 0 ? Color.Gray : sharedBrush.Color;
                                     if ((isAnimated && !bOn) | bForceOff)
                                     {
@@ -680,19 +680,19 @@ namespace RenveLix
                             switch (LowerColour)
                             {
                                 case (byte)ucPursuit.pursuitLowerHeadColours.White:
-                                    sharedBrush.Color = isAnimated ? Color.White : Color.FromArgb(Convert.ToInt32(headColours[0][0]));
+                                    sharedBrush.Color = isAnimated ? Color.White : Color.FromArgb(headColours[0][0]);
                                     break;
                                 case (byte)ucPursuit.pursuitLowerHeadColours.Amber:
-                                    sharedBrush.Color = Color.FromArgb(Convert.ToInt32(headColours[3][0]));
+                                    sharedBrush.Color = Color.FromArgb(headColours[3][0]);
                                     break;
                                 case (byte)ucPursuit.pursuitLowerHeadColours.Red:
-                                    sharedBrush.Color = Color.FromArgb(Convert.ToInt32(headColours[1][0]));
+                                    sharedBrush.Color = Color.FromArgb(headColours[1][0]);
                                     break;
                                 case (byte)ucPursuit.pursuitLowerHeadColours.Blue:
-                                    sharedBrush.Color = Color.FromArgb(Convert.ToInt32(headColours[2][0]));
+                                    sharedBrush.Color = Color.FromArgb(headColours[2][0]);
                                     break;
                                 default:
-                                    sharedBrush.Color = Color.FromArgb(Convert.ToInt32(headColours[6][0]));
+                                    sharedBrush.Color = Color.FromArgb(headColours[6][0]);
                                     break;
                             }
                             sharedPen.Color = (LowerColour == 0x1) ? Color.Gray : sharedBrush.Color;

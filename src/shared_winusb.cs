@@ -52,9 +52,9 @@ namespace RenveLix
 		// to talk to a particular value.   This sample tries all possible GUIDs
 		// please modify this to be the GUID you are looking for.
 		private string[] guids = new string[]{
-		(string)"{ABAA69ED-259D-4D30-9FC9-65666B355CF6}", // production dongle
-		(string)"{F08AF5A1-9FB4-4C01-BA4A-6D80546b86A7}", // mock-up dongle
-		(string)"{D9DAB311-25AD-4B59-B3D5-D952BF3D0810}" // new production dongle
+		"{ABAA69ED-259D-4D30-9FC9-65666B355CF6}", // production dongle
+		"{F08AF5A1-9FB4-4C01-BA4A-6D80546b86A7}", // mock-up dongle
+		"{D9DAB311-25AD-4B59-B3D5-D952BF3D0810}" // new production dongle
 };
 
 		private string sDebugPath = "";

@@ -102,7 +102,7 @@ namespace RenveLix
 
             //Logic
             parentForm.ucPatternTable.InitialisePattern(CurrentFile.hcid, ref rpvpPatterns, ref rpvpLogic, null, CurrentFile.patternTableFontSize, CurrentFile.PinConfiguration);
-            parentForm.adjustContextButtonVisibility(false, rpvRHS.SelectedPage == (object)rpvpPatterns, rpvRHS.SelectedPage == (object)rpvpLogic, true);
+            parentForm.adjustContextButtonVisibility(false, rpvRHS.SelectedPage == rpvpPatterns, rpvRHS.SelectedPage == rpvpLogic, true);
 
             // Removing the handler before adding it keeps a single subscription when initValues
             // runs again for another file.

@@ -589,7 +589,7 @@ namespace RenveLix
                                     {
                                         if ((tagString.Substring(1) == currentPursuit.lensConfiguration[iLens].heads[locations[0]].LowerColour.ToString())) oitm.Checked = true;
                                         //in lower head mode
-                                        oitm.Available = bLowers && (tagString=="L" + 0.ToString() || lowerColours.Contains((pursuitLowerHeadColours)(byte)NumericHelper.Val(tagString.Substring(1))));
+                                        oitm.Available = bLowers && (tagString=="L0" || lowerColours.Contains((pursuitLowerHeadColours)(byte)NumericHelper.Val(tagString.Substring(1))));
                                         // Lower colour items are disabled for non-engineering
                                         // users on the first or last shell when the head is not
                                         // horizontal, except for the first two entries of
