@@ -61,7 +61,7 @@ namespace RenveLix
                 if (value == "MASK") {
                     // 43690 is 0xAAAA, above the 0xA000 threshold, so a "MASK" written here reads
                     // back as "MASK".
-                    m_time = 43690; //binary 10101010 10101010 all the max lengths. 
+                    m_time = PatternData.PhaseChannelData._maskVal; //binary 10101010 10101010 all the max lengths. 
                 } else {
                     m_time = Convert.ToInt32(NumericHelper.Val(value));
                 }

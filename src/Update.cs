@@ -68,7 +68,7 @@ namespace RenveLix
 				}
 
 				var request = (HttpWebRequest) WebRequest.Create(Remote_Location + Utilities.patternDefsZFilename);
-				request.Timeout = 5000;
+				request.Timeout = TIMEOUT;
 				request.KeepAlive = false;
 				request.Method = "HEAD";
                 request.ServicePoint.ConnectionLeaseTimeout = 5000; // Timeout after 5 seconds
