@@ -59,8 +59,8 @@ namespace RenveLix
             using (ZipArchiveEntry entry = archive.CreateEntry(Utilities.CostsFileName))
             using (Stream s = entry.Open())
             {
-                byte[] text = Encoding.UTF8.GetBytes(csvText);
-                s.Write(text, 0, text.Length);
+                byte[] bytes = Encoding.UTF8.GetBytes(csvText);
+                s.Write(bytes, 0, bytes.Length);
             }
         }
 

@@ -1896,10 +1896,10 @@ namespace RenveLix
                 }
 
                 // Check to see if the index file is out of date
-                var thr = new System.ComponentModel.BackgroundWorker();
-                thr.DoWork += VersionCheckWorker_DoWork;
-                thr.RunWorkerCompleted += VersionCheckWorker_RunWorkerCompleted;
-                thr.RunWorkerAsync();
+                var worker = new System.ComponentModel.BackgroundWorker();
+                worker.DoWork += VersionCheckWorker_DoWork;
+                worker.RunWorkerCompleted += VersionCheckWorker_RunWorkerCompleted;
+                worker.RunWorkerAsync();
                 return;
             }
             catch (System.Net.WebException)

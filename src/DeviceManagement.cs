@@ -119,10 +119,10 @@ namespace RenveLix
                 deviceInterfaceData.cbSize = Marshal.SizeOf(deviceInterfaceData);
                 do
                 {
-                    bool flag = NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, IntPtr.Zero, ref myGuid, index, ref deviceInterfaceData);
+                    bool found = NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, IntPtr.Zero, ref myGuid, index, ref deviceInterfaceData);
                     // A false return ends the enumeration at this index, so deviceFound marks the
                     // end of the list, not a match.
-                    if (!flag)
+                    if (!found)
                     {
                         deviceFound = true;
                     }

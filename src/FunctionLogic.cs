@@ -854,8 +854,8 @@ namespace RenveLix
             if (NumericHelper.IsNumeric(valueString))
             {
                 // The index must fit a byte; a failed parse, e.g. "300", leaves it 0.
-                byte.TryParse(valueString, out byte num);
-                addressInfo.Index = num;
+                byte.TryParse(valueString, out byte index);
+                addressInfo.Index = index;
             }
             // Bitfield values pack the count, the first bit and the index into one word. For
             // example, count 2, first bit 5 and index 3 give 0x00020503.

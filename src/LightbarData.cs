@@ -156,7 +156,7 @@ namespace RenveLix
         {
             get
             {
-                int num = 0;
+                int totalTime = 0;
                 foreach (LightbarPattern lightbarPattern in Children ?? new List<LightbarPattern>())
                 {
                     
@@ -167,11 +167,11 @@ namespace RenveLix
                         //if there is PD available and it's not just a label
                         if (NumericHelper.Val(lightbarPattern.SummaryTime) <= 40960 && lightbarPattern.SummaryTime != "-" && !string.IsNullOrEmpty(lightbarPattern.SummaryTime))
                         {
-                            num += Convert.ToInt32(lightbarPattern.SummaryTime);
+                            totalTime += Convert.ToInt32(lightbarPattern.SummaryTime);
                         }
                     }
                 }
-                return num == 0 ? "-" : num.ToString();
+                return totalTime == 0 ? "-" : totalTime.ToString();
             }
         }
 

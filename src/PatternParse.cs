@@ -263,15 +263,15 @@ namespace RenveLix
                 foreach (var t in Regex.Matches(patternDefsString, @"^#function[\s\S]*?}", RegexOptions.Multiline))
                 {
                     PatternFunction pf = new PatternFunction();
-                    string ww = t.ToString();
-                    var fd = new Regex("#function \"(.*)\"").Match(ww);
+                    string functionText = t.ToString();
+                    var fd = new Regex("#function \"(.*)\"").Match(functionText);
                     if (fd.Groups.Count == 2)
                     {
                         pf.Title = fd.Groups[1].Value;
                         pf.isDefault = true;
                         // The body is the text between the first '{' and the first '}' of the
                         // block.
-                        pf.FunctionDef = ww.Split(new[] { '{', '}' })[1].Trim(Environment.NewLine.ToCharArray());
+                        pf.FunctionDef = functionText.Split(new[] { '{', '}' })[1].Trim(Environment.NewLine.ToCharArray());
 
                         // Turns every lone LF into CRLF, leaving existing CRLF pairs as they are.
                         pf.FunctionDef = Regex.Replace(pf.FunctionDef, @"(?<!\r)\n", "\r\n");

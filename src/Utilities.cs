@@ -762,9 +762,9 @@ namespace RenveLix
 
                             if (hChan.Head > tChan.Head)
                             {
-                                var slap = hChan;
+                                var swap = hChan;
                                 hChan = tChan;
-                                tChan = slap;
+                                tChan = swap;
                             }
                             ushort separation = Convert.ToUInt16(strengthSplit.Length - 1);
 

@@ -927,8 +927,8 @@ namespace RenveLix
                     for (int i = 1, loopTo = newPatternData.Heads.Count - 1; i <= loopTo; i++)
                     {
                         IEnumerable<PatternData.PhaseChannelData.HeadIntensity> onChannels = phase == 0 ? newPatternData.Heads[i].Heads1List : newPatternData.Heads[i].Heads1List.Union(newPatternData.Heads[i].Heads2List);
-                        var onChannelsl = onChannels.ToList();
-                        int ch1index = onChannelsl.IndexOf(new PatternData.PhaseChannelData.HeadIntensity(c, 100, ""));
+                        var onChannelList = onChannels.ToList();
+                        int ch1index = onChannelList.IndexOf(new PatternData.PhaseChannelData.HeadIntensity(c, 100, ""));
                         if (ch1index >= 0)
                         {
                             // A zero-time row that lights the channel pins its duty at 2. Once it
@@ -936,7 +936,7 @@ namespace RenveLix
                             if (newPatternData.Heads[i].Time == 0)
                                 duties[duties.Count - 1].duty = 2;
                             else if (duties[duties.Count - 1].duty < 2)
-                                duties[duties.Count - 1].duty = (decimal)newPatternData.Heads[i].Time / totalTime * ((decimal)onChannelsl[ch1index].Intensity / 100.0m) + duties[duties.Count - 1].duty;
+                                duties[duties.Count - 1].duty = (decimal)newPatternData.Heads[i].Time / totalTime * ((decimal)onChannelList[ch1index].Intensity / 100.0m) + duties[duties.Count - 1].duty;
                         }
                     }
                 }

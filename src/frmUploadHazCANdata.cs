@@ -2587,7 +2587,7 @@ namespace RenveLix
                         // 0x12F), then one rediscovery through RefreshItems. A timeout once the
                         // retry flag is set ends the row. Ancient E30 targets get one repeat at
                         // the same address.
-                        var gcdAboveNoCanWorkWithThis = Convert.ToUInt16(thisUpdate.TargetHID | 0xF);
+                        var hidLowNibbleF = Convert.ToUInt16(thisUpdate.TargetHID | 0xF);
 
                         // error handling - if the first stage fails, see if we got the device's disco message first
                         // if the device is detected but not ready, it should come back within a few frames, so wait for that
@@ -2610,7 +2610,7 @@ namespace RenveLix
                             UpdateBeginFailedRetryNeeded = true;
                             StartNewUpload();
                         }
-                        else if (thisUpdate.TargetHID == gcdAboveNoCanWorkWithThis)
+                        else if (thisUpdate.TargetHID == hidLowNibbleF)
                         {
                             UpdateBeginFailedRetryNeeded = true;
                             RefreshItems();
@@ -2618,7 +2618,7 @@ namespace RenveLix
                         else
                         {
                             // retry with the alternate address
-                            thisUpdate.TargetHID = gcdAboveNoCanWorkWithThis;
+                            thisUpdate.TargetHID = hidLowNibbleF;
                             StartNewUpload();
                         }
 

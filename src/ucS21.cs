@@ -1280,13 +1280,12 @@ namespace RenveLix
             if (e.Button == MouseButtons.Right)
             {
                 //right click gives a context menu
-                var ctmprt = cmsShellColours;
 
                 if (currentShellIndex >= 0)
                 {
                     #region Case shell colour
                     //first populate what we have selected
-                    foreach (var item in ctmprt.Items)
+                    foreach (var item in cmsShellColours.Items)
                     {
                         if (!(item is ToolStripMenuItem menuItem))
                             continue;
@@ -1321,7 +1320,7 @@ namespace RenveLix
                         }
                     }
                     #endregion
-                    ctmprt.Show(pbLightbar, e.Location);
+                    cmsShellColours.Show(pbLightbar, e.Location);
                 }
                 else
                 {
