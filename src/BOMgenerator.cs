@@ -554,7 +554,7 @@ namespace RenveLix
             // The pivot is the middle lens when the count is odd, and the lens just right of
             // centre when it is even: 5 lenses gives 2 and 4 lenses gives 2. lb must hold at least
             // one lens, because lb[pivot] is read without a check.
-            short pivot = Convert.ToInt16(Math.Floor(lb.Length / 2.0)); // Bugfix #2 for single mid sections (odd number of lightbars)
+            short pivot = Convert.ToInt16(Math.Floor(lb.Length / 2.0)); // for single mid sections (odd number of lightbars)
             short i = 0;
             short k = 0;
             byte bHiPowerCount = 0;

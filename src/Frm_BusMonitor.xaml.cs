@@ -48,7 +48,7 @@ namespace RenveLix
 		private BusMonitorFileType[] variableSets;
 		private readonly ContextMenu setContextMenu = new ContextMenu();
 		private bool resetTimecode = true;
-		private string[] defaultWatchFilePaths = new string[3];
+		private string[] defaultWatchFilePaths = new string[monitorCols];
 		//
 		private List<byte> SendValue;
 		//
@@ -102,9 +102,9 @@ namespace RenveLix
 			clear.Click += SetContextMenu_Click;
 			setContextMenu.Items.Add(clear);
 			//
-			variableSets = new BusMonitorFileType[3];
+			variableSets = new BusMonitorFileType[monitorCols];
 			//
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < monitorCols; i++)
 			{
 				// Default sets live in COMMONDATAFOLDER as watchset1.c3dnw to watchset3.c3dnw.
 				defaultWatchFilePaths[i] = $"{Utilities.COMMONDATAFOLDER}watchset{i + 1}.c3dnw";
