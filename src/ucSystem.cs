@@ -585,7 +585,7 @@ namespace RenveLix
             {
                 PageSize = SizeA4,
                 PageOrientation = PageOrientation.Rotate0,
-                PageMargin = new Telerik.WinForms.Documents.Layout.Padding(8)
+                PageMargin = new Telerik.WinForms.Documents.Layout.Padding(PAGEMARGIN)
             };
 
             if (includeVehicle)
@@ -594,7 +594,7 @@ namespace RenveLix
                 {
                     Vehicle.PageSize = SizeA4;
                     Vehicle.PageOrientation = PageOrientation.Rotate0;
-                    Vehicle.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(8);
+                    Vehicle.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(PAGEMARGIN);
                     Vehicle.Blocks.Add(GetImageParagraph("System Layout", default, new Bitmap(ExportToImage(this.rdVehicle.DiagramElement))));
                     document.Sections.Add(Vehicle);
                 }
@@ -617,7 +617,7 @@ namespace RenveLix
                         // 184. For a single bar the page is landscape, so its height is
                         // SizeA4.Width.
                         double topMargin = ((singleLightbar ? SizeA4.Width : SizeA4.Height) - lightbarParagraph.FirstLayoutBox.ControlBoundingRectangle.Height) / 2;
-                        BarSection.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(8, (int)topMargin, 8, 8);
+                        BarSection.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(PAGEMARGIN, (int)topMargin, PAGEMARGIN, PAGEMARGIN);
                     }
                 });
             }
@@ -698,9 +698,7 @@ namespace RenveLix
 
             Preface.PageSize = SizeA4;
             Preface.PageOrientation = PageOrientation.Rotate0;
-            // The 8 matches PAGEMARGIN, which RedoTableSizing takes off each side when sizing
-            // tables.
-            Preface.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(8);
+            Preface.PageMargin = new Telerik.WinForms.Documents.Layout.Padding(PAGEMARGIN);
 
             if (includeNotes)
             {
@@ -1426,7 +1424,7 @@ namespace RenveLix
         {
             // Rounds to the nearest multiple of ten, with halves going to the even multiple. 27
             // gives 30, 25 gives 20, 35 gives 40 and -14 gives -10.
-            return (int)(Math.Round(Number / (double)10, MidpointRounding.ToEven) * DRAWING_GRID_SIZE);
+            return (int)(Math.Round(Number / (double)DRAWING_GRID_SIZE, MidpointRounding.ToEven) * DRAWING_GRID_SIZE);
         }
         private void TxtNotes_TextChanged(object sender, EventArgs e)
         {
