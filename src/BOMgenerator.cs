@@ -549,8 +549,8 @@ namespace RenveLix
 
             // Wire count
             List<BomEntry> FoundWires = new List<BomEntry>();
-            short alpha = 0;
-            short omega = 0;
+            short leftDistance = 0;
+            short rightDistance = 0;
             // The pivot is the middle lens when the count is odd, and the lens just right of
             // centre when it is even: 5 lenses gives 2 and 4 lenses gives 2. lb must hold at least
             // one lens, because lb[pivot] is read without a check.
@@ -560,23 +560,23 @@ namespace RenveLix
             byte bHiPowerCount = 0;
             byte bLoPowerCount = 0;
 
-            // alpha and omega are running distances, in the millimetre scale that GetWireID
-            // compares against. The left side uses alpha and the right side uses omega. They start
-            // from the pivot lens type; for any other type only alpha is seeded, with
-            // EDGE_TO_INDEX1, and omega stays 0.
+            // leftDistance and rightDistance are running distances, in the millimetre scale that
+            // GetWireID compares against. The left side uses leftDistance and the right side uses
+            // rightDistance. They start from the pivot lens type; for any other type only
+            // leftDistance is seeded, with EDGE_TO_INDEX1, and rightDistance stays 0.
             if (lb[pivot].sType == "L")
             {
-                alpha = 280;
-                omega = 280;
+                leftDistance = 280;
+                rightDistance = 280;
             }
             else if (lb[pivot].sType == "S")
             {
-                alpha = 140;
-                omega = 140;
+                leftDistance = 140;
+                rightDistance = 140;
             }
             else
             {
-                alpha = EDGE_TO_INDEX1;
+                leftDistance = EDGE_TO_INDEX1;
             }
 
             // The walk starts at the pivot and steps outwards. k goes left down to 0 and i = 2 *
@@ -653,29 +653,29 @@ namespace RenveLix
                                 if (lb[i].sType == "L")
                                 {
                                     if (Math.Abs(head.index) == 2)
-                                        AddUnique(ref FoundWires, GetWireID((short)(omega + EDGE_TO_INDEX1)),
+                                        AddUnique(ref FoundWires, GetWireID((short)(rightDistance + EDGE_TO_INDEX1)),
                                             unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                     else
                                     {
                                         if (head.bSignOn)
-                                            AddUnique(ref FoundWires, GetWireID((short)(omega + 290)), bLoPowerCount);
+                                            AddUnique(ref FoundWires, GetWireID((short)(rightDistance + 290)), bLoPowerCount);
                                         else
-                                            AddUnique(ref FoundWires, GetWireID((short)(omega + 290)),
+                                            AddUnique(ref FoundWires, GetWireID((short)(rightDistance + 290)),
                                                 unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                     }
                                 }
                                 else if (lb[i].sType == "S")
                                 {
-                                    AddUnique(ref FoundWires, GetWireID((short)(omega + 150)),
+                                    AddUnique(ref FoundWires, GetWireID((short)(rightDistance + EDGE_TO_INDEX1)),
                                         unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 }
                                 else
                                 {
                                     if (Math.Abs(head.index) == 1)
-                                        AddUnique(ref FoundWires, GetWireID((short)(omega + 160)),
+                                        AddUnique(ref FoundWires, GetWireID((short)(rightDistance + 160)),
                                             unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                     else
-                                        AddUnique(ref FoundWires, GetWireID((short)(omega + 180)),
+                                        AddUnique(ref FoundWires, GetWireID((short)(rightDistance + 180)),
                                             unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 }
                             }
@@ -690,11 +690,11 @@ namespace RenveLix
                         // because they are offsets of +150, +170 and +320 respectively (since they start at 30, 10, 170)
                         if (lb[i].sType == "S")
                         {
-                            omega += 160;
+                            rightDistance += 160;
                         }
                         else if (lb[i].sType == "L")
                         {
-                            omega += 320;
+                            rightDistance += 320;
                         }
                     }
                 }
@@ -730,27 +730,27 @@ namespace RenveLix
                             if (lb[k].sType == "L")
                             {
                                 if (Math.Abs(head.index) == 1)
-                                    AddUnique(ref FoundWires, GetWireID((short)(alpha + EDGE_TO_INDEX1)),
+                                    AddUnique(ref FoundWires, GetWireID((short)(leftDistance + EDGE_TO_INDEX1)),
                                         unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 else
                                 {
                                     if (head.bSignOn)
-                                        AddUnique(ref FoundWires, GetWireID((short)(alpha + 290)), bLoPowerCount);
+                                        AddUnique(ref FoundWires, GetWireID((short)(leftDistance + 290)), bLoPowerCount);
                                     else
-                                        AddUnique(ref FoundWires, GetWireID((short)(alpha + 290)),
+                                        AddUnique(ref FoundWires, GetWireID((short)(leftDistance + 290)),
                                             unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 }
                             }
                             else if (lb[k].sType == "S")
-                                AddUnique(ref FoundWires, GetWireID((short)(alpha + EDGE_TO_INDEX1)),
+                                AddUnique(ref FoundWires, GetWireID((short)(leftDistance + EDGE_TO_INDEX1)),
                                     unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                             else
                             {
                                 if (Math.Abs(head.index) == 1)
-                                    AddUnique(ref FoundWires, GetWireID((short)(alpha + 160)),
+                                    AddUnique(ref FoundWires, GetWireID((short)(leftDistance + 160)),
                                         unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                                 else
-                                    AddUnique(ref FoundWires, GetWireID((short)(alpha + 180)),
+                                    AddUnique(ref FoundWires, GetWireID((short)(leftDistance + 180)),
                                         unchecked((byte)(bHiPowerCount + bLoPowerCount)));
                             }
                         }
@@ -761,20 +761,20 @@ namespace RenveLix
                     // lenses (where i runs past the end), from the Length == 2 clause. A
                     // single-lens bar gets none because its only pass is skipped.
                     if (k == 0)
-                        AddUnique(ref FoundWires, GetPursuitMiniFit4S((short)(alpha + 210)), 1);
+                        AddUnique(ref FoundWires, GetPursuitMiniFit4S((short)(leftDistance + 210)), 1);
 
                     if (i == lb.Length - 1 || lb.Length == 2)
-                        AddUnique(ref FoundWires, GetPursuitMiniFit4S((short)(alpha + 210)), 1);
+                        AddUnique(ref FoundWires, GetPursuitMiniFit4S((short)(leftDistance + 210)), 1);
 
                     if (i != pivot)
                     {
                         if (lb[k].sType == "S")
                         {
-                            alpha += 160;
+                            leftDistance += 160;
                         }
                         else if (lb[k].sType == "L")
                         {
-                            alpha += 320;
+                            leftDistance += 320;
                         }
                     }
                 }
