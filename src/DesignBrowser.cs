@@ -1088,6 +1088,8 @@ namespace RenveLix
         public DesignBrowser()
         {
             InitializeComponent();
+            // Mono's wider check boxes wrap M onto the second row, so the break after it pushed AND/OR out of sight.
+            if (Type.GetType("Mono.Runtime") != null) flpLEDboxes.SetFlowBreak(cbL32, false);
         }
 
         private void OK_Button_Click(object sender, EventArgs e)
