@@ -43,7 +43,7 @@ namespace RenveLix {
             this.LogicTab = LogicTab;
             rlvPinConfig.DataSource = null; // disconnecting dataset before messing with levels improves performance
             rlvPinConfig.setNewFontSize(fontSize);
-            if (PinConfigRef == null || PinConfigRef.Count != defaultPinConfig.Count) {
+            if (PinConfigRef.Count != defaultPinConfig.Count) {
                 // if the config does not match the required length, give it the option to replace the pin-array
                 if (MessageBox.Show("WARNING!! POSSIBLE LOSS OF INFORMATION!!\n\r\n\r" +
                                     $"This device has an old pin configuration table with {PinConfigRef.Count} rows.\n\r\n\r" +
