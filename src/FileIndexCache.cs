@@ -16,7 +16,7 @@ namespace RenveLix
         }
 
         /// <summary>
-        /// This matches on the file's current length and last-write time, not on Path. The file
+        /// This matches on Path and on the file's current length and last-write time. The file
         /// must exist, since FileInfo.Length throws otherwise.
         /// </summary>
         public FileIndexItem Find(string path)
@@ -25,7 +25,7 @@ namespace RenveLix
                 return null;
 
             var thisPathIndexItem = new FileIndexItem(path);
-            return FileIndex.Find(item => item == thisPathIndexItem);
+            return FileIndex.Find(item => item.Path == path && item == thisPathIndexItem);
         }
 
         public void Add(string path, List<XMLFunc.XmlFunctions.FileDetails> fileDetails)
@@ -82,8 +82,8 @@ namespace RenveLix
             }
 
             /// <summary>
-            /// Equality ignores Path and FileDetails, so an unchanged size and write time mean the
-            /// cached details are reused.
+            /// Equality ignores Path and FileDetails; with Find's Path match, an unchanged size and
+            /// write time mean the cached details are reused.
             /// </summary>
             public override bool Equals(object obj)
             {

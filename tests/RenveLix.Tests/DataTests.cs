@@ -172,6 +172,18 @@ namespace RenveLix.Tests
             Assert.Single(cache.FileIndex);
         }
 
+        // Another project of the same size and write time is not given the cached one's details.
+        [Fact]
+        public void IndexCacheGivesNoOtherProjectsEntry()
+        {
+            var cache = new FileIndexCache();
+            File.WriteAllText(temp + "a.c3dna", "1");
+            File.WriteAllText(temp + "b.c3dna", "2");
+            File.SetLastWriteTime(temp + "b.c3dna", File.GetLastWriteTime(temp + "a.c3dna"));
+            cache.Add(temp + "a.c3dna", new List<XmlFunctions.FileDetails>());
+            Assert.Null(cache.Find(temp + "b.c3dna"));
+        }
+
         [Fact]
         public void DesignIndexWrittenByTheIndexerIsReadByTheDesignBrowser()
         {
