@@ -311,7 +311,10 @@ namespace RenveLix
                 currentCharacterStyle.RemoveAt(currentTouch.lastSel.selStart);
 
             if (currentTouch.lastSel.selLength > 0)
+            {
                 rtbEdit.Text = rtbEdit.Text.Remove(currentTouch.lastSel.selStart, currentTouch.lastSel.selLength);
+                rtbEdit.SelectionStart = currentTouch.lastSel.selStart;
+            }
 
             iStart = rtbEdit.SelectionStart;
             currentCharacterStyle.InsertRange(iStart, sd.style);

@@ -30,6 +30,7 @@ namespace RenveLix.Tests
             string project = Path.Combine(Path.GetTempPath(), "renvelix-touch-" + Guid.NewGuid().ToString("N") + ".c3dna");
             var boxes = new List<string>();
             string[] typed = null, reopened = null;
+            string expectedPaste = null, pasted = "";
             Serialise.touchFileType.styleFormat style = default;
             int ports = 0, reopenedPorts = -1;
             Exception error = null;
@@ -82,6 +83,13 @@ namespace RenveLix.Tests
                         }
                         reopened = Messages(page);
                         reopenedPorts = Get<BrightIdeasSoftware.ObjectListView>(page, "olvTouchAdvanced").Items.Count;
+                        // Styled text pasted over a selected character takes its place (Mono raises no
+                        // SelectionChanged for a selection's length, so it is raised here as Windows does).
+                        editor.Select(1, 1);
+                        Call(page, "RtbEdit_SelectionChanged", editor, EventArgs.Empty);
+                        expectedPaste = editor.Text.Remove(1, 1).Insert(1, "Z");
+                        Call(page, "InsertStyledText", new Serialise.touchFileType.selectionData { text = "Z", style = new List<Serialise.touchFileType.styleFormat> { style } }, 0, new KeyEventArgs(Keys.Control | Keys.V));
+                        pasted = editor.Text;
                     }
                     catch (Exception ex) { error = ex; }
                     main.Close();
@@ -100,6 +108,7 @@ namespace RenveLix.Tests
             Assert.Equal(typed, reopened);
             Assert.Equal(new[] { 'H', 0, 0 }, new[] { style.CharAscii, style.FrameType, style.FrameAlign });
             Assert.Equal(ports, reopenedPorts);
+            Assert.Equal(expectedPaste, pasted);
         }
 
         private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
