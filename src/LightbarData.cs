@@ -55,13 +55,14 @@ namespace RenveLix
         {
             if (obj is LightbarData other)
             {
-                // Children are compared with List.Equals, which compares references, not contents.
+                // Children are compared row by row: channels, phase and time.
                 return this.PatternTitle == other.PatternTitle &&
                     this.Day == other.Day &&
                     this.Night == other.Night &&
                     this.SummaryChannels == other.SummaryChannels &&
                     this.SummaryTime == other.SummaryTime &&
-                    Equals(this.Children, other.Children);
+                    (this.Children == null ? other.Children == null : other.Children != null &&
+                        this.Children.Select(p => (p.SummaryChannels, p.ChannelPhase, p.SummaryTime)).SequenceEqual(other.Children.Select(p => (p.SummaryChannels, p.ChannelPhase, p.SummaryTime))));
             }
             return false;
         }

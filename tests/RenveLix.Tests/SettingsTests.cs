@@ -16,5 +16,17 @@ namespace RenveLix.Tests
             Assert.Equal(100, (int)pattern.Heads[0].Time);
             Assert.Equal("1,3,32,101-102", pattern.Heads[0].Heads1);
         }
+
+        // A lightbar pattern equals its clone, row for row, and not one with its rows' times swapped.
+        [Fact]
+        public void LightbarPatternEqualsItsCloneOnly()
+        {
+            var data = new LightbarData { PatternTitle = "Test", Children = new System.Collections.Generic.List<LightbarPattern> { new LightbarPattern("0x3", 100), new LightbarPattern("0x4", 200) } };
+            LightbarData clone = data.Clone();
+            Assert.True(data.Equals(clone));
+            clone.Children[1].SummaryTime = "200";
+            clone.Children[2].SummaryTime = "100";
+            Assert.False(data.Equals(clone));
+        }
     }
 }
