@@ -39,6 +39,9 @@ namespace RenveLix
             // Set in the static constructor so it takes effect before the first frmMain and its
             // Telerik controls are built.
             RadTypeResolver.Instance.ResolveTypesInCurrentAssembly = true;
+            // Telerik controls are kept from adding their own DPI scaling on top of the font sizing
+            // in the constructor.
+            RadControl.EnableDpiScaling = false;
         }
 
         // Use alternative client/server for firmware updates
@@ -89,10 +92,6 @@ namespace RenveLix
             Font = new System.Drawing.Font(Font.Name, 792F / CreateGraphics().DpiX, Font.Style, Font.Unit, Font.GdiCharSet, Font.GdiVerticalFont);
 
             InitializeComponent();
-
-            // Telerik controls are kept from adding their own DPI scaling on top of the font
-            // sizing above.
-            RadControl.EnableDpiScaling = false;
         }
 #region "    drag and drop support"
 
