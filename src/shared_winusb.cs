@@ -256,8 +256,6 @@ namespace RenveLix
 			catch (Exception ex)
 			{
 				logDebug("An error occurred examining the added device", ex);
-				// The error is logged and then rethrown to the WMI watcher thread.
-				throw;
 			}
 		}
 
